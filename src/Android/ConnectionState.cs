@@ -1,0 +1,7 @@
+namespace CyviRo.Android
+{
+	public enum ConnectionState
+	{
+		Connecting, Connected, Disconnecting, Disconnected, Reconnecting
+	}
+}

@@ -1,0 +1,8 @@
+namespace CyviRo.Android
+{
+	public interface IBTEnabler
+	{
+		void RequestEnableBluetooth();
+	}
+
+}

@@ -1,0 +1,7 @@
+namespace CyviRo.Android
+{
+	public interface IProvideCurrentGroup
+	{
+		Group GetCurrentGroup();
+	}
+}

@@ -1,0 +1,9 @@
+using Android.Views;
+
+namespace CyviRo.Android
+{
+	public interface IProvideRootView
+	{
+		View GetRootView();
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace CyviRo
+{
+    [Flags] public enum Schedule
+    {
+        Sun = 1,
+        Mon = 2,
+        Tue = 4,
+        Wed = 8,
+        Thu = 16,
+        Fri = 32,
+        Sat = 64,
+    }
+}
