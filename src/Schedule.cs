@@ -4,6 +4,8 @@ namespace CyviRo
 {
     [Flags] public enum Schedule
     {
+        Never = 0,
+        NoDays = 0,
         Sun = 1,
         Mon = 2,
         Tue = 4,
