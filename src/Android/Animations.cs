@@ -13,6 +13,11 @@ namespace CyviRo.Android
     public static class Animations
     {
 		/// <summary>
+		/// Not a resource id: asks ViewFadeOut to hide the view at once and fade it back in.
+		/// </summary>
+		public const int DEFAULT_NO_ANIM = -1;
+
+		/// <summary>
 		/// 90 frames, activate_connect_frame_1 to activate_connect_frame_90. The index in the list
 		/// is the frame number minus one.
 		/// </summary>

@@ -2,6 +2,6 @@ namespace CyviRo.Android
 {
 	public enum ConnectionState
 	{
-		Connecting, Connected, Disconnecting, Disconnected, Reconnecting
+		Connecting, Connected, Disconnecting, Disconnected, Reconnecting, Discovered
 	}
 }

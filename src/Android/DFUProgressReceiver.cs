@@ -31,7 +31,8 @@ namespace CyviRo.Android
 			Finishing,
 			Completed,
 			Aborted,
-			Error
+			Error,
+			Idle
 		}		
 
 		/// <summary>

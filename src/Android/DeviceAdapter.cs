@@ -138,6 +138,22 @@ namespace CyviRo.Android
 			}
 		}
 
+		/// <summary>
+		/// Takes the motor out of its group, the database and the in-range list. A motor that was
+		/// not connected gets no Disconnected event, so its clean-up runs here.
+		/// </summary>
+		void DeleteDeviceFromModel (Device device, bool wasNotConnected)
+		{
+			Group.RemoveDevice (device);
+			RiseDB.DeleteDeviceFromDb (device);
+			DeviceList.RisesInRange.Remove (device);
+			NotifyDataSetChanged ();
+
+			if (wasNotConnected) {
+				OnDeviceToDeleteDisconnected (device, EventArgs.Empty);
+			}
+		}
+
 		void OnDeviceStateChanged (object sender, EventArgs e)
 		{
 			switch ((sender as Device).ConnectionState) {

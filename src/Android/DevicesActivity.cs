@@ -159,6 +159,26 @@ namespace CyviRo.Android
 			UpdateConnectionSnack ();
 		}
 
+		void OnGroupConnected ()
+		{
+			RunOnUiThread (() => {
+				adapter.NotifyDataSetChanged ();
+				// Timers the wizard brought back are written once the group is connected.
+				if (mTriggersToAddFromWizard != null && Group.IsConnected) {
+					AddNewTriggersToGroup (mTriggersToAddFromWizard);
+					mTriggersToAddFromWizard = null;
+				}
+			});
+		}
+
+		void OnGroupDisconnected ()
+		{
+			RunOnUiThread (() => {
+				adapter.NotifyDataSetChanged ();
+				RecheckConnectionsAfterFailure ();
+			});
+		}
+
 		public override Group GetCurrentGroup ()
 		{
 			return Group;

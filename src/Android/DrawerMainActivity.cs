@@ -657,6 +657,16 @@ namespace CyviRo.Android
 		}
 
 		/// <summary>
+		/// Shows the current group in the title and the left drawer, and keeps it as the last selected
+		/// </summary>
+		void UpdateGroups ()
+		{
+			textViewTitle.Text = group.Name;
+			leftDrawerAdapter.NotifyDataSetChanged ();
+			SaveLastSelectedGroupNameToPrefs ();
+		}
+
+		/// <summary>
 		/// Gets the last selected group, the first group if none was saved, or an empty placeholder group
 		/// </summary>
 		/// <returns>The last selected group.</returns>
@@ -1554,6 +1564,25 @@ namespace CyviRo.Android
 				}
 			});
 			// Errors stop the transfer, so the screen is allowed to turn off again.
+			Window.ClearFlags (WindowManagerFlags.KeepScreenOn);
+		}
+
+		void OnOTAAborted(object src, EventArgs args) {
+			RunOnUiThread(() => {
+				if(DFUAbortedDialog == null || !DFUAbortedDialog.IsShowing) {
+					AlertDialog.Builder builder = new AlertDialog.Builder(this);
+					builder.SetTitle(Resource.String.dfu_aborted_title);
+					builder.SetMessage(Resource.String.dfu_aborted_message_main);
+					builder.SetPositiveButton(Resource.String.buttonTextOk, (o, e) => {
+
+					});
+					builder.SetCancelable(false);
+					if (!IsFinishing) {
+						DFUAbortedDialog = builder.Show();
+					}
+				}
+			});
+			// An aborted transfer stops the update, so the screen is allowed to turn off again.
 			Window.ClearFlags (WindowManagerFlags.KeepScreenOn);
 		}
 

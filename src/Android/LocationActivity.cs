@@ -1,6 +1,7 @@
 using System;
 
 using Android.App;
+using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Gms.Maps.Model;

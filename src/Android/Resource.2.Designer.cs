@@ -414,6 +414,28 @@ namespace CyviRo.Android
 			public const int wizard_window_margin = 2131361992;
 
 			public const int wizard_window_width = 2131361991;
+			
+			public const int drawer_left_inset = 2131361996;
+			
+			public const int group_box_adding_pad = 2131361997;
+			
+			public const int group_box_adding_pad_bottom = 2131361998;
+			
+			public const int group_box_button_spacing = 2131361999;
+			
+			public const int group_box_left_pad = 2131362000;
+			
+			public const int group_box_list_item_padding = 2131362001;
+			
+			public const int group_box_right_pad = 2131362002;
+			
+			public const int group_box_side_margin = 2131362003;
+			
+			public const int group_text_size = 2131362004;
+			
+			public const int setting_container_height = 2131362005;
+			
+			public const int wiz_step_header_2line_text = 2131362006;
 
 			static Dimension()
 			{

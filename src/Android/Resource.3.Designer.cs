@@ -1388,6 +1388,906 @@ namespace CyviRo.Android {
 			// aapt resource value: 0x7f0201cb
 			public const int notification_template_icon_low_bg = 2130837963;
 			
+			// aapt resource value: 0x7f0201cc
+			public const int activate_connect_frame_1 = 2130837964;
+			
+			// aapt resource value: 0x7f0201cd
+			public const int activate_connect_frame_10 = 2130837965;
+			
+			// aapt resource value: 0x7f0201ce
+			public const int activate_connect_frame_11 = 2130837966;
+			
+			// aapt resource value: 0x7f0201cf
+			public const int activate_connect_frame_12 = 2130837967;
+			
+			// aapt resource value: 0x7f0201d0
+			public const int activate_connect_frame_13 = 2130837968;
+			
+			// aapt resource value: 0x7f0201d1
+			public const int activate_connect_frame_14 = 2130837969;
+			
+			// aapt resource value: 0x7f0201d2
+			public const int activate_connect_frame_15 = 2130837970;
+			
+			// aapt resource value: 0x7f0201d3
+			public const int activate_connect_frame_16 = 2130837971;
+			
+			// aapt resource value: 0x7f0201d4
+			public const int activate_connect_frame_17 = 2130837972;
+			
+			// aapt resource value: 0x7f0201d5
+			public const int activate_connect_frame_18 = 2130837973;
+			
+			// aapt resource value: 0x7f0201d6
+			public const int activate_connect_frame_19 = 2130837974;
+			
+			// aapt resource value: 0x7f0201d7
+			public const int activate_connect_frame_2 = 2130837975;
+			
+			// aapt resource value: 0x7f0201d8
+			public const int activate_connect_frame_20 = 2130837976;
+			
+			// aapt resource value: 0x7f0201d9
+			public const int activate_connect_frame_21 = 2130837977;
+			
+			// aapt resource value: 0x7f0201da
+			public const int activate_connect_frame_22 = 2130837978;
+			
+			// aapt resource value: 0x7f0201db
+			public const int activate_connect_frame_23 = 2130837979;
+			
+			// aapt resource value: 0x7f0201dc
+			public const int activate_connect_frame_24 = 2130837980;
+			
+			// aapt resource value: 0x7f0201dd
+			public const int activate_connect_frame_25 = 2130837981;
+			
+			// aapt resource value: 0x7f0201de
+			public const int activate_connect_frame_26 = 2130837982;
+			
+			// aapt resource value: 0x7f0201df
+			public const int activate_connect_frame_27 = 2130837983;
+			
+			// aapt resource value: 0x7f0201e0
+			public const int activate_connect_frame_28 = 2130837984;
+			
+			// aapt resource value: 0x7f0201e1
+			public const int activate_connect_frame_29 = 2130837985;
+			
+			// aapt resource value: 0x7f0201e2
+			public const int activate_connect_frame_3 = 2130837986;
+			
+			// aapt resource value: 0x7f0201e3
+			public const int activate_connect_frame_30 = 2130837987;
+			
+			// aapt resource value: 0x7f0201e4
+			public const int activate_connect_frame_31 = 2130837988;
+			
+			// aapt resource value: 0x7f0201e5
+			public const int activate_connect_frame_32 = 2130837989;
+			
+			// aapt resource value: 0x7f0201e6
+			public const int activate_connect_frame_33 = 2130837990;
+			
+			// aapt resource value: 0x7f0201e7
+			public const int activate_connect_frame_34 = 2130837991;
+			
+			// aapt resource value: 0x7f0201e8
+			public const int activate_connect_frame_35 = 2130837992;
+			
+			// aapt resource value: 0x7f0201e9
+			public const int activate_connect_frame_36 = 2130837993;
+			
+			// aapt resource value: 0x7f0201ea
+			public const int activate_connect_frame_37 = 2130837994;
+			
+			// aapt resource value: 0x7f0201eb
+			public const int activate_connect_frame_38 = 2130837995;
+			
+			// aapt resource value: 0x7f0201ec
+			public const int activate_connect_frame_39 = 2130837996;
+			
+			// aapt resource value: 0x7f0201ed
+			public const int activate_connect_frame_4 = 2130837997;
+			
+			// aapt resource value: 0x7f0201ee
+			public const int activate_connect_frame_40 = 2130837998;
+			
+			// aapt resource value: 0x7f0201ef
+			public const int activate_connect_frame_41 = 2130837999;
+			
+			// aapt resource value: 0x7f0201f0
+			public const int activate_connect_frame_42 = 2130838000;
+			
+			// aapt resource value: 0x7f0201f1
+			public const int activate_connect_frame_43 = 2130838001;
+			
+			// aapt resource value: 0x7f0201f2
+			public const int activate_connect_frame_44 = 2130838002;
+			
+			// aapt resource value: 0x7f0201f3
+			public const int activate_connect_frame_45 = 2130838003;
+			
+			// aapt resource value: 0x7f0201f4
+			public const int activate_connect_frame_46 = 2130838004;
+			
+			// aapt resource value: 0x7f0201f5
+			public const int activate_connect_frame_47 = 2130838005;
+			
+			// aapt resource value: 0x7f0201f6
+			public const int activate_connect_frame_48 = 2130838006;
+			
+			// aapt resource value: 0x7f0201f7
+			public const int activate_connect_frame_49 = 2130838007;
+			
+			// aapt resource value: 0x7f0201f8
+			public const int activate_connect_frame_5 = 2130838008;
+			
+			// aapt resource value: 0x7f0201f9
+			public const int activate_connect_frame_50 = 2130838009;
+			
+			// aapt resource value: 0x7f0201fa
+			public const int activate_connect_frame_51 = 2130838010;
+			
+			// aapt resource value: 0x7f0201fb
+			public const int activate_connect_frame_52 = 2130838011;
+			
+			// aapt resource value: 0x7f0201fc
+			public const int activate_connect_frame_53 = 2130838012;
+			
+			// aapt resource value: 0x7f0201fd
+			public const int activate_connect_frame_54 = 2130838013;
+			
+			// aapt resource value: 0x7f0201fe
+			public const int activate_connect_frame_55 = 2130838014;
+			
+			// aapt resource value: 0x7f0201ff
+			public const int activate_connect_frame_56 = 2130838015;
+			
+			// aapt resource value: 0x7f020200
+			public const int activate_connect_frame_57 = 2130838016;
+			
+			// aapt resource value: 0x7f020201
+			public const int activate_connect_frame_58 = 2130838017;
+			
+			// aapt resource value: 0x7f020202
+			public const int activate_connect_frame_59 = 2130838018;
+			
+			// aapt resource value: 0x7f020203
+			public const int activate_connect_frame_6 = 2130838019;
+			
+			// aapt resource value: 0x7f020204
+			public const int activate_connect_frame_60 = 2130838020;
+			
+			// aapt resource value: 0x7f020205
+			public const int activate_connect_frame_61 = 2130838021;
+			
+			// aapt resource value: 0x7f020206
+			public const int activate_connect_frame_62 = 2130838022;
+			
+			// aapt resource value: 0x7f020207
+			public const int activate_connect_frame_63 = 2130838023;
+			
+			// aapt resource value: 0x7f020208
+			public const int activate_connect_frame_64 = 2130838024;
+			
+			// aapt resource value: 0x7f020209
+			public const int activate_connect_frame_65 = 2130838025;
+			
+			// aapt resource value: 0x7f02020a
+			public const int activate_connect_frame_66 = 2130838026;
+			
+			// aapt resource value: 0x7f02020b
+			public const int activate_connect_frame_67 = 2130838027;
+			
+			// aapt resource value: 0x7f02020c
+			public const int activate_connect_frame_68 = 2130838028;
+			
+			// aapt resource value: 0x7f02020d
+			public const int activate_connect_frame_69 = 2130838029;
+			
+			// aapt resource value: 0x7f02020e
+			public const int activate_connect_frame_7 = 2130838030;
+			
+			// aapt resource value: 0x7f02020f
+			public const int activate_connect_frame_70 = 2130838031;
+			
+			// aapt resource value: 0x7f020210
+			public const int activate_connect_frame_71 = 2130838032;
+			
+			// aapt resource value: 0x7f020211
+			public const int activate_connect_frame_72 = 2130838033;
+			
+			// aapt resource value: 0x7f020212
+			public const int activate_connect_frame_73 = 2130838034;
+			
+			// aapt resource value: 0x7f020213
+			public const int activate_connect_frame_74 = 2130838035;
+			
+			// aapt resource value: 0x7f020214
+			public const int activate_connect_frame_75 = 2130838036;
+			
+			// aapt resource value: 0x7f020215
+			public const int activate_connect_frame_76 = 2130838037;
+			
+			// aapt resource value: 0x7f020216
+			public const int activate_connect_frame_77 = 2130838038;
+			
+			// aapt resource value: 0x7f020217
+			public const int activate_connect_frame_78 = 2130838039;
+			
+			// aapt resource value: 0x7f020218
+			public const int activate_connect_frame_79 = 2130838040;
+			
+			// aapt resource value: 0x7f020219
+			public const int activate_connect_frame_8 = 2130838041;
+			
+			// aapt resource value: 0x7f02021a
+			public const int activate_connect_frame_80 = 2130838042;
+			
+			// aapt resource value: 0x7f02021b
+			public const int activate_connect_frame_81 = 2130838043;
+			
+			// aapt resource value: 0x7f02021c
+			public const int activate_connect_frame_82 = 2130838044;
+			
+			// aapt resource value: 0x7f02021d
+			public const int activate_connect_frame_83 = 2130838045;
+			
+			// aapt resource value: 0x7f02021e
+			public const int activate_connect_frame_84 = 2130838046;
+			
+			// aapt resource value: 0x7f02021f
+			public const int activate_connect_frame_85 = 2130838047;
+			
+			// aapt resource value: 0x7f020220
+			public const int activate_connect_frame_86 = 2130838048;
+			
+			// aapt resource value: 0x7f020221
+			public const int activate_connect_frame_87 = 2130838049;
+			
+			// aapt resource value: 0x7f020222
+			public const int activate_connect_frame_88 = 2130838050;
+			
+			// aapt resource value: 0x7f020223
+			public const int activate_connect_frame_89 = 2130838051;
+			
+			// aapt resource value: 0x7f020224
+			public const int activate_connect_frame_9 = 2130838052;
+			
+			// aapt resource value: 0x7f020225
+			public const int activate_connect_frame_90 = 2130838053;
+			
+			// aapt resource value: 0x7f020226
+			public const int advtv = 2130838054;
+			
+			// aapt resource value: 0x7f020227
+			public const int arrow_left = 2130838055;
+			
+			// aapt resource value: 0x7f020228
+			public const int arrow_left_ico = 2130838056;
+			
+			// aapt resource value: 0x7f020229
+			public const int attach_chain_frame_1 = 2130838057;
+			
+			// aapt resource value: 0x7f02022a
+			public const int attach_chain_frame_10 = 2130838058;
+			
+			// aapt resource value: 0x7f02022b
+			public const int attach_chain_frame_11 = 2130838059;
+			
+			// aapt resource value: 0x7f02022c
+			public const int attach_chain_frame_12 = 2130838060;
+			
+			// aapt resource value: 0x7f02022d
+			public const int attach_chain_frame_13 = 2130838061;
+			
+			// aapt resource value: 0x7f02022e
+			public const int attach_chain_frame_14 = 2130838062;
+			
+			// aapt resource value: 0x7f02022f
+			public const int attach_chain_frame_15 = 2130838063;
+			
+			// aapt resource value: 0x7f020230
+			public const int attach_chain_frame_16 = 2130838064;
+			
+			// aapt resource value: 0x7f020231
+			public const int attach_chain_frame_17 = 2130838065;
+			
+			// aapt resource value: 0x7f020232
+			public const int attach_chain_frame_18 = 2130838066;
+			
+			// aapt resource value: 0x7f020233
+			public const int attach_chain_frame_19 = 2130838067;
+			
+			// aapt resource value: 0x7f020234
+			public const int attach_chain_frame_2 = 2130838068;
+			
+			// aapt resource value: 0x7f020235
+			public const int attach_chain_frame_20 = 2130838069;
+			
+			// aapt resource value: 0x7f020236
+			public const int attach_chain_frame_21 = 2130838070;
+			
+			// aapt resource value: 0x7f020237
+			public const int attach_chain_frame_22 = 2130838071;
+			
+			// aapt resource value: 0x7f020238
+			public const int attach_chain_frame_23 = 2130838072;
+			
+			// aapt resource value: 0x7f020239
+			public const int attach_chain_frame_24 = 2130838073;
+			
+			// aapt resource value: 0x7f02023a
+			public const int attach_chain_frame_25 = 2130838074;
+			
+			// aapt resource value: 0x7f02023b
+			public const int attach_chain_frame_26 = 2130838075;
+			
+			// aapt resource value: 0x7f02023c
+			public const int attach_chain_frame_27 = 2130838076;
+			
+			// aapt resource value: 0x7f02023d
+			public const int attach_chain_frame_28 = 2130838077;
+			
+			// aapt resource value: 0x7f02023e
+			public const int attach_chain_frame_29 = 2130838078;
+			
+			// aapt resource value: 0x7f02023f
+			public const int attach_chain_frame_3 = 2130838079;
+			
+			// aapt resource value: 0x7f020240
+			public const int attach_chain_frame_30 = 2130838080;
+			
+			// aapt resource value: 0x7f020241
+			public const int attach_chain_frame_31 = 2130838081;
+			
+			// aapt resource value: 0x7f020242
+			public const int attach_chain_frame_32 = 2130838082;
+			
+			// aapt resource value: 0x7f020243
+			public const int attach_chain_frame_33 = 2130838083;
+			
+			// aapt resource value: 0x7f020244
+			public const int attach_chain_frame_34 = 2130838084;
+			
+			// aapt resource value: 0x7f020245
+			public const int attach_chain_frame_35 = 2130838085;
+			
+			// aapt resource value: 0x7f020246
+			public const int attach_chain_frame_36 = 2130838086;
+			
+			// aapt resource value: 0x7f020247
+			public const int attach_chain_frame_37 = 2130838087;
+			
+			// aapt resource value: 0x7f020248
+			public const int attach_chain_frame_38 = 2130838088;
+			
+			// aapt resource value: 0x7f020249
+			public const int attach_chain_frame_39 = 2130838089;
+			
+			// aapt resource value: 0x7f02024a
+			public const int attach_chain_frame_4 = 2130838090;
+			
+			// aapt resource value: 0x7f02024b
+			public const int attach_chain_frame_40 = 2130838091;
+			
+			// aapt resource value: 0x7f02024c
+			public const int attach_chain_frame_41 = 2130838092;
+			
+			// aapt resource value: 0x7f02024d
+			public const int attach_chain_frame_42 = 2130838093;
+			
+			// aapt resource value: 0x7f02024e
+			public const int attach_chain_frame_43 = 2130838094;
+			
+			// aapt resource value: 0x7f02024f
+			public const int attach_chain_frame_44 = 2130838095;
+			
+			// aapt resource value: 0x7f020250
+			public const int attach_chain_frame_45 = 2130838096;
+			
+			// aapt resource value: 0x7f020251
+			public const int attach_chain_frame_46 = 2130838097;
+			
+			// aapt resource value: 0x7f020252
+			public const int attach_chain_frame_47 = 2130838098;
+			
+			// aapt resource value: 0x7f020253
+			public const int attach_chain_frame_48 = 2130838099;
+			
+			// aapt resource value: 0x7f020254
+			public const int attach_chain_frame_49 = 2130838100;
+			
+			// aapt resource value: 0x7f020255
+			public const int attach_chain_frame_5 = 2130838101;
+			
+			// aapt resource value: 0x7f020256
+			public const int attach_chain_frame_50 = 2130838102;
+			
+			// aapt resource value: 0x7f020257
+			public const int attach_chain_frame_51 = 2130838103;
+			
+			// aapt resource value: 0x7f020258
+			public const int attach_chain_frame_52 = 2130838104;
+			
+			// aapt resource value: 0x7f020259
+			public const int attach_chain_frame_53 = 2130838105;
+			
+			// aapt resource value: 0x7f02025a
+			public const int attach_chain_frame_54 = 2130838106;
+			
+			// aapt resource value: 0x7f02025b
+			public const int attach_chain_frame_55 = 2130838107;
+			
+			// aapt resource value: 0x7f02025c
+			public const int attach_chain_frame_56 = 2130838108;
+			
+			// aapt resource value: 0x7f02025d
+			public const int attach_chain_frame_57 = 2130838109;
+			
+			// aapt resource value: 0x7f02025e
+			public const int attach_chain_frame_58 = 2130838110;
+			
+			// aapt resource value: 0x7f02025f
+			public const int attach_chain_frame_59 = 2130838111;
+			
+			// aapt resource value: 0x7f020260
+			public const int attach_chain_frame_6 = 2130838112;
+			
+			// aapt resource value: 0x7f020261
+			public const int attach_chain_frame_60 = 2130838113;
+			
+			// aapt resource value: 0x7f020262
+			public const int attach_chain_frame_61 = 2130838114;
+			
+			// aapt resource value: 0x7f020263
+			public const int attach_chain_frame_7 = 2130838115;
+			
+			// aapt resource value: 0x7f020264
+			public const int attach_chain_frame_8 = 2130838116;
+			
+			// aapt resource value: 0x7f020265
+			public const int attach_chain_frame_9 = 2130838117;
+			
+			// aapt resource value: 0x7f020266
+			public const int back = 2130838118;
+			
+			// aapt resource value: 0x7f020267
+			public const int bgDawn = 2130838119;
+			
+			// aapt resource value: 0x7f020268
+			public const int bgDay = 2130838120;
+			
+			// aapt resource value: 0x7f020269
+			public const int bgDusk = 2130838121;
+			
+			// aapt resource value: 0x7f02026a
+			public const int bgNight = 2130838122;
+			
+			// aapt resource value: 0x7f02026b
+			public const int bgPreDawn = 2130838123;
+			
+			// aapt resource value: 0x7f02026c
+			public const int bgResultDawn = 2130838124;
+			
+			// aapt resource value: 0x7f02026d
+			public const int bgResultDay = 2130838125;
+			
+			// aapt resource value: 0x7f02026e
+			public const int bgResultDusk = 2130838126;
+			
+			// aapt resource value: 0x7f02026f
+			public const int bgResultNight = 2130838127;
+			
+			// aapt resource value: 0x7f020270
+			public const int bgResultPreDawn = 2130838128;
+			
+			// aapt resource value: 0x7f020271
+			public const int bgResultSrisrise = 2130838129;
+			
+			// aapt resource value: 0x7f020272
+			public const int bgResultSunset = 2130838130;
+			
+			// aapt resource value: 0x7f020273
+			public const int bgResultTwilight = 2130838131;
+			
+			// aapt resource value: 0x7f020274
+			public const int bgSunrise = 2130838132;
+			
+			// aapt resource value: 0x7f020275
+			public const int bgSunset = 2130838133;
+			
+			// aapt resource value: 0x7f020276
+			public const int bgTwilight = 2130838134;
+			
+			// aapt resource value: 0x7f020277
+			public const int BlankGroupHourglass = 2130838135;
+			
+			// aapt resource value: 0x7f020278
+			public const int bracket_mounting_wall_frame_1 = 2130838136;
+			
+			// aapt resource value: 0x7f020279
+			public const int bracket_mounting_wall_frame_10 = 2130838137;
+			
+			// aapt resource value: 0x7f02027a
+			public const int bracket_mounting_wall_frame_11 = 2130838138;
+			
+			// aapt resource value: 0x7f02027b
+			public const int bracket_mounting_wall_frame_12 = 2130838139;
+			
+			// aapt resource value: 0x7f02027c
+			public const int bracket_mounting_wall_frame_13 = 2130838140;
+			
+			// aapt resource value: 0x7f02027d
+			public const int bracket_mounting_wall_frame_14 = 2130838141;
+			
+			// aapt resource value: 0x7f02027e
+			public const int bracket_mounting_wall_frame_15 = 2130838142;
+			
+			// aapt resource value: 0x7f02027f
+			public const int bracket_mounting_wall_frame_16 = 2130838143;
+			
+			// aapt resource value: 0x7f020280
+			public const int bracket_mounting_wall_frame_17 = 2130838144;
+			
+			// aapt resource value: 0x7f020281
+			public const int bracket_mounting_wall_frame_18 = 2130838145;
+			
+			// aapt resource value: 0x7f020282
+			public const int bracket_mounting_wall_frame_19 = 2130838146;
+			
+			// aapt resource value: 0x7f020283
+			public const int bracket_mounting_wall_frame_2 = 2130838147;
+			
+			// aapt resource value: 0x7f020284
+			public const int bracket_mounting_wall_frame_20 = 2130838148;
+			
+			// aapt resource value: 0x7f020285
+			public const int bracket_mounting_wall_frame_21 = 2130838149;
+			
+			// aapt resource value: 0x7f020286
+			public const int bracket_mounting_wall_frame_22 = 2130838150;
+			
+			// aapt resource value: 0x7f020287
+			public const int bracket_mounting_wall_frame_23 = 2130838151;
+			
+			// aapt resource value: 0x7f020288
+			public const int bracket_mounting_wall_frame_24 = 2130838152;
+			
+			// aapt resource value: 0x7f020289
+			public const int bracket_mounting_wall_frame_25 = 2130838153;
+			
+			// aapt resource value: 0x7f02028a
+			public const int bracket_mounting_wall_frame_26 = 2130838154;
+			
+			// aapt resource value: 0x7f02028b
+			public const int bracket_mounting_wall_frame_27 = 2130838155;
+			
+			// aapt resource value: 0x7f02028c
+			public const int bracket_mounting_wall_frame_28 = 2130838156;
+			
+			// aapt resource value: 0x7f02028d
+			public const int bracket_mounting_wall_frame_29 = 2130838157;
+			
+			// aapt resource value: 0x7f02028e
+			public const int bracket_mounting_wall_frame_3 = 2130838158;
+			
+			// aapt resource value: 0x7f02028f
+			public const int bracket_mounting_wall_frame_30 = 2130838159;
+			
+			// aapt resource value: 0x7f020290
+			public const int bracket_mounting_wall_frame_31 = 2130838160;
+			
+			// aapt resource value: 0x7f020291
+			public const int bracket_mounting_wall_frame_32 = 2130838161;
+			
+			// aapt resource value: 0x7f020292
+			public const int bracket_mounting_wall_frame_33 = 2130838162;
+			
+			// aapt resource value: 0x7f020293
+			public const int bracket_mounting_wall_frame_34 = 2130838163;
+			
+			// aapt resource value: 0x7f020294
+			public const int bracket_mounting_wall_frame_35 = 2130838164;
+			
+			// aapt resource value: 0x7f020295
+			public const int bracket_mounting_wall_frame_36 = 2130838165;
+			
+			// aapt resource value: 0x7f020296
+			public const int bracket_mounting_wall_frame_37 = 2130838166;
+			
+			// aapt resource value: 0x7f020297
+			public const int bracket_mounting_wall_frame_38 = 2130838167;
+			
+			// aapt resource value: 0x7f020298
+			public const int bracket_mounting_wall_frame_39 = 2130838168;
+			
+			// aapt resource value: 0x7f020299
+			public const int bracket_mounting_wall_frame_4 = 2130838169;
+			
+			// aapt resource value: 0x7f02029a
+			public const int bracket_mounting_wall_frame_40 = 2130838170;
+			
+			// aapt resource value: 0x7f02029b
+			public const int bracket_mounting_wall_frame_41 = 2130838171;
+			
+			// aapt resource value: 0x7f02029c
+			public const int bracket_mounting_wall_frame_42 = 2130838172;
+			
+			// aapt resource value: 0x7f02029d
+			public const int bracket_mounting_wall_frame_43 = 2130838173;
+			
+			// aapt resource value: 0x7f02029e
+			public const int bracket_mounting_wall_frame_44 = 2130838174;
+			
+			// aapt resource value: 0x7f02029f
+			public const int bracket_mounting_wall_frame_45 = 2130838175;
+			
+			// aapt resource value: 0x7f0202a0
+			public const int bracket_mounting_wall_frame_46 = 2130838176;
+			
+			// aapt resource value: 0x7f0202a1
+			public const int bracket_mounting_wall_frame_47 = 2130838177;
+			
+			// aapt resource value: 0x7f0202a2
+			public const int bracket_mounting_wall_frame_48 = 2130838178;
+			
+			// aapt resource value: 0x7f0202a3
+			public const int bracket_mounting_wall_frame_49 = 2130838179;
+			
+			// aapt resource value: 0x7f0202a4
+			public const int bracket_mounting_wall_frame_5 = 2130838180;
+			
+			// aapt resource value: 0x7f0202a5
+			public const int bracket_mounting_wall_frame_50 = 2130838181;
+			
+			// aapt resource value: 0x7f0202a6
+			public const int bracket_mounting_wall_frame_51 = 2130838182;
+			
+			// aapt resource value: 0x7f0202a7
+			public const int bracket_mounting_wall_frame_52 = 2130838183;
+			
+			// aapt resource value: 0x7f0202a8
+			public const int bracket_mounting_wall_frame_53 = 2130838184;
+			
+			// aapt resource value: 0x7f0202a9
+			public const int bracket_mounting_wall_frame_54 = 2130838185;
+			
+			// aapt resource value: 0x7f0202aa
+			public const int bracket_mounting_wall_frame_55 = 2130838186;
+			
+			// aapt resource value: 0x7f0202ab
+			public const int bracket_mounting_wall_frame_56 = 2130838187;
+			
+			// aapt resource value: 0x7f0202ac
+			public const int bracket_mounting_wall_frame_57 = 2130838188;
+			
+			// aapt resource value: 0x7f0202ad
+			public const int bracket_mounting_wall_frame_58 = 2130838189;
+			
+			// aapt resource value: 0x7f0202ae
+			public const int bracket_mounting_wall_frame_59 = 2130838190;
+			
+			// aapt resource value: 0x7f0202af
+			public const int bracket_mounting_wall_frame_6 = 2130838191;
+			
+			// aapt resource value: 0x7f0202b0
+			public const int bracket_mounting_wall_frame_60 = 2130838192;
+			
+			// aapt resource value: 0x7f0202b1
+			public const int bracket_mounting_wall_frame_61 = 2130838193;
+			
+			// aapt resource value: 0x7f0202b2
+			public const int bracket_mounting_wall_frame_62 = 2130838194;
+			
+			// aapt resource value: 0x7f0202b3
+			public const int bracket_mounting_wall_frame_63 = 2130838195;
+			
+			// aapt resource value: 0x7f0202b4
+			public const int bracket_mounting_wall_frame_64 = 2130838196;
+			
+			// aapt resource value: 0x7f0202b5
+			public const int bracket_mounting_wall_frame_65 = 2130838197;
+			
+			// aapt resource value: 0x7f0202b6
+			public const int bracket_mounting_wall_frame_66 = 2130838198;
+			
+			// aapt resource value: 0x7f0202b7
+			public const int bracket_mounting_wall_frame_67 = 2130838199;
+			
+			// aapt resource value: 0x7f0202b8
+			public const int bracket_mounting_wall_frame_68 = 2130838200;
+			
+			// aapt resource value: 0x7f0202b9
+			public const int bracket_mounting_wall_frame_69 = 2130838201;
+			
+			// aapt resource value: 0x7f0202ba
+			public const int bracket_mounting_wall_frame_7 = 2130838202;
+			
+			// aapt resource value: 0x7f0202bb
+			public const int bracket_mounting_wall_frame_70 = 2130838203;
+			
+			// aapt resource value: 0x7f0202bc
+			public const int bracket_mounting_wall_frame_71 = 2130838204;
+			
+			// aapt resource value: 0x7f0202bd
+			public const int bracket_mounting_wall_frame_72 = 2130838205;
+			
+			// aapt resource value: 0x7f0202be
+			public const int bracket_mounting_wall_frame_73 = 2130838206;
+			
+			// aapt resource value: 0x7f0202bf
+			public const int bracket_mounting_wall_frame_8 = 2130838207;
+			
+			// aapt resource value: 0x7f0202c0
+			public const int bracket_mounting_wall_frame_9 = 2130838208;
+			
+			// aapt resource value: 0x7f0202c1
+			public const int brkn04d = 2130838209;
+			
+			// aapt resource value: 0x7f0202c2
+			public const int brkn04n = 2130838210;
+			
+			// aapt resource value: 0x7f0202c3
+			public const int btn_wizard_circular_down = 2130838211;
+			
+			// aapt resource value: 0x7f0202c4
+			public const int btn_wizard_circular_middle = 2130838212;
+			
+			// aapt resource value: 0x7f0202c5
+			public const int btn_wizard_circular_up = 2130838213;
+			
+			// aapt resource value: 0x7f0202c6
+			public const int centerhorizontal = 2130838214;
+			
+			// aapt resource value: 0x7f0202c7
+			public const int centerup = 2130838215;
+			
+			// aapt resource value: 0x7f0202c8
+			public const int centervertical = 2130838216;
+			
+			// aapt resource value: 0x7f0202c9
+			public const int clear01d = 2130838217;
+			
+			// aapt resource value: 0x7f0202ca
+			public const int clear01n = 2130838218;
+			
+			// aapt resource value: 0x7f0202cb
+			public const int configuring_frame_1 = 2130838219;
+			
+			// aapt resource value: 0x7f0202cc
+			public const int configuring_frame_10 = 2130838220;
+			
+			// aapt resource value: 0x7f0202cd
+			public const int configuring_frame_11 = 2130838221;
+			
+			// aapt resource value: 0x7f0202ce
+			public const int configuring_frame_12 = 2130838222;
+			
+			// aapt resource value: 0x7f0202cf
+			public const int configuring_frame_13 = 2130838223;
+			
+			// aapt resource value: 0x7f0202d0
+			public const int configuring_frame_14 = 2130838224;
+			
+			// aapt resource value: 0x7f0202d1
+			public const int configuring_frame_15 = 2130838225;
+			
+			// aapt resource value: 0x7f0202d2
+			public const int configuring_frame_2 = 2130838226;
+			
+			// aapt resource value: 0x7f0202d3
+			public const int configuring_frame_3 = 2130838227;
+			
+			// aapt resource value: 0x7f0202d4
+			public const int configuring_frame_4 = 2130838228;
+			
+			// aapt resource value: 0x7f0202d5
+			public const int configuring_frame_5 = 2130838229;
+			
+			// aapt resource value: 0x7f0202d6
+			public const int configuring_frame_6 = 2130838230;
+			
+			// aapt resource value: 0x7f0202d7
+			public const int configuring_frame_7 = 2130838231;
+			
+			// aapt resource value: 0x7f0202d8
+			public const int configuring_frame_8 = 2130838232;
+			
+			// aapt resource value: 0x7f0202d9
+			public const int configuring_frame_9 = 2130838233;
+			
+			// aapt resource value: 0x7f0202da
+			public const int congrats = 2130838234;
+			
+			// aapt resource value: 0x7f0202db
+			public const int connected = 2130838235;
+			
+			// aapt resource value: 0x7f0202dc
+			public const int connected_prt2 = 2130838236;
+			
+			// aapt resource value: 0x7f0202dd
+			public const int created_ico = 2130838237;
+			
+			// aapt resource value: 0x7f0202de
+			public const int delete_ico = 2130838238;
+			
+			// aapt resource value: 0x7f0202df
+			public const int devices_plus = 2130838239;
+			
+			// aapt resource value: 0x7f0202e0
+			public const int DiamondButton = 2130838240;
+			
+			// aapt resource value: 0x7f0202e1
+			public const int DiamondPlus = 2130838241;
+			
+			// aapt resource value: 0x7f0202e2
+			public const int few02d = 2130838242;
+			
+			// aapt resource value: 0x7f0202e3
+			public const int few02n = 2130838243;
+			
+			// aapt resource value: 0x7f0202e4
+			public const int group_indicator_white = 2130838244;
+			
+			// aapt resource value: 0x7f0202e5
+			public const int ic_confirm = 2130838245;
+			
+			// aapt resource value: 0x7f0202e6
+			public const int ic_navigate_before = 2130838246;
+			
+			// aapt resource value: 0x7f0202e7
+			public const int leftshadow = 2130838247;
+			
+			// aapt resource value: 0x7f0202e8
+			public const int low_battery = 2130838248;
+			
+			// aapt resource value: 0x7f0202e9
+			public const int mist50d = 2130838249;
+			
+			// aapt resource value: 0x7f0202ea
+			public const int mist50n = 2130838250;
+			
+			// aapt resource value: 0x7f0202eb
+			public const int rain10d = 2130838251;
+			
+			// aapt resource value: 0x7f0202ec
+			public const int rain10n = 2130838252;
+			
+			// aapt resource value: 0x7f0202ed
+			public const int rescan = 2130838253;
+			
+			// aapt resource value: 0x7f0202ee
+			public const int rightshadow = 2130838254;
+			
+			// aapt resource value: 0x7f0202ef
+			public const int sct03d = 2130838255;
+			
+			// aapt resource value: 0x7f0202f0
+			public const int sct03n = 2130838256;
+			
+			// aapt resource value: 0x7f0202f1
+			public const int settingsdrawerbutton = 2130838257;
+			
+			// aapt resource value: 0x7f0202f2
+			public const int shra09d = 2130838258;
+			
+			// aapt resource value: 0x7f0202f3
+			public const int shra09n = 2130838259;
+			
+			// aapt resource value: 0x7f0202f4
+			public const int snow13d = 2130838260;
+			
+			// aapt resource value: 0x7f0202f5
+			public const int snow13n = 2130838261;
+			
+			// aapt resource value: 0x7f0202f6
+			public const int tsra11d = 2130838262;
+			
+			// aapt resource value: 0x7f0202f7
+			public const int tsra11n = 2130838263;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}

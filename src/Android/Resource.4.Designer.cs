@@ -567,6 +567,142 @@ namespace CyviRo.Android {
 			
 			public const int wrapper_messages_buttons = 2131427552;
 			
+			public const int AdditionalContent_LinearLayout = 2131427608;
+			
+			public const int blinds_seekbar = 2131427610;
+			
+			public const int buttonWizardCenterFunction = 2131427611;
+			
+			public const int buttonWizardLeftFunction = 2131427612;
+			
+			public const int buttonWizardRightFunction = 2131427613;
+			
+			public const int content_viewpager = 2131427614;
+			
+			public const int contentSquare = 2131427615;
+			
+			public const int current_config_btn = 2131427616;
+			
+			public const int current_or_reconfig_container = 2131427617;
+			
+			public const int date_picker_hours = 2131427618;
+			
+			public const int date_picker_minut = 2131427619;
+			
+			public const int date_text = 2131427620;
+			
+			public const int day_text = 2131427621;
+			
+			public const int days_text_view = 2131427622;
+			
+			public const int DebugSendMailButton = 2131427623;
+			
+			public const int DebugTextView2 = 2131427624;
+			
+			public const int delete_button = 2131427625;
+			
+			public const int devicesMainLayout = 2131427626;
+			
+			public const int done_btn = 2131427627;
+			
+			public const int done_container = 2131427628;
+			
+			public const int done_prev_btn = 2131427629;
+			
+			public const int frameLayout = 2131427630;
+			
+			public const int gardelorConnectNetworks = 2131427631;
+			
+			public const int grid_days = 2131427632;
+			
+			public const int group_name_text = 2131427633;
+			
+			public const int headerButton = 2131427634;
+			
+			public const int headerRight = 2131427635;
+			
+			public const int headerText = 2131427636;
+			
+			public const int imagebutton_delete_timer = 2131427637;
+			
+			public const int imagebutton_left = 2131427638;
+			
+			public const int imagebutton_right = 2131427639;
+			
+			public const int imageButtonDevicesDelete = 2131427640;
+			
+			public const int imageButtonLeft = 2131427641;
+			
+			public const int imageButtonRight = 2131427642;
+			
+			public const int left_drawer = 2131427643;
+			
+			public const int list_view = 2131427644;
+			
+			public const int list_view2 = 2131427645;
+			
+			public const int listViewForDevices = 2131427646;
+			
+			public const int location_toolbar_back = 2131427647;
+			
+			public const int location_toolbar_confirm = 2131427648;
+			
+			public const int location_toolbar_title = 2131427649;
+			
+			public const int low_battery_button = 2131427650;
+			
+			public const int menu_left = 2131427651;
+			
+			public const int menu_right = 2131427652;
+			
+			public const int my_drawer_layout = 2131427653;
+			
+			public const int nav_container = 2131427654;
+			
+			public const int nav_prev_btn = 2131427655;
+			
+			public const int navigation_progress_bar = 2131427656;
+			
+			public const int next_btn = 2131427657;
+			
+			public const int reconfig_btn = 2131427658;
+			
+			public const int right_drawer = 2131427659;
+			
+			public const int right_drawer_click_consumer = 2131427660;
+			
+			public const int root_element = 2131427661;
+			
+			public const int seekBar1 = 2131427662;
+			
+			public const int setting_view = 2131427663;
+			
+			public const int sun_background = 2131427664;
+			
+			public const int temperature_text = 2131427665;
+			
+			public const int textview_title = 2131427666;
+			
+			public const int textViewActionBarTitle = 2131427667;
+			
+			public const int textViewBatteryPercentage = 2131427668;
+			
+			public const int textViewDeviceName = 2131427669;
+			
+			public const int textViewWizardHeader = 2131427670;
+			
+			public const int time_text_view = 2131427671;
+			
+			public const int triggersLV = 2131427672;
+			
+			public const int triggersMainLayout = 2131427673;
+			
+			public const int weather_error = 2131427674;
+			
+			public const int weather_image = 2131427675;
+			
+			public const int weather_layout_horizontal = 2131427676;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -779,6 +915,38 @@ namespace CyviRo.Android {
 			
 			public const int tooltip = 2130903124;
 			
+			public const int dayPickerAdapter = 2130903125;
+			
+			public const int DebugLayout = 2130903126;
+			
+			public const int Devices = 2130903127;
+			
+			public const int DevicesLVItem = 2130903128;
+			
+			public const int fragment_wizardstep = 2130903129;
+			
+			public const int GardelorConnect = 2130903130;
+			
+			public const int GardelorConnectNetworkRow = 2130903131;
+			
+			public const int LeftDrawerItem = 2130903132;
+			
+			public const int LeftDrawerItemWithoutAnything = 2130903133;
+			
+			public const int LocationLayout = 2130903134;
+			
+			public const int MainLayout = 2130903135;
+			
+			public const int snack_bar = 2130903136;
+			
+			public const int TriggerItemLayout = 2130903137;
+			
+			public const int Triggers = 2130903138;
+			
+			public const int TriggerSettingActivity = 2130903139;
+			
+			public const int wizard_activity_layout = 2130903140;
+			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -798,6 +966,16 @@ namespace CyviRo.Android {
 			public const int firmware_update_preparing = 2131689474;
 			
 			public const int none_found_devices = 2131689472;
+			
+			public const int battery_drop_dialog_content = 2131689477;
+			
+			public const int battery_low_dialog_content = 2131689478;
+			
+			public const int do_not_close_this_app = 2131689479;
+			
+			public const int dynamic_devices_not_found = 2131689480;
+			
+			public const int machine_outdated = 2131689481;
 			
 			static Plurals() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1318,6 +1496,264 @@ namespace CyviRo.Android {
 			public const int yes = 2131230917;
 			
 			public const int your_location = 2131230891;
+			
+			public const int add_new_timer = 2131230975;
+			
+			public const int AirplaneModeOn = 2131230976;
+			
+			public const int alert_dialog_delete_button = 2131230977;
+			
+			public const int alert_dialog_delete_group_message = 2131230978;
+			
+			public const int alert_dialog_delete_group_title = 2131230979;
+			
+			public const int alert_dialog_negative = 2131230980;
+			
+			public const int alert_dialog_positive = 2131230981;
+			
+			public const int alert_dialog_title = 2131230982;
+			
+			public const int AlertDialogCancel = 2131230983;
+			
+			public const int AlertDialogRetry = 2131230984;
+			
+			public const int allow_locations_message = 2131230985;
+			
+			public const int allow_locations_title = 2131230986;
+			
+			public const int android_services = 2131230987;
+			
+			public const int battery_almost_empty_body = 2131230988;
+			
+			public const int battery_almost_empty_title = 2131230989;
+			
+			public const int battery_drop_dialog_title = 2131230990;
+			
+			public const int battery_low_dialog_title = 2131230991;
+			
+			public const int bluetooth_needed = 2131230992;
+			
+			public const int buttonTextNo = 2131230993;
+			
+			public const int buttonTextOk = 2131230994;
+			
+			public const int Cancel = 2131230995;
+			
+			public const int cancel_button = 2131230996;
+			
+			public const int cant_turn_location_on_automatically_popup = 2131230997;
+			
+			public const int center_shades_first = 2131230998;
+			
+			public const int center_shades_first_blind_close = 2131230999;
+			
+			public const int center_shades_second = 2131231000;
+			
+			public const int changing_countdown = 2131231001;
+			
+			public const int congrats_header = 2131231002;
+			
+			public const int ConnectionFailedPleaseEnableBluetooth = 2131231003;
+			
+			public const int ConnectionTimeoutHelp = 2131231004;
+			
+			public const int ConnectionTimeoutHelpTitle = 2131231005;
+			
+			public const int could_not_resolve_user_location = 2131231006;
+			
+			public const int couldnt_connect_title = 2131231007;
+			
+			public const int Delete = 2131231008;
+			
+			public const int DeleteQuestion = 2131231009;
+			
+			public const int deleting_countdown = 2131231010;
+			
+			public const int deleting_countdown_title = 2131231011;
+			
+			public const int deleting_timer_confirm = 2131231012;
+			
+			public const int DeletingBlind = 2131231013;
+			
+			public const int detection_connecting = 2131231014;
+			
+			public const int detection_preconfigured_connected = 2131231015;
+			
+			public const int detection_search_active_device = 2131231016;
+			
+			public const int detection_unkown_device = 2131231017;
+			
+			public const int DeviceLimitReachedDialogMessage = 2131231018;
+			
+			public const int devices_not_found = 2131231019;
+			
+			public const int DevicesOrMotors = 2131231020;
+			
+			public const int dfu_aborted_message = 2131231021;
+			
+			public const int dfu_communication_error_message = 2131231022;
+			
+			public const int dfu_dialog_title = 2131231023;
+			
+			public const int dfu_error_code = 2131231024;
+			
+			public const int dynamic_some_devices_not_found = 2131231025;
+			
+			public const int dynamic_some_devices_not_found_multiple = 2131231026;
+			
+			public const int dynamic_some_devices_not_found_multiple_1 = 2131231027;
+			
+			public const int dynamic_some_devices_not_found_multiple_2 = 2131231028;
+			
+			public const int Editgroup = 2131231029;
+			
+			public const int enable_button = 2131231030;
+			
+			public const int Error = 2131231031;
+			
+			public const int error_dialog_title = 2131231032;
+			
+			public const int error_starting_setup_wizard_body = 2131231033;
+			
+			public const int error_starting_setup_wizard_title = 2131231034;
+			
+			public const int every_day = 2131231035;
+			
+			public const int exit = 2131231036;
+			
+			public const int finishing_message = 2131231037;
+			
+			public const int friday = 2131231038;
+			
+			public const int friday_short = 2131231039;
+			
+			public const int grant_permission_write_message = 2131231040;
+			
+			public const int Groups = 2131231041;
+			
+			public const int Location_Error_Title = 2131231042;
+			
+			public const int location_permission_rationale_for_rise_detection = 2131231043;
+			
+			public const int Max8alert = 2131231044;
+			
+			public const int maybe_later = 2131231045;
+			
+			public const int monday = 2131231046;
+			
+			public const int monday_short = 2131231047;
+			
+			public const int mount_shades = 2131231048;
+			
+			public const int no_cancel = 2131231049;
+			
+			public const int no_internet = 2131231050;
+			
+			public const int no_selected_for_timer = 2131231051;
+			
+			public const int NoLocationSetError = 2131231052;
+			
+			public const int notAllConnectedGroup = 2131231053;
+			
+			public const int notAllConnectedGroupContent = 2131231054;
+			
+			public const int notConnectedGroup = 2131231055;
+			
+			public const int notConnectedGroupContent = 2131231056;
+			
+			public const int Ok = 2131231057;
+			
+			public const int OK = 2131231058;
+			
+			public const int ok_screen_lock_password_maximum_confirm = 2131231059;
+			
+			public const int permission_needed_for_firmware_update = 2131231060;
+			
+			public const int permission_title = 2131231061;
+			
+			public const int PermissionSnack = 2131231062;
+			
+			public const int please_enable_bt_1 = 2131231063;
+			
+			public const int please_turn_off_airplane_mode_popup = 2131231064;
+			
+			public const int reconfigure_dialog_body = 2131231065;
+			
+			public const int reconfigure_dialog_title = 2131231066;
+			
+			public const int rise_requires_bluetooth = 2131231067;
+			
+			public const int saturday = 2131231068;
+			
+			public const int saturday_short = 2131231069;
+			
+			public const int scan_again = 2131231070;
+			
+			public const int select_group_header = 2131231071;
+			
+			public const int setup_wizard_connecting_indefinitely_timed_out_message = 2131231072;
+			
+			public const int snackbar_connected_devices = 2131231073;
+			
+			public const int snackbar_disable = 2131231074;
+			
+			public const int snackbar_help = 2131231075;
+			
+			public const int snackbar_missing_devices = 2131231076;
+			
+			public const int snackbar_reconnect = 2131231077;
+			
+			public const int sunday = 2131231078;
+			
+			public const int sunday_short = 2131231079;
+			
+			public const int syncing_countdowns = 2131231080;
+			
+			public const int SyncingTriggers = 2131231081;
+			
+			public const int thursday = 2131231082;
+			
+			public const int thursday_short = 2131231083;
+			
+			public const int tigger_conflict_info = 2131231084;
+			
+			public const int timer_label = 2131231085;
+			
+			public const int toast_invalid_group_name = 2131231086;
+			
+			public const int toast_nonascii_name = 2131231087;
+			
+			public const int toast_unique_name = 2131231088;
+			
+			public const int Toolbar_Location = 2131231089;
+			
+			public const int Triggers = 2131231090;
+			
+			public const int tuesday = 2131231091;
+			
+			public const int tuesday_short = 2131231092;
+			
+			public const int turn_on_location_for_scanning_description = 2131231093;
+			
+			public const int turn_on_location_title = 2131231094;
+			
+			public const int updating_firmware = 2131231095;
+			
+			public const int upload_progress = 2131231096;
+			
+			public const int user_location_not_set = 2131231097;
+			
+			public const int wednesday = 2131231098;
+			
+			public const int wednesday_short = 2131231099;
+			
+			public const int wiz_step_enable_dialog = 2131231100;
+			
+			public const int wiz_step_enable_dialog_body = 2131231101;
+			
+			public const int wiz_step_enable_header = 2131231102;
+			
+			public const int @continue = 2131231103;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

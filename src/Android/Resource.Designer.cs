@@ -317,6 +317,12 @@ namespace CyviRo.Android {
 			// aapt resource value: 0x7f04000f
 			public const int tooltip_exit = 2130968591;
 			
+			// aapt resource value: 0x7f040010
+			public const int slide_in = 2130968592;
+			
+			// aapt resource value: 0x7f040011
+			public const int slide_out = 2130968593;
+			
 			static Animation() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -343,11 +349,262 @@ namespace CyviRo.Android {
 			// aapt resource value: 0x7f0e0000
 			public const int location_dialog_choices = 2131623936;
 			
+			// aapt resource value: 0x7f0e0001
+			public const int CheckLocation = 2131623937;
+			
 			static Array() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private Array() {
+			}
+		}
+		
+		public class Attribute {
+			
+			// aapt resource value: 0x7f010000
+			public const int customColoredRipple = 2130771968;
+			
+			// aapt resource value: 0x7f010001
+			public const int font = 2130771969;
+			
+			// aapt resource value: 0x7f010002
+			public const int fontProviderAuthority = 2130771970;
+			
+			// aapt resource value: 0x7f010003
+			public const int fontProviderCerts = 2130771971;
+			
+			// aapt resource value: 0x7f010004
+			public const int fontProviderFetchStrategy = 2130771972;
+			
+			// aapt resource value: 0x7f010005
+			public const int fontProviderFetchTimeout = 2130771973;
+			
+			// aapt resource value: 0x7f010006
+			public const int fontProviderPackage = 2130771974;
+			
+			// aapt resource value: 0x7f010007
+			public const int fontProviderQuery = 2130771975;
+			
+			// aapt resource value: 0x7f010008
+			public const int fontStyle = 2130771976;
+			
+			// aapt resource value: 0x7f010009
+			public const int fontWeight = 2130771977;
+			
+			static Attribute() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Attribute() {
+			}
+		}
+		
+		public class Boolean {
+			
+			// aapt resource value: 0x7f060000
+			public const int abc_action_bar_embed_tabs = 2131099648;
+			
+			static Boolean() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Boolean() {
+			}
+		}
+		
+		public class Color {
+			
+			// aapt resource value: 0x7f090000
+			public const int bgDawn = 2131296256;
+			
+			// aapt resource value: 0x7f090001
+			public const int bgDay = 2131296257;
+			
+			// aapt resource value: 0x7f090002
+			public const int bgDusk = 2131296258;
+			
+			// aapt resource value: 0x7f090003
+			public const int bgNight = 2131296259;
+			
+			// aapt resource value: 0x7f090004
+			public const int bgPreDawn = 2131296260;
+			
+			// aapt resource value: 0x7f090005
+			public const int bgSunrise = 2131296261;
+			
+			// aapt resource value: 0x7f090006
+			public const int bgSunset = 2131296262;
+			
+			// aapt resource value: 0x7f090007
+			public const int bgTwilight = 2131296263;
+			
+			// aapt resource value: 0x7f090008
+			public const int customBlackTransparent = 2131296264;
+			
+			// aapt resource value: 0x7f090009
+			public const int hockeyapp_background_header = 2131296265;
+			
+			// aapt resource value: 0x7f09000a
+			public const int hockeyapp_background_light = 2131296266;
+			
+			// aapt resource value: 0x7f09000b
+			public const int hockeyapp_background_white = 2131296267;
+			
+			// aapt resource value: 0x7f09000c
+			public const int hockeyapp_button_background = 2131296268;
+			
+			// aapt resource value: 0x7f09000d
+			public const int hockeyapp_button_background_pressed = 2131296269;
+			
+			// aapt resource value: 0x7f09000e
+			public const int hockeyapp_button_background_selected = 2131296270;
+			
+			// aapt resource value: 0x7f09000f
+			public const int hockeyapp_text_black = 2131296271;
+			
+			// aapt resource value: 0x7f090010
+			public const int hockeyapp_text_light = 2131296272;
+			
+			// aapt resource value: 0x7f090011
+			public const int hockeyapp_text_normal = 2131296273;
+			
+			// aapt resource value: 0x7f090012
+			public const int hockeyapp_text_white = 2131296274;
+			
+			// aapt resource value: 0x7f090013
+			public const int notification_action_color_filter = 2131296275;
+			
+			// aapt resource value: 0x7f090014
+			public const int notification_icon_bg_color = 2131296276;
+			
+			// aapt resource value: 0x7f090015
+			public const int notification_material_background_media_default_color = 2131296277;
+			
+			// aapt resource value: 0x7f090016
+			public const int primary = 2131296278;
+			
+			// aapt resource value: 0x7f090017
+			public const int primary_text_default_material_dark = 2131296279;
+			
+			// aapt resource value: 0x7f090018
+			public const int ripple_material_light = 2131296280;
+			
+			// aapt resource value: 0x7f090019
+			public const int secondary_text_default_material_dark = 2131296281;
+			
+			// aapt resource value: 0x7f09001a
+			public const int secondary_text_default_material_light = 2131296282;
+			
+			// aapt resource value: 0x7f09001b
+			public const int selected_dayschedule = 2131296283;
+			
+			static Color() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color() {
+			}
+		}
+		
+		public class Style {
+			
+			// aapt resource value: 0x7f0c0000
+			public const int HockeyApp_ButtonStyle = 2131492864;
+			
+			// aapt resource value: 0x7f0c0001
+			public const int HockeyApp_EditTextStyle = 2131492865;
+			
+			// aapt resource value: 0x7f0c0002
+			public const int HockeyApp_SingleLineInputStyle = 2131492866;
+			
+			// aapt resource value: 0x7f0c0003
+			public const int TextAppearance_Compat_Notification = 2131492867;
+			
+			// aapt resource value: 0x7f0c0004
+			public const int TextAppearance_Compat_Notification_Info = 2131492868;
+			
+			// aapt resource value: 0x7f0c0005
+			public const int TextAppearance_Compat_Notification_Info_Media = 2131492869;
+			
+			// aapt resource value: 0x7f0c0006
+			public const int TextAppearance_Compat_Notification_Line2 = 2131492870;
+			
+			// aapt resource value: 0x7f0c0007
+			public const int TextAppearance_Compat_Notification_Line2_Media = 2131492871;
+			
+			// aapt resource value: 0x7f0c0008
+			public const int TextAppearance_Compat_Notification_Media = 2131492872;
+			
+			// aapt resource value: 0x7f0c0009
+			public const int TextAppearance_Compat_Notification_Time = 2131492873;
+			
+			// aapt resource value: 0x7f0c000a
+			public const int TextAppearance_Compat_Notification_Time_Media = 2131492874;
+			
+			// aapt resource value: 0x7f0c000b
+			public const int TextAppearance_Compat_Notification_Title = 2131492875;
+			
+			// aapt resource value: 0x7f0c000c
+			public const int TextAppearance_Compat_Notification_Title_Media = 2131492876;
+			
+			// aapt resource value: 0x7f0c000d
+			public const int Widget_Compat_NotificationActionContainer = 2131492877;
+			
+			// aapt resource value: 0x7f0c000e
+			public const int Widget_Compat_NotificationActionText = 2131492878;
+			
+			// aapt resource value: 0x7f0c000f
+			public const int Widget_CustomSnackBar_Button = 2131492879;
+			
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
+			}
+		}
+		
+		public class Styleable {
+			
+			public static int[] FontFamily = new int[] {
+					2130771970, 2130771971, 2130771972, 2130771973, 2130771974, 2130771975};
+			
+			// aapt resource value: 0
+			public const int FontFamily_fontProviderAuthority = 0;
+			
+			// aapt resource value: 1
+			public const int FontFamily_fontProviderCerts = 1;
+			
+			// aapt resource value: 2
+			public const int FontFamily_fontProviderFetchStrategy = 2;
+			
+			// aapt resource value: 3
+			public const int FontFamily_fontProviderFetchTimeout = 3;
+			
+			// aapt resource value: 4
+			public const int FontFamily_fontProviderPackage = 4;
+			
+			// aapt resource value: 5
+			public const int FontFamily_fontProviderQuery = 5;
+			
+			public static int[] FontFamilyFont = new int[] {
+					2130771969, 2130771976, 2130771977};
+			
+			// aapt resource value: 0
+			public const int FontFamilyFont_font = 0;
+			
+			// aapt resource value: 1
+			public const int FontFamilyFont_fontStyle = 1;
+			
+			// aapt resource value: 2
+			public const int FontFamilyFont_fontWeight = 2;
+			
+			static Styleable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Styleable() {
 			}
 		}
 	}

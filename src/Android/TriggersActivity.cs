@@ -9,7 +9,6 @@ using Android.Widget;
 using Android.Content.Res;
 using Java.Interop;
 using Android.Views;
-using CyviRo.Dtos;
 
 namespace CyviRo.Android
 {

@@ -32,6 +32,9 @@ namespace CyviRo.Android
         public static bool RequestingCacheRefresh;
         public static Device Device;
         public int CurrentNavCode;
+        public const int MENU_DONE = Constants.WizNavDone;
+        public const int MENU_NEXT = Constants.WizNavPrevNext;
+        public const int MENU_NO_NEXT = Constants.WizNavBack;
         public bool RequestedReconfigure;
         public bool UseCurrentConfig;
         public bool WasNewGroupCreated;
@@ -519,7 +522,7 @@ namespace CyviRo.Android
                             (o, arg) =>
                             {
                                 ContentPager.SetCurrentItem(0, false);
-                                ((((ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(0) as DetectionFragment)).HandleRescan(this, EventArgs.Empty));
+                                (((ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(0) as DetectionFragment)).HandleRescan(this, EventArgs.Empty);
                             });
                         builder.SetCancelable(false);
 

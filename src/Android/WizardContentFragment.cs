@@ -6,15 +6,12 @@ using System.Threading;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using CyviRo.Shared.DataAccess;
 using Android.Graphics;
 using SQLite;
 using Android.Content;
 using Android.Support.V7.App;
 using Java.IO;
 using Android.Util;
-using DFURefreshableLib.Utility;
-using CyviRo.Iot;
 using Android.App;
 using Android.Support.Design.Widget;
 
@@ -43,6 +40,15 @@ namespace CyviRo.Android {
 				}
 			}
 		}
+
+		/// <summary>
+		/// The wizard's navigation modes, as WizardActivity.MenuChange takes them.
+		/// </summary>
+		public const int NAV_MODE_CANCEL_ONLY = Constants.WizNavBack;
+		public const int NAV_MODE_CONTINUE_CANCEL = Constants.WizNavPrevNext;
+		public const int NAV_MODE_NO_DEVICES = Constants.WizNavNext;
+		public const int NAV_MODE_RECONFIGURE = Constants.WizNavConfig;
+		public const int NAV_MODE_RETRY_CONTINUE = Constants.WizNavNext;
 
 		bool isCreated = false;
 		public Timer Timer;

@@ -1,0 +1,280 @@
+// Stand-in for the Android system around the app: the UI thread, the activity stack and its
+// lifecycles, dialogs, toasts and the intents that leave the app. The phone (stubs/Phone) drives it.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.App;
+using Android.Content;
+
+namespace Android.Runtime
+{
+	public static class Host
+	{
+		static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+		static Thread uiThread;
+		static int busy;
+		static long lastActivity;
+
+		public static Assembly AppAssembly { get; private set; }
+		public static Application Application { get; private set; }
+		public static string DataDir { get; set; } = ".";
+		public static string ResourceDir { get; set; } = "Resources";
+
+		/// <summary>The activity stack, bottom first.</summary>
+		public static readonly List<Activity> Stack = new List<Activity>();
+		public static readonly List<Dialog> Dialogs = new List<Dialog>();
+		public static readonly List<Android.Support.Design.Widget.Snackbar> Snackbars = new List<Android.Support.Design.Widget.Snackbar>();
+		/// <summary>Toasts, opened intents and other one-off notices since the last printout.</summary>
+		public static readonly List<string> Notices = new List<string>();
+		public static bool InBackground { get; private set; }
+
+		/// <summary>Answers an intent no activity of the app handles (a system screen); the phone sets it.</summary>
+		public static Func<Activity, Intent, int, bool> SystemIntent;
+
+		public static Activity Top => Stack.Count > 0 ? Stack[Stack.Count - 1] : null;
+		public static bool IsUiThread => Thread.CurrentThread == uiThread;
+
+		public static void Notice(string text)
+		{
+			lock (Notices)
+				Notices.Add(text);
+		}
+
+		public static void Post(Action action)
+		{
+			Interlocked.Exchange(ref lastActivity, Environment.TickCount64);
+			queue.Add(action);
+		}
+
+		public static void PostDelayed(Action action, long delayMillis)
+		{
+			Timer timer = null;
+			timer = new Timer(_ => { timer.Dispose(); Post(action); }, null, delayMillis, Timeout.Infinite);
+		}
+
+		/// <summary>Runs the action on the UI thread and waits for it.</summary>
+		public static void Invoke(Action action)
+		{
+			if (IsUiThread) {
+				action();
+				return;
+			}
+			System.Exception error = null;
+			using (var done = new ManualResetEventSlim()) {
+				Post(() => {
+					try { action(); } catch (System.Exception e) { error = e; } finally { done.Set(); }
+				});
+				done.Wait();
+			}
+			if (error != null)
+				throw new TargetInvocationException(error);
+		}
+
+		/// <summary>Waits until the UI thread has had nothing to do for quietMillis.</summary>
+		public static void WaitIdle(int quietMillis = 150, int maxMillis = 10000)
+		{
+			var start = Environment.TickCount64;
+			while (Environment.TickCount64 - start < maxMillis) {
+				Thread.Sleep(20);
+				if (queue.Count == 0 && Volatile.Read(ref busy) == 0
+					&& Environment.TickCount64 - Interlocked.Read(ref lastActivity) >= quietMillis)
+					return;
+			}
+		}
+
+		/// <summary>Starts the UI thread, makes the app's Application class and starts its launcher activity.</summary>
+		public static void Start(Assembly app)
+		{
+			AppAssembly = app;
+			uiThread = new Thread(Loop) { IsBackground = true, Name = "main" };
+			uiThread.Start();
+			Invoke(() => {
+				var appType = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
+				Application = appType != null
+					? (Application)Activator.CreateInstance(appType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+					: new Application();
+				Application.OnCreate();
+				var launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+				Launch(null, launcher, new Intent(Application, launcher), -1);
+			});
+		}
+
+		static void Loop()
+		{
+			foreach (var action in queue.GetConsumingEnumerable()) {
+				Interlocked.Exchange(ref busy, 1);
+				try {
+					action();
+				} catch (System.Exception e) {
+					Console.WriteLine("UI thread: uncaught " + e);
+				} finally {
+					Interlocked.Exchange(ref lastActivity, Environment.TickCount64);
+					Interlocked.Exchange(ref busy, 0);
+				}
+			}
+		}
+
+		/// <summary>Permissions the manifest declares are granted; others are denied.</summary>
+		public static Content.PM.Permission CheckPermission(string permission)
+		{
+			var manifest = System.IO.Path.Combine(ResourceDir, "..", "Properties", "AndroidManifest.xml");
+			if (!System.IO.File.Exists(manifest))
+				return Content.PM.Permission.Denied;
+			var declared = System.Xml.Linq.XDocument.Load(manifest).Root.Elements("uses-permission")
+				.Select(e => (string)e.Attribute(System.Xml.Linq.XName.Get("name", "http://schemas.android.com/apk/res/android")));
+			return declared.Contains(permission) ? Content.PM.Permission.Granted : Content.PM.Permission.Denied;
+		}
+
+		static readonly Dictionary<string, object> services = new Dictionary<string, object>();
+
+		/// <summary>The system services by name; the phone registers the ones it provides.</summary>
+		public static void RegisterService(string name, object service)
+		{
+			lock (services)
+				services[name] = service;
+		}
+
+		public static object SystemService(string name, Context context)
+		{
+			lock (services)
+				return services.TryGetValue(name, out var service) ? service : null;
+		}
+
+		/// <summary>Services are started by name only; none of the app's runs here.</summary>
+		public static ComponentName StartService(Context context, Intent service)
+		{
+			return service.ComponentType == null ? null : new ComponentName(service.ComponentType.FullName);
+		}
+
+		public static void StartActivity(Context from, Intent intent, int requestCode)
+		{
+			var caller = from as Activity;
+			if (intent.ComponentType == null) {
+				if (SystemIntent == null || !SystemIntent(caller, intent, requestCode))
+					throw new ActivityNotFoundException("No activity found to handle " + intent);
+				return;
+			}
+			Post(() => Launch(caller, intent.ComponentType, intent, requestCode));
+		}
+
+		static void Launch(Activity caller, Type type, Intent intent, int requestCode)
+		{
+			var attribute = type.GetCustomAttribute<ActivityAttribute>();
+			var single = attribute != null && (attribute.LaunchMode == Content.PM.LaunchMode.SingleTask || attribute.LaunchMode == Content.PM.LaunchMode.SingleInstance);
+			var existing = single ? Stack.FirstOrDefault(a => a.GetType() == type && !a.IsFinishing) : null;
+			var previous = Top;
+			if (previous != null && previous.IsResumed)
+				previous.PerformPause();
+			if (existing != null) {
+				foreach (var above in Stack.Skip(Stack.IndexOf(existing) + 1).Reverse().ToList())
+					Destroy(above);
+				existing.PerformNewIntent(intent);
+				existing.PerformRestart();
+				return;
+			}
+			var activity = (Activity)Activator.CreateInstance(type);
+			activity.Attach(intent, caller, requestCode);
+			Stack.Add(activity);
+			activity.PerformCreate();
+			if (activity.IsFinishing)
+				return;
+			activity.PerformResume();
+			if (previous != null && Stack.Contains(previous)) {
+				previous.PerformStop();
+				if (previous.NoHistory)
+					Destroy(previous);
+			}
+		}
+
+		/// <summary>Posted by Activity.Finish: removes it, hands its result to its caller and resumes the one below.</summary>
+		public static void Finish(Activity activity)
+		{
+			if (!Stack.Contains(activity))
+				return;
+			var wasTop = activity == Top;
+			if (activity.IsResumed)
+				activity.PerformPause();
+			Stack.Remove(activity);
+			if (activity.RequestCode >= 0 && activity.Caller != null && Stack.Contains(activity.Caller))
+				activity.Caller.PerformActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
+			if (wasTop && Top != null && !InBackground)
+				Top.PerformRestart();
+			activity.PerformStop();
+			activity.PerformDestroy();
+		}
+
+		/// <summary>Up navigation: back to the parent's instance, clearing what is above it, or a new one.</summary>
+		public static void NavigateUp(Activity activity, Type parent)
+		{
+			Post(() => {
+				var existing = Stack.LastOrDefault(a => a.GetType() == parent && !a.IsFinishing);
+				if (existing == null) {
+					activity.Finish();
+					Launch(null, parent, new Intent(activity, parent), -1);
+					return;
+				}
+				if (Top != null && Top.IsResumed)
+					Top.PerformPause();
+				foreach (var above in Stack.Skip(Stack.IndexOf(existing) + 1).Reverse().ToList())
+					Destroy(above);
+				existing.PerformRestart();
+			});
+		}
+
+		static void Destroy(Activity activity)
+		{
+			activity.MarkFinishing();
+			Stack.Remove(activity);
+			if (activity.RequestCode >= 0 && activity.Caller != null && Stack.Contains(activity.Caller))
+				activity.Caller.PerformActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
+			activity.PerformStop();
+			activity.PerformDestroy();
+		}
+
+		/// <summary>Delivers a system screen's answer to the activity that asked, as OnActivityResult.</summary>
+		public static void DeliverResult(Activity caller, int requestCode, Result result, Intent data)
+		{
+			Post(() => {
+				if (!Stack.Contains(caller))
+					return;
+				var resumed = caller.IsResumed;
+				if (resumed)
+					caller.PerformPause();
+				caller.PerformActivityResult(requestCode, result, data);
+				if (resumed)
+					caller.PerformResume();
+			});
+		}
+
+		public static void Back()
+		{
+			var dialog = Dialogs.LastOrDefault();
+			if (dialog != null) {
+				if (dialog.Cancelable)
+					dialog.Cancel();
+				return;
+			}
+			Top?.OnBackPressed();
+		}
+
+		public static void Home()
+		{
+			if (InBackground || Top == null)
+				return;
+			InBackground = true;
+			Top.PerformPause();
+			Top.PerformStop();
+		}
+
+		public static void Open()
+		{
+			if (!InBackground)
+				return;
+			InBackground = false;
+			Top?.PerformRestart();
+		}
+	}
+}
