@@ -44,10 +44,11 @@ namespace Android.Bluetooth
 
 		public void Enqueue(Action action, int delayMillis = 5)
 		{
+			Host.BeginWork();
 			lock (gate)
 				tail = tail.ContinueWith(async _ => {
 					await Task.Delay(delayMillis);
-					try { action(); } catch (Exception e) { Console.WriteLine("Bluetooth thread: uncaught " + e); }
+					try { action(); } catch (Exception e) { Console.WriteLine("Bluetooth thread: uncaught " + e); } finally { Host.EndWork(); }
 				}, TaskScheduler.Default).Unwrap();
 		}
 	}

@@ -32,7 +32,7 @@ namespace Android.Content
 
 		public virtual Res.Resources Resources => Res.Resources.System;
 		public virtual Context ApplicationContext => Host.Application;
-		public virtual string PackageName => "com.cyviro.rise";
+		public virtual string PackageName => Host.PackageName;
 		public virtual Res.AssetManager Assets => new Res.AssetManager();
 		public virtual Res.Resources.Theme Theme => new Res.Resources.Theme();
 		public virtual ContentResolver ContentResolver => new ContentResolver();

@@ -16,7 +16,6 @@ namespace Android.Runtime
 		static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
 		static Thread uiThread;
 		static int busy;
-		static long lastActivity;
 
 		public static Assembly AppAssembly { get; private set; }
 		public static Application Application { get; private set; }
@@ -45,7 +44,6 @@ namespace Android.Runtime
 
 		public static void Post(Action action)
 		{
-			Interlocked.Exchange(ref lastActivity, Environment.TickCount64);
 			queue.Add(action);
 		}
 
@@ -73,15 +71,22 @@ namespace Android.Runtime
 				throw new TargetInvocationException(error);
 		}
 
-		/// <summary>Waits until the UI thread has had nothing to do for quietMillis.</summary>
-		public static void WaitIdle(int quietMillis = 150, int maxMillis = 10000)
+		static int work;
+
+		/// <summary>Work in flight off the UI thread (a Bluetooth operation) that the phone waits for.</summary>
+		public static void BeginWork() => Interlocked.Increment(ref work);
+		public static void EndWork() => Interlocked.Decrement(ref work);
+
+		/// <summary>Waits until the UI thread and the Bluetooth threads have had nothing to do at
+		/// every look over quietMillis (frames of an animation come and go between looks).</summary>
+		public static void WaitIdle(int quietMillis = 200, int maxMillis = 10000)
 		{
 			var start = Environment.TickCount64;
-			while (Environment.TickCount64 - start < maxMillis) {
+			var quiet = 0;
+			while (Environment.TickCount64 - start < maxMillis && quiet < quietMillis) {
 				Thread.Sleep(20);
-				if (queue.Count == 0 && Volatile.Read(ref busy) == 0
-					&& Environment.TickCount64 - Interlocked.Read(ref lastActivity) >= quietMillis)
-					return;
+				var idle = queue.Count == 0 && Volatile.Read(ref busy) == 0 && Volatile.Read(ref work) == 0;
+				quiet = idle ? quiet + 20 : 0;
 			}
 		}
 
@@ -110,37 +115,44 @@ namespace Android.Runtime
 					action();
 				} catch (System.Exception e) {
 					Console.WriteLine("UI thread: uncaught " + e);
+					Notice("error on the UI thread: " + e.GetType().Name + ": " + e.Message);
 				} finally {
-					Interlocked.Exchange(ref lastActivity, Environment.TickCount64);
 					Interlocked.Exchange(ref busy, 0);
 				}
 			}
 		}
 
-		/// <summary>Permissions the manifest declares are granted; others are denied.</summary>
+		static System.Xml.Linq.XElement Manifest => System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(ResourceDir, "..", "Properties", "AndroidManifest.xml")).Root;
+
+		/// <summary>The app's package, as its manifest names it.</summary>
+		public static string PackageName => (string)Manifest.Attribute("package");
+
+		/// <summary>Permissions the manifest declares are granted when asked; others are denied.</summary>
 		public static Content.PM.Permission CheckPermission(string permission)
 		{
-			var manifest = System.IO.Path.Combine(ResourceDir, "..", "Properties", "AndroidManifest.xml");
-			if (!System.IO.File.Exists(manifest))
-				return Content.PM.Permission.Denied;
-			var declared = System.Xml.Linq.XDocument.Load(manifest).Root.Elements("uses-permission")
+			var declared = Manifest.Elements("uses-permission")
 				.Select(e => (string)e.Attribute(System.Xml.Linq.XName.Get("name", "http://schemas.android.com/apk/res/android")));
 			return declared.Contains(permission) ? Content.PM.Permission.Granted : Content.PM.Permission.Denied;
 		}
 
 		static readonly Dictionary<string, object> services = new Dictionary<string, object>();
 
-		/// <summary>The system services by name; the phone registers the ones it provides.</summary>
-		public static void RegisterService(string name, object service)
-		{
-			lock (services)
-				services[name] = service;
-		}
-
+		/// <summary>The system services by name, made when first asked for.</summary>
 		public static object SystemService(string name, Context context)
 		{
-			lock (services)
-				return services.TryGetValue(name, out var service) ? service : null;
+			lock (services) {
+				if (!services.TryGetValue(name, out var service)) {
+					service = name switch {
+						Context.BluetoothService => Android.Bluetooth.BluetoothManager.Instance,
+						Context.InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
+						Context.ConnectivityService => new Android.Net.ConnectivityManager(),
+						_ => null,
+					};
+					if (service != null)
+						services[name] = service;
+				}
+				return service;
+			}
 		}
 
 		/// <summary>Services are started by name only; none of the app's runs here.</summary>
@@ -234,17 +246,23 @@ namespace Android.Runtime
 			activity.PerformDestroy();
 		}
 
+		/// <summary>A system screen opens over the activity: it pauses.</summary>
+		public static void PauseForSystemScreen(Activity caller)
+		{
+			if (caller.IsResumed)
+				caller.PerformPause();
+		}
+
 		/// <summary>Delivers a system screen's answer to the activity that asked, as OnActivityResult.</summary>
 		public static void DeliverResult(Activity caller, int requestCode, Result result, Intent data)
 		{
 			Post(() => {
 				if (!Stack.Contains(caller))
 					return;
-				var resumed = caller.IsResumed;
-				if (resumed)
+				if (caller.IsResumed)
 					caller.PerformPause();
 				caller.PerformActivityResult(requestCode, result, data);
-				if (resumed)
+				if (caller == Top && !InBackground)
 					caller.PerformResume();
 			});
 		}

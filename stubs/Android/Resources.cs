@@ -77,6 +77,8 @@ namespace Android.Content.Res
 			if (resource != null) {
 				foreach (var kind in resource.GetNestedTypes()) {
 					var kindName = kind.Name switch { "Dimension" => "dimen", "Boolean" => "bool", "Attribute" => "attr", _ => kind.Name.ToLowerInvariant() };
+					if (kindName == "styleable")
+						continue;
 					foreach (var field in kind.GetFields(BindingFlags.Public | BindingFlags.Static)) {
 						if (field.FieldType == typeof(int))
 							map[(int)field.GetValue(null)] = (kindName, field.Name);
@@ -176,7 +178,8 @@ namespace Android.Content.Res
 				};
 				if (m.Groups[2].Value.Length > 0) {
 					var width = int.Parse(m.Groups[2].Value);
-					text = width < 0 ? text.PadRight(-width) : text.PadLeft(width);
+					var pad = m.Groups[2].Value.StartsWith("0") ? '0' : ' ';
+					text = width < 0 ? text.PadRight(-width) : text.PadLeft(width, pad);
 				}
 				return text;
 			});

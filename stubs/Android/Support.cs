@@ -356,7 +356,15 @@ namespace Android.Support.V4.Widget
 		public DrawerLayout(Context context) : base(context) { }
 		public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-		static bool IsDrawer(View view) => view.LayoutParameters is LayoutInflater.LayoutGravityParams p && p.Gravity != GravityFlags.NoGravity;
+		static bool IsDrawer(View view) => view.LayoutParameters is LayoutParams p && p.Gravity != GravityFlags.NoGravity;
+
+		public override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height, GravityFlags gravity) => new LayoutParams(width, height) { Gravity = gravity };
+
+		public new class LayoutParams : MarginLayoutParams
+		{
+			public LayoutParams(int width, int height) : base(width, height) { }
+			public GravityFlags Gravity { get; set; }
+		}
 
 		public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
 		public event EventHandler<DrawerClosedEventArgs> DrawerClosed;

@@ -278,6 +278,9 @@ namespace Android.Views
 
 		public int IndexOfChild(View child) => children.IndexOf(child);
 
+		/// <summary>The layout params a child inflated into this group gets.</summary>
+		public virtual LayoutParams GenerateLayoutParams(int width, int height, GravityFlags gravity) => new MarginLayoutParams(width, height);
+
 		/// <summary>The children on screen: a pager shows its current page, a drawer layout hides
 		/// closed drawers.</summary>
 		public virtual IEnumerable<View> VisibleChildren => children;
@@ -388,8 +391,8 @@ namespace Android.Views
 			var progress = Attr(element, "progress");
 			if (progress != null && view is Android.Widget.ProgressBar progressBar)
 				progressBar.Progress = int.Parse(progress);
-			var gravity = Attr(element, "layout_gravity");
-			view.LayoutParameters = new LayoutGravityParams(gravity);
+			if (parent != null)
+				view.LayoutParameters = parent.GenerateLayoutParams(Size(Attr(element, "layout_width")), Size(Attr(element, "layout_height")), Gravity(Attr(element, "layout_gravity")));
 			if (view is ViewGroup group)
 				foreach (var child in element.Elements())
 					group.AddView(Build(child, group));
@@ -417,17 +420,14 @@ namespace Android.Views
 			return holder;
 		}
 
-		/// <summary>Layout params that remember android:layout_gravity (the drawers use it).</summary>
-		public class LayoutGravityParams : ViewGroup.MarginLayoutParams
-		{
-			public LayoutGravityParams(string gravity) : base(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent)
-			{
-				Gravity = gravity == null ? GravityFlags.NoGravity
-					: gravity.Contains("left") || gravity.Contains("start") ? GravityFlags.Left
-					: gravity.Contains("right") || gravity.Contains("end") ? GravityFlags.Right : GravityFlags.NoGravity;
-			}
-			public GravityFlags Gravity { get; }
-		}
+		static GravityFlags Gravity(string gravity) => gravity == null ? GravityFlags.NoGravity
+			: gravity.Contains("left") || gravity.Contains("start") ? GravityFlags.Left
+			: gravity.Contains("right") || gravity.Contains("end") ? GravityFlags.Right
+			: gravity.Contains("center") ? GravityFlags.Center : GravityFlags.NoGravity;
+
+		int Size(string size) => size == null || size == "wrap_content" ? ViewGroup.LayoutParams.WrapContent
+			: size == "match_parent" || size == "fill_parent" ? ViewGroup.LayoutParams.MatchParent
+			: (int)(float.Parse(System.Text.RegularExpressions.Regex.Match(size, @"^[0-9.]+").Value, System.Globalization.CultureInfo.InvariantCulture) * (size.EndsWith("px") ? 1 : context.Resources.DisplayMetrics.Density));
 
 		static string Attr(XElement element, string name) => (string)element.Attribute(XName.Get(name, AndroidNs));
 

@@ -21,6 +21,8 @@ namespace Android.Widget
 		public FrameLayout(Context context) : base(context) { }
 		public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
+		public override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height, GravityFlags gravity) => new LayoutParams(width, height) { Gravity = gravity };
+
 		public new class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
@@ -34,6 +36,7 @@ namespace Android.Widget
 		public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 		public Orientation Orientation { get; set; }
 		public GravityFlags Gravity { get; set; }
+		public override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height, GravityFlags gravity) => new LayoutParams(width, height) { Gravity = gravity };
 		public new class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
@@ -47,6 +50,7 @@ namespace Android.Widget
 	{
 		public RelativeLayout(Context context) : base(context) { }
 		public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+		public override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height, GravityFlags gravity) => new LayoutParams(width, height);
 		public new class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }

@@ -1,0 +1,98 @@
+// The phone: a stand-in for an Android phone running the app. It loads the app, starts it as
+// Android would (through stubs/Android's host), prints each screen as text and takes typed taps
+// from standard input, one command a line. See README for the commands and the settings file.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+using System.Threading;
+using Android.Runtime;
+
+namespace Phone
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+			var screen = new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true };
+			// The app's own log goes to standard error; standard output is the screen.
+			Console.SetOut(Console.Error);
+
+			var settingsPath = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "phone.json");
+			var settings = Settings.Load(settingsPath);
+			settings.Apply();
+
+			var appDir = AppContext.BaseDirectory;
+			Host.ResourceDir = Path.Combine(appDir, "Android", "Resources");
+			Host.SystemIntent = SystemScreens.Open;
+			var app = Assembly.Load("CyviRo.Android");
+			Host.Start(app);
+			Host.WaitIdle();
+			Printer.Print(screen);
+
+			string line;
+			while ((line = Console.In.ReadLine()) != null) {
+				var command = line.Trim();
+				var hash = command.IndexOf('#');
+				if (hash >= 0)
+					command = command.Substring(0, hash).Trim();
+				if (command.Length == 0)
+					continue;
+				if (command == "quit")
+					break;
+				screen.WriteLine("> " + command);
+				try {
+					Commands.Run(command, screen);
+				} catch (Exception e) {
+					var inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+					screen.WriteLine("error: " + inner.Message);
+					Console.Error.WriteLine(inner);
+				}
+				Host.WaitIdle();
+				Printer.Print(screen);
+			}
+			return 0;
+		}
+	}
+
+	/// <summary>The phone's settings: API level, Bluetooth, data folder and position.</summary>
+	public class Settings
+	{
+		public int Api = 23;
+		public bool Bluetooth = true;
+		public string Data = "phone-data";
+		public (double lat, double lon)? Location;
+
+		public static Settings Load(string path)
+		{
+			var settings = new Settings();
+			var root = JsonDocument.Parse(File.ReadAllText(path), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).RootElement;
+			if (root.TryGetProperty("api", out var api))
+				settings.Api = api.GetInt32();
+			if (root.TryGetProperty("bluetooth", out var bluetooth))
+				settings.Bluetooth = bluetooth.GetBoolean();
+			if (root.TryGetProperty("data", out var data))
+				settings.Data = data.GetString();
+			settings.Data = Path.GetFullPath(settings.Data, Path.GetDirectoryName(Path.GetFullPath(path)));
+			if (root.TryGetProperty("location", out var location) && location.ValueKind == JsonValueKind.Object)
+				settings.Location = (location.GetProperty("lat").GetDouble(), location.GetProperty("lon").GetDouble());
+			return settings;
+		}
+
+		public void Apply()
+		{
+			Directory.CreateDirectory(Data);
+			Host.DataDir = Data;
+			// The app keeps its database in the user's documents folder: here, the data folder.
+			Environment.SetEnvironmentVariable("HOME", Data);
+			Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Data);
+			Android.OS.Build.VERSION.SdkInt = (Android.OS.BuildVersionCodes)Api;
+			Android.Bluetooth.Radio.SetEnabled(Bluetooth);
+			Android.Gms.Location.LocationServices.PhoneLocation = Location;
+		}
+	}
+}

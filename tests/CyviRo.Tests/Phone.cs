@@ -1,0 +1,74 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace CyviRo.Tests
+{
+	/// <summary>
+	/// Runs the phone (stubs/Phone) as its own process on a data folder of its own, feeds it
+	/// commands and returns what it printed.
+	/// </summary>
+	public sealed class Phone : IDisposable
+	{
+		public readonly string Folder = Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N"));
+		public string Data => Path.Combine(Folder, "data");
+		readonly object settings;
+
+		public Phone(object settings = null)
+		{
+			Directory.CreateDirectory(Folder);
+			this.settings = settings ?? new { };
+		}
+
+		static string PhoneDll()
+		{
+			var dir = new DirectoryInfo(AppContext.BaseDirectory);
+			var configuration = dir.Parent.Name;
+			while (!Directory.Exists(Path.Combine(dir.FullName, "stubs", "Phone")))
+				dir = dir.Parent;
+			return Path.Combine(dir.FullName, "stubs", "Phone", "bin", configuration, "net10.0", "Phone.dll");
+		}
+
+		/// <summary>Starts the app, runs the commands and returns the printout.</summary>
+		public string Run(params string[] commands)
+		{
+			var merged = JsonSerializer.SerializeToNode(settings).AsObject();
+			merged["data"] = Data;
+			var settingsPath = Path.Combine(Folder, "settings.json");
+			File.WriteAllText(settingsPath, merged.ToJsonString());
+			var start = new ProcessStartInfo("dotnet") {
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				RedirectStandardError = true,
+			};
+			start.ArgumentList.Add(PhoneDll());
+			start.ArgumentList.Add(settingsPath);
+			using var process = Process.Start(start);
+			var error = process.StandardError.ReadToEndAsync();
+			process.StandardInput.Write(string.Join("\n", commands.Append("quit")) + "\n");
+			process.StandardInput.Close();
+			var output = process.StandardOutput.ReadToEnd();
+			if (!process.WaitForExit(120000))
+				process.Kill(true);
+			File.WriteAllText(Path.Combine(Folder, "log.txt"), error.Result);
+			return output;
+		}
+
+		/// <summary>The screen printed after the command, up to the next one.</summary>
+		public static string After(string output, string command)
+		{
+			var start = output.LastIndexOf("> " + command + "\n", StringComparison.Ordinal);
+			if (start < 0)
+				return "";
+			var end = output.IndexOf("\n> ", start + 2, StringComparison.Ordinal);
+			return end < 0 ? output.Substring(start) : output.Substring(start, end - start);
+		}
+
+		public void Dispose()
+		{
+			try { Directory.Delete(Folder, true); } catch (IOException) { }
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System.IO;
+using Xunit;
+
+namespace CyviRo.Tests
+{
+	public class StartTests
+	{
+		[Fact]
+		public void FirstLaunchShowsTheBannerLaterLaunchesGoStraightToTheWizard ()
+		{
+			using var phone = new Phone ();
+
+			var first = phone.Run ("tap Read More", "tap Close");
+			Assert.StartsWith ("== GardelorBannerActivity\n- Button \"Read More\"\n- Button \"Close\"\n", first);
+			Assert.Contains ("opened: https://www.shade-vendor.example", Phone.After (first, "tap Read More"));
+			var closed = Phone.After (first, "tap Close");
+			Assert.Contains ("== WizardActivity", closed);
+			Assert.Contains ("textViewWizardHeader TextView \"Searching for a RISE nearby.", closed);
+
+			var second = phone.Run ();
+			Assert.StartsWith ("== WizardActivity\n", second);
+			Assert.DoesNotContain ("Read More", second);
+			Assert.True (File.Exists (Path.Combine (phone.Data, "RiseDB.db")));
+			Assert.Contains ("uuid_key", File.ReadAllText (Path.Combine (phone.Data, "shared_prefs", "cyviro.android_preferences.prefs")));
+		}
+	}
+}
