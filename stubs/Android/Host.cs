@@ -79,7 +79,7 @@ namespace Android.Runtime
 
 		/// <summary>Waits until the UI thread and the Bluetooth threads have had nothing to do at
 		/// every look over quietMillis (frames of an animation come and go between looks).</summary>
-		public static void WaitIdle(int quietMillis = 200, int maxMillis = 10000)
+		public static void WaitIdle(int quietMillis = 400, int maxMillis = 10000)
 		{
 			var start = Environment.TickCount64;
 			var quiet = 0;

@@ -28,6 +28,13 @@ namespace Phone
 				return;
 			case "screen":
 				return;
+			case "shades":
+				foreach (var shade in Settings.Shades)
+					output.WriteLine(shade.Describe());
+				return;
+			case "hub":
+				output.WriteLine(Settings.Hub?.Describe() ?? "no hub");
+				return;
 			case "bluetooth":
 				Radio.SetEnabled(rest == "on");
 				return;

@@ -68,7 +68,7 @@ namespace Phone
 				return;
 			var id = IdName(view);
 			var text = (view as TextView)?.Text;
-			if (id != null || !string.IsNullOrEmpty(text) || view is Android.Gms.Maps.MapView)
+			if (id != null || !string.IsNullOrEmpty(text) || view is EditText || view is Android.Gms.Maps.MapView)
 				lines.Add(indent + (id ?? "-") + " " + view.GetType().Name + Suffix(view.Describe()));
 			if (view is AdapterView list) {
 				var rows = list.Rows();

@@ -59,13 +59,17 @@ namespace Phone
 		}
 	}
 
-	/// <summary>The phone's settings: API level, Bluetooth, data folder and position.</summary>
+	/// <summary>The phone's settings: API level, Bluetooth, data folder, position, and the shades,
+	/// hub and weather service it reaches.</summary>
 	public class Settings
 	{
 		public int Api = 23;
 		public bool Bluetooth = true;
 		public string Data = "phone-data";
 		public (double lat, double lon)? Location;
+		public static readonly System.Collections.Generic.List<Shade> Shades = new System.Collections.Generic.List<Shade>();
+		public static Hub Hub;
+		Weather weather = new Weather(JsonDocument.Parse("{}").RootElement);
 
 		public static Settings Load(string path)
 		{
@@ -80,6 +84,13 @@ namespace Phone
 			settings.Data = Path.GetFullPath(settings.Data, Path.GetDirectoryName(Path.GetFullPath(path)));
 			if (root.TryGetProperty("location", out var location) && location.ValueKind == JsonValueKind.Object)
 				settings.Location = (location.GetProperty("lat").GetDouble(), location.GetProperty("lon").GetDouble());
+			if (root.TryGetProperty("shades", out var shades))
+				foreach (var shade in shades.EnumerateArray())
+					Shades.Add(new Shade(shade));
+			if (root.TryGetProperty("hub", out var hub))
+				Hub = new Hub(hub);
+			if (root.TryGetProperty("weather", out var weather))
+				settings.weather = new Weather(weather);
 			return settings;
 		}
 
@@ -93,6 +104,11 @@ namespace Phone
 			Android.OS.Build.VERSION.SdkInt = (Android.OS.BuildVersionCodes)Api;
 			Android.Bluetooth.Radio.SetEnabled(Bluetooth);
 			Android.Gms.Location.LocationServices.PhoneLocation = Location;
+			Android.Bluetooth.Radio.Peers.AddRange(Shades);
+			if (Hub != null)
+				Android.Bluetooth.Radio.Peers.Add(Hub);
+			// The app's HTTP goes through the weather service, as through a proxy.
+			System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy(weather.Start());
 		}
 	}
 }
