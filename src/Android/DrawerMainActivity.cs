@@ -380,6 +380,7 @@ namespace CyviRo.Android
 			UpdateSeekbarPosition ();
 			AddGroupsHandlers ();
 			if (g.NeededDevicesConnected) {
+				batOps.ShowBatteryAlertIfNeeded (this, g.Peripherals.Where (d => d.ConnectionState == ConnectionState.Connected).ToList ());
 				List<Device> outOfDateDevices = g.GetOutOfDateDevices ();
 				if (outOfDateDevices.Count > 0) {
 					AskForFirmwareUpdate (outOfDateDevices);

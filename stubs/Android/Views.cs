@@ -196,7 +196,8 @@ namespace Android.Views
 
 		public virtual bool OnTouchEvent(MotionEvent e) => false;
 
-		public void SetBackgroundColor(Android.Graphics.Color color) { }
+		public int BackgroundColor { get; private set; }
+		public void SetBackgroundColor(Android.Graphics.Color color) => BackgroundColor = color;
 		public void SetBackgroundResource(int resId) { }
 		public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) => Background = drawable;
 		public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
@@ -215,8 +216,10 @@ namespace Android.Views
 		public void ClearAnimation() { }
 		public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
 
-		/// <summary>What the phone prints for this view after its id and type.</summary>
-		public virtual string Describe() => Enabled ? "" : "disabled";
+		/// <summary>What the phone prints for this view after its id and type: a plain view with a
+		/// height set in code (a level bar) shows it.</summary>
+		public virtual string Describe() => (GetType() == typeof(View) && LayoutParameters?.Height > 0 ? "height " + LayoutParameters.Height : "")
+			+ (Enabled ? "" : " disabled");
 	}
 
 	public class ViewPropertyAnimator : Java.Lang.Object

@@ -373,6 +373,7 @@ namespace Android.Widget
 		public event EventHandler<ValueChangeEventArgs> ValueChanged;
 		public void SetFormatter(IFormatter formatter) => this.formatter = formatter;
 		public override string Describe() => (formatter?.Format(value) ?? value.ToString()) + " (" + MinValue + ".." + MaxValue + ")";
+		public override IEnumerable<View> VisibleChildren => Enumerable.Empty<View>();
 
 		public interface IFormatter
 		{
@@ -438,6 +439,9 @@ namespace Android.Widget
 			if (position < 0 || position >= rows.Count || !Enabled)
 				return false;
 			var view = rows[position];
+			// A row that listens for clicks itself takes the tap, as on Android.
+			if (view.HasClickListener)
+				return view.PerformClick();
 			if (!RowEnabled(position))
 				return false;
 			if (ItemClick == null)

@@ -95,8 +95,10 @@ namespace Phone
 					if (network != null && network.Password == password) {
 						joined = network.Ssid;
 						code = internet ? 7 : 8;
-					} else
+					} else {
+						joined = null;
 						code = 2;
+					}
 					heard.Add("asked to join " + (network?.Ssid ?? "#" + index));
 				}
 				Task.Run(() => Write(Status, StatusValue(code, network?.Ssid ?? "")));

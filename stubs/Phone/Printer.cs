@@ -91,8 +91,10 @@ namespace Phone
 		{
 			if (view.Visibility != ViewStates.Visible)
 				return;
+			if ((view.BackgroundColor >> 24) != 0)
+				parts.Add("(highlighted)");
 			var description = view.Describe();
-			if (view is TextView || view is ProgressBar || (view is ImageView && IdName(view) != null))
+			if (view is TextView || view is ProgressBar || IdName(view) != null)
 				if (!string.IsNullOrEmpty(description) && description != "\"\"")
 					parts.Add((IdName(view) is string id ? id + " " : "") + description);
 			if (view is ViewGroup group)

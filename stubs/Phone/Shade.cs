@@ -36,7 +36,7 @@ namespace Phone
 		readonly object gate = new object();
 		readonly string address, advertised;
 		readonly byte[] manufacturerId;
-		int rssi, battery, position, moving, flashes;
+		int rssi, battery, position, moving, flashes, refuse;
 		string software, hardware, name, group;
 		readonly List<Timer> timers = new List<Timer>();
 		readonly List<string> calibration = new List<string>();
@@ -55,9 +55,13 @@ namespace Phone
 			battery = s.TryGetProperty("battery", out var b) ? b.GetInt32() : 75;
 			software = Get(s, "software", "v1.4.0");
 			hardware = Get(s, "hardware", "BLINDY_V9");
+			// Stored as the app writes them: padded to 15 characters.
 			name = Get(s, "name", "");
+			name = name.Length == 0 ? name : name.PadRight(15);
 			group = Get(s, "group", "");
+			group = group.Length == 0 ? group : group.PadRight(15);
 			position = s.TryGetProperty("position", out var p) ? p.GetInt32() : 0;
+			refuse = s.TryGetProperty("refuse", out var f) ? f.GetInt32() : 0;
 			if (s.TryGetProperty("timers", out var list))
 				foreach (var t in list.EnumerateArray())
 					timers.Add(new Timer {
@@ -93,8 +97,17 @@ namespace Phone
 			}
 		}
 
+		/// <summary>Drops as many fresh connections as its settings say ("refuse") before serving
+		/// its services, then serves them.</summary>
 		public override IList<BluetoothGattService> CreateServices()
 		{
+			lock (gate) {
+				if (refuse > 0) {
+					refuse--;
+					link?.Drop();
+					return new List<BluetoothGattService>();
+				}
+			}
 			BluetoothGattService Service(string uuid, params BluetoothGattCharacteristic[] characteristics)
 			{
 				var service = new BluetoothGattService(UUID.FromString(uuid), GattServiceType.Primary);
