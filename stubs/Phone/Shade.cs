@@ -41,7 +41,7 @@ namespace Phone
 		readonly List<Timer> timers = new List<Timer>();
 		readonly List<string> calibration = new List<string>();
 		bool calibrationMode;
-		long clockOffset;
+		long? clockOffset;
 		BluetoothGatt link;
 		System.Threading.Timer motor;
 
@@ -183,7 +183,7 @@ namespace Phone
 			}
 		}
 
-		DateTime Now() => DateTime.Now.AddSeconds(clockOffset);
+		DateTime Now() => DateTime.Now.AddSeconds(clockOffset ?? 0);
 
 		public override GattStatus OnWrite(BluetoothGatt gatt, BluetoothGattCharacteristic c, byte[] value)
 		{
@@ -384,7 +384,8 @@ namespace Phone
 				var timerText = string.Join(", ", timers.Select(t => TimeSpan.FromSeconds(t.Seconds).ToString(@"hh\:mm") + " days " + t.Schedule + " to " + t.Position + (t.Enabled ? "" : " off")));
 				return address + " " + advertised + ": name \"" + Clean(name) + "\" group \"" + Clean(group) + "\" position " + position
 					+ " calibration [" + string.Join(" ", calibration) + (calibrationMode ? " mode" : "") + "] battery " + battery
-					+ " timers [" + timerText + "] flashes " + flashes + (link != null ? " connected" : " not connected");
+					+ " timers [" + timerText + "] flashes " + flashes + (clockOffset == null ? "" : " clock " + Now().ToString("HH:mm"))
+					+ (link != null ? " connected" : " not connected");
 			}
 		}
 	}

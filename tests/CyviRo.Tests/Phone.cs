@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -56,10 +57,28 @@ namespace CyviRo.Tests
 			return output;
 		}
 
-		/// <summary>The screen printed after the command, up to the next one.</summary>
-		public static string After(string output, string command)
+		/// <summary>A simulated shade for the settings.</summary>
+		public static Dictionary<string, object> Shade (int number, string group = "", int battery = 70, int position = 0, params object[] timers)
 		{
-			var start = output.LastIndexOf("> " + command + "\n", StringComparison.Ordinal);
+			return new Dictionary<string, object> {
+				["address"] = "C0:00:00:00:00:0" + number,
+				["id"] = "a1b2c" + number,
+				["battery"] = battery,
+				["position"] = position,
+				["group"] = group,
+				["name"] = group.Length > 0 ? group + number : "",
+				["timers"] = timers,
+			};
+		}
+
+		/// <summary>A timer as the shade holds it.</summary>
+		public static object Timer (int id, string time, int days, int position) => new { id, time, days, position };
+
+		/// <summary>The screen printed after the command (its last run, or its first with first
+		/// set), up to the next command.</summary>
+		public static string After(string output, string command, bool first = false)
+		{
+			var start = first ? output.IndexOf("> " + command + "\n", StringComparison.Ordinal) : output.LastIndexOf("> " + command + "\n", StringComparison.Ordinal);
 			if (start < 0)
 				return "";
 			var end = output.IndexOf("\n> ", start + 2, StringComparison.Ordinal);
