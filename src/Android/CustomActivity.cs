@@ -164,11 +164,11 @@ namespace CyviRo.Android
 		// Handles connectionSnackbar button clicks
 		private void HandleSnackbarButton(string currentButton)
 		{
-			// The snackbar toggles between two action sets: the label passed in is the button the
-			// user just pressed state, and the opposite action replaces it after each click.
+			// The snackbar toggles between two action sets: the label passed in is the button to
+			// offer, and pressing it offers the opposite one.
 			if (currentButton == GetString(Resource.String.snackbar_reconnect))
 			{
-				snackbar.SetActions(new List<string> { GetString(Resource.String.snackbar_disable), GetString(Resource.String.snackbar_help) },
+				snackbar.SetActions(new List<string> { GetString(Resource.String.snackbar_reconnect), GetString(Resource.String.snackbar_help) },
 					new List<Action> { delegate {DontReconnect = false;
                             Group g = GetCurrentGroup();
                             if (IsBluetoothEnabled())
@@ -188,7 +188,7 @@ namespace CyviRo.Android
 			}
 			else // current button is disonnect
 			{
-				snackbar.SetActions(new List<string>{GetString(Resource.String.snackbar_reconnect), GetString(Resource.String.snackbar_help)},
+				snackbar.SetActions(new List<string>{GetString(Resource.String.snackbar_disable), GetString(Resource.String.snackbar_help)},
 					new List<Action>{delegate{DontReconnect = true; BTQueue.Clear();
 								HandleSnackbarButton(GetString(Resource.String.snackbar_reconnect));
 
@@ -325,14 +325,14 @@ namespace CyviRo.Android
 			{
 				if (currentButton == GetString(Resource.String.snackbar_reconnect))
 				{
-					snackbar.SetActions(new List<string> { this.GetString(Resource.String.snackbar_disable), GetString(Resource.String.snackbar_help) },
+					snackbar.SetActions(new List<string> { this.GetString(Resource.String.snackbar_reconnect), GetString(Resource.String.snackbar_help) },
 						new List<Action> { delegate {TryScanInRangeRises();
 							HandleSnackbarButtonMissingDevices(GetString(Resource.String.snackbar_disable));
                         }, delegate {if(!IsFinishing){ ConnectingFailedDialog =	ConnectionFailedDialog().Show(); }} });
 				}
 				else // current button is disonnect
 				{
-					snackbar.SetActions(new List<string> { this.GetString(Resource.String.snackbar_reconnect), GetString(Resource.String.snackbar_help) },
+					snackbar.SetActions(new List<string> { this.GetString(Resource.String.snackbar_disable), GetString(Resource.String.snackbar_help) },
 						new List<Action> {
                         delegate { StopScanning(); HandleSnackbarButtonMissingDevices(GetString(Resource.String.snackbar_reconnect));},
 							delegate {if(!IsFinishing){ ConnectingFailedDialog = ConnectionFailedDialog().Show();}}

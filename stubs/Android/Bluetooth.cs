@@ -642,6 +642,8 @@ namespace Android.Bluetooth.LE
 				lock (running)
 					running.Add(scan);
 				new Thread(() => {
+					// Results start arriving a moment after the scan starts, as over the air.
+					Thread.Sleep(100);
 					while (!scan.stopped && Radio.Enabled) {
 						List<Peer> peers;
 						lock (Radio.Peers)

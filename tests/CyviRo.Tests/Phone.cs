@@ -17,11 +17,28 @@ namespace CyviRo.Tests
 		public string Data => Path.Combine(Folder, "data");
 		readonly object settings;
 
-		public Phone(object settings = null)
+		public Phone(object settings = null, string template = null)
 		{
 			Directory.CreateDirectory(Folder);
 			this.settings = settings ?? new { };
+			if (template != null)
+				foreach (var file in Directory.GetFiles(template, "*", SearchOption.AllDirectories)) {
+					var copy = Path.Combine(Data, Path.GetRelativePath(template, file));
+					Directory.CreateDirectory(Path.GetDirectoryName(copy));
+					File.Copy(file, copy);
+				}
 		}
+
+		static readonly Lazy<string> twoGroups = new Lazy<string>(() => {
+			var phone = new Phone(new { shades = new[] { Shade(1, "Kitchen"), Shade(2, "Bedroom") } });
+			phone.Run("tap Close", "wait 1000", "tap current_config_btn", "tap done_btn", "tap menu_right", "item list_view2 0",
+				"tap imageButtonRight", "wait 1500", "tap current_config_btn", "tap done_btn", "back", "tap menu_left", "item list_view 1");
+			return phone.Data;
+		});
+
+		/// <summary>A data folder where the app has the groups "Kitchen" (shade 1) and "Bedroom"
+		/// (shade 2) set up, Kitchen selected; made once by running the wizard.</summary>
+		public static string TwoGroups => twoGroups.Value;
 
 		static string PhoneDll()
 		{
