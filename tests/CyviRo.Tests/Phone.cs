@@ -74,6 +74,14 @@ namespace CyviRo.Tests
 			return output;
 		}
 
+		/// <summary>Adds a shade to a group in the app's database, as the wizard would have.</summary>
+		public void AddToGroup(int number, string group)
+		{
+			using var db = new SQLite.SQLiteConnection(Path.Combine(Data, "RiseDB.db"));
+			db.Execute("INSERT INTO Device (Address, GroupName, DeviceName, ManufacturerID) VALUES (?, ?, ?, ?)",
+				"C0:00:00:00:00:0" + number, group, group + " " + number, "a1b2c" + number);
+		}
+
 		/// <summary>A simulated shade for the settings.</summary>
 		public static Dictionary<string, object> Shade (int number, string group = "", int battery = 70, int position = 0, params object[] timers)
 		{

@@ -1,0 +1,45 @@
+using Xunit;
+
+namespace CyviRo.Tests
+{
+	public class HubTests
+	{
+		static object Settings (bool internet = true) => new {
+			shades = new[] { Phone.Shade (1, "Kitchen"), Phone.Shade (2, "Bedroom") },
+			hub = new {
+				id = "HUB-7",
+				internet,
+				networks = new object[] { new { ssid = "Home", password = "secret", connected = true }, new { ssid = "Guest", password = "guest" } },
+			},
+		};
+
+		[Fact]
+		public void HubJoinsTheChosenNetworkAndIsLeftWithTheScreen ()
+		{
+			using var phone = new Phone (Settings (), Phone.TwoGroups);
+			var output = phone.Run ("wait 1000", "tap menu_left", "item list_view 3", "wait 2000", "hub",
+				"item gardelorConnectNetworks 3", "type - guest", "button OK", "wait 500", "hub", "back", "hub");
+
+			Assert.Contains ("== GardelorConnectActivity", Phone.After (output, "item list_view 3"));
+			Assert.Contains ("  [0] \"ID: HUB-7\"\n  [1] \"CHOOSE A WI-FI NETWORK:\"\n  [2] \"Home\" | \"Connected\"\n  [3] \"Guest\"", Phone.After (output, "wait 2000"));
+			Assert.StartsWith ("> hub\nhub HUB-7: connected, Wi-Fi Home", Phone.After (output, "hub", first: true));
+			Assert.Contains ("dialog: Enter Password\n  - EditText \"\"\n  buttons: [OK] [Cancel]", Phone.After (output, "item gardelorConnectNetworks 3"));
+			Assert.Contains ("  [2] \"Guest\" | \"Connected\"\n  [3] \"Home\"", Phone.After (output, "wait 500"));
+			Assert.StartsWith ("> hub\nhub HUB-7: connected, Wi-Fi Guest", output.Split ("> hub\n") [2].Insert (0, "> hub\n"));
+			Assert.Contains ("== DrawerMainActivity", Phone.After (output, "back"));
+			Assert.StartsWith ("> hub\nhub HUB-7: not connected", Phone.After (output, "hub"));
+		}
+
+		[Fact]
+		public void WrongPasswordAndMissingInternetShowTheirErrors ()
+		{
+			using var phone = new Phone (Settings (), Phone.TwoGroups);
+			var wrong = phone.Run ("wait 1000", "tap menu_left", "item list_view 3", "wait 2000", "item gardelorConnectNetworks 3", "type - nope", "button OK", "wait 500");
+			Assert.Contains ("dialog: Error\n  GARDELOR Connect failed to connect to selected WiFi network.", Phone.After (wrong, "wait 500"));
+
+			using var offline = new Phone (Settings (internet: false), Phone.TwoGroups);
+			var noInternet = offline.Run ("wait 1000", "tap menu_left", "item list_view 3", "wait 2000", "item gardelorConnectNetworks 3", "type - guest", "button OK", "wait 500");
+			Assert.Contains ("dialog: Error\n  GARDELOR Connect is connected to WiFi but unable to access network.", Phone.After (noInternet, "wait 500"));
+		}
+	}
+}
