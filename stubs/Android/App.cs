@@ -27,7 +27,6 @@ namespace Android.App
 		public string Theme { get; set; }
 		public Content.PM.ScreenOrientation ScreenOrientation { get; set; }
 		public Content.PM.LaunchMode LaunchMode { get; set; }
-		public Content.PM.ConfigChanges ConfigurationChanges { get; set; }
 		public Type ParentActivity { get; set; }
 	}
 
@@ -37,11 +36,6 @@ namespace Android.App
 		public string Label { get; set; }
 		public string Icon { get; set; }
 		public string Theme { get; set; }
-	}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public class ServiceAttribute : Attribute
-	{
 	}
 
 	public class Application : ContextWrapper
@@ -55,7 +49,6 @@ namespace Android.App
 	public class Activity : ContextThemeWrapper
 	{
 		Window window;
-		View content;
 		bool created;
 
 		public Intent Intent { get; set; }
@@ -63,7 +56,6 @@ namespace Android.App
 		public bool IsDestroyed { get; private set; }
 		public bool IsResumed { get; private set; }
 		public bool IsStarted { get; private set; }
-		public bool IsChangingConfigurations => false;
 		public bool IsTaskRoot => Host.Stack.FirstOrDefault() == this;
 		public string LocalClassName => GetType().Name;
 		public Activity Parent => null;
@@ -73,16 +65,12 @@ namespace Android.App
 		public virtual ActionBar ActionBar => null;
 		public FragmentManager FragmentManager { get; } = new FragmentManager();
 		public override LayoutInflater LayoutInflater => new LayoutInflater(this);
-		public View CurrentFocus => Window.DecorView.FindFocus();
 
 		internal Activity Caller { get; private set; }
 		internal int RequestCode { get; private set; } = -1;
 		internal Result ResultCode { get; private set; } = Result.Canceled;
 		internal Intent ResultData { get; private set; }
 		internal bool NoHistory => GetType().GetCustomAttributes(typeof(ActivityAttribute), true).OfType<ActivityAttribute>().Any(a => a.NoHistory);
-
-		/// <summary>The view set by SetContentView: the root of what the phone shows.</summary>
-		public View ContentView => content;
 
 		internal void Attach(Intent intent, Activity caller, int requestCode)
 		{
@@ -187,8 +175,6 @@ namespace Android.App
 		public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Content.PM.Permission[] grantResults) { }
 		public virtual void OnBackPressed() => Finish();
 		public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => false;
-		public virtual bool OnCreateOptionsMenu(IMenu menu) => false;
-		public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
 		public bool RequestWindowFeature(WindowFeatures feature) => true;
 
@@ -196,7 +182,6 @@ namespace Android.App
 
 		public virtual void SetContentView(View view)
 		{
-			content = view;
 			Window.SetContent(view);
 		}
 
@@ -252,8 +237,6 @@ namespace Android.App
 			return true;
 		}
 
-		public void OverridePendingTransition(int enterAnim, int exitAnim) { }
-		public void InvalidateOptionsMenu() { }
 		public ISharedPreferences GetPreferences(FileCreationMode mode) => GetSharedPreferences(LocalClassName, mode);
 	}
 
@@ -441,7 +424,6 @@ namespace Android.App
 		public int Progress { get; set; }
 		public int Max { get; set; } = 100;
 
-		public void SetProgressStyle(ProgressDialogStyle style) { }
 		public void SetMessage(Java.Lang.ICharSequence message) => SetMessage(message?.ToString());
 
 		public static ProgressDialog Show(Context context, string title, string message, bool indeterminate, bool cancelable, EventHandler cancelListener)
@@ -458,11 +440,5 @@ namespace Android.App
 		}
 
 		public static ProgressDialog Show(Context context, string title, string message) => Show(context, title, message, false, false, null);
-	}
-
-	public enum ProgressDialogStyle
-	{
-		Spinner = 0,
-		Horizontal = 1,
 	}
 }

@@ -150,7 +150,6 @@ namespace Android.Bluetooth
 		public const string ActionStateChanged = "android.bluetooth.adapter.action.STATE_CHANGED";
 		public const string ActionRequestEnable = "android.bluetooth.adapter.action.REQUEST_ENABLE";
 		public const string ExtraState = "android.bluetooth.adapter.extra.STATE";
-		public const string ExtraPreviousState = "android.bluetooth.adapter.extra.PREVIOUS_STATE";
 
 		public static BluetoothAdapter DefaultAdapter { get; } = new BluetoothAdapter();
 
@@ -163,8 +162,6 @@ namespace Android.Bluetooth
 		public BluetoothLeAdvertiser BluetoothLeAdvertiser => Radio.Enabled ? BluetoothLeAdvertiser.Instance : null;
 
 		public bool SetName(string name) { Radio.Name = name; return true; }
-		public bool Enable() { Radio.SetEnabled(true); return true; }
-		public bool Disable() { Radio.SetEnabled(false); return true; }
 
 		public bool StartLeScan(ILeScanCallback callback)
 		{
@@ -216,7 +213,6 @@ namespace Android.Bluetooth
 	public class BluetoothGattDescriptor : Java.Lang.Object
 	{
 		public static readonly IList<byte> EnableNotificationValue = new byte[] { 1, 0 };
-		public static readonly IList<byte> EnableIndicationValue = new byte[] { 2, 0 };
 		public static readonly IList<byte> DisableNotificationValue = new byte[] { 0, 0 };
 		byte[] value;
 
@@ -298,7 +294,6 @@ namespace Android.Bluetooth
 		public virtual void OnCharacteristicRead(BluetoothGatt gatt, BluetoothGattCharacteristic characteristic, GattStatus status) { }
 		public virtual void OnCharacteristicWrite(BluetoothGatt gatt, BluetoothGattCharacteristic characteristic, GattStatus status) { }
 		public virtual void OnCharacteristicChanged(BluetoothGatt gatt, BluetoothGattCharacteristic characteristic) { }
-		public virtual void OnDescriptorRead(BluetoothGatt gatt, BluetoothGattDescriptor descriptor, GattStatus status) { }
 		public virtual void OnDescriptorWrite(BluetoothGatt gatt, BluetoothGattDescriptor descriptor, GattStatus status) { }
 	}
 
@@ -367,7 +362,6 @@ namespace Android.Bluetooth
 			return true;
 		}
 
-		public BluetoothGattService GetService(UUID uuid) => services.FirstOrDefault(s => s.Uuid.Equals(uuid));
 
 		public bool ReadCharacteristic(BluetoothGattCharacteristic characteristic)
 		{
@@ -622,7 +616,6 @@ namespace Android.Bluetooth.LE
 	public abstract class ScanCallback : Java.Lang.Object
 	{
 		public virtual void OnScanResult(ScanCallbackType callbackType, ScanResult result) { }
-		public virtual void OnBatchScanResults(IList<ScanResult> results) { }
 		public virtual void OnScanFailed(ScanFailure errorCode) { }
 	}
 

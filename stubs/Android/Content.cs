@@ -24,14 +24,10 @@ namespace Android.Content
 		public const string BluetoothService = "bluetooth";
 		public const string InputMethodService = "input_method";
 		public const string ConnectivityService = "connectivity";
-		public const string LocationService = "location";
-		public const string LayoutInflaterService = "layout_inflater";
-		public const string WindowService = "window";
 
 		static readonly List<(BroadcastReceiver receiver, IntentFilter filter)> receivers = new List<(BroadcastReceiver, IntentFilter)>();
 
 		public virtual Res.Resources Resources => Res.Resources.System;
-		public virtual Context ApplicationContext => Host.Application;
 		public virtual string PackageName => Host.PackageName;
 		public virtual Res.AssetManager Assets => new Res.AssetManager();
 		public virtual Res.Resources.Theme Theme => new Res.Resources.Theme();
@@ -150,9 +146,6 @@ namespace Android.Content
 		public string GetStringExtra(string name) => extras?.GetString(name);
 		public string[] GetStringArrayExtra(string name) => extras?.GetStringArray(name);
 		public int GetIntExtra(string name, int defaultValue) => extras == null ? defaultValue : extras.GetInt(name, defaultValue);
-		public bool GetBooleanExtra(string name, bool defaultValue) => extras == null ? defaultValue : extras.GetBoolean(name, defaultValue);
-		public double GetDoubleExtra(string name, double defaultValue) => extras == null ? defaultValue : extras.GetDouble(name, defaultValue);
-		public bool HasExtra(string name) => extras != null && extras.ContainsKey(name);
 
 		public readonly Dictionary<string, Intent> ExtraIntents = new Dictionary<string, Intent>();
 
@@ -172,7 +165,6 @@ namespace Android.Content
 		readonly List<string> actions = new List<string>();
 		public IntentFilter() { }
 		public IntentFilter(string action) { actions.Add(action); }
-		public void AddAction(string action) => actions.Add(action);
 		public bool HasAction(string action) => actions.Contains(action);
 	}
 
@@ -332,12 +324,5 @@ namespace Android.Content.PM
 		SingleTop = 1,
 		SingleTask = 2,
 		SingleInstance = 3,
-	}
-
-	[Flags]
-	public enum ConfigChanges
-	{
-		Orientation = 128,
-		ScreenSize = 1024,
 	}
 }

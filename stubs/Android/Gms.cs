@@ -14,7 +14,6 @@ namespace Android.Gms.Common
 	public class ConnectionResult : Java.Lang.Object
 	{
 		public const int Success = 0;
-		public const int ServiceMissing = 1;
 	}
 
 	public static class GooglePlayServicesUtil
@@ -27,7 +26,6 @@ namespace Android.Gms.Common
 		public static GoogleApiAvailability Instance { get; } = new GoogleApiAvailability();
 		public int IsGooglePlayServicesAvailable(Context context) => ConnectionResult.Success;
 		public bool IsUserResolvableError(int errorCode) => false;
-		public Dialog GetErrorDialog(Android.App.Activity activity, int errorCode, int requestCode) => null;
 	}
 }
 
@@ -50,7 +48,6 @@ namespace Android.Gms.Common.Apis
 	{
 		public Statuses(int statusCode) { StatusCode = statusCode; }
 		public int StatusCode { get; }
-		public bool IsSuccess => StatusCode == CommonStatusCodes.Success;
 		public void StartResolutionForResult(Android.App.Activity activity, int requestCode) => Host.DeliverResult(activity, requestCode, Result.Ok, null);
 	}
 
@@ -112,8 +109,6 @@ namespace Android.Gms.Location
 
 	public class LocationRequest : Java.Lang.Object
 	{
-		public const int PriorityHighAccuracy = 100;
-		public const int PriorityBalancedPowerAccuracy = 102;
 		public const int PriorityLowPower = 104;
 		public int Priority { get; private set; }
 		public int NumUpdates { get; private set; } = int.MaxValue;
@@ -168,7 +163,6 @@ namespace Android.Gms.Location
 				return new PendingResult(() => new Java.Lang.Object());
 			}
 
-			public PendingResult RemoveLocationUpdates(GoogleApiClient client, ILocationListener listener) => new PendingResult(() => new Java.Lang.Object());
 		}
 	}
 }
@@ -215,7 +209,6 @@ namespace Android.Gms.Maps
 	public static class CameraUpdateFactory
 	{
 		public static CameraUpdate NewLatLngZoom(LatLng latLng, float zoom) => new CameraUpdate(latLng);
-		public static CameraUpdate NewLatLng(LatLng latLng) => new CameraUpdate(latLng);
 	}
 
 	public class UiSettings : Java.Lang.Object
@@ -236,7 +229,6 @@ namespace Android.Gms.Maps
 		public void Clear() => markers.Clear();
 		public Marker AddMarker(MarkerOptions options) { var marker = new Marker(options.Position); markers.Add(marker); return marker; }
 		public void AnimateCamera(CameraUpdate update) => CameraTarget = update.Target;
-		public void MoveCamera(CameraUpdate update) => CameraTarget = update.Target;
 
 		/// <summary>The user taps a point of the map.</summary>
 		public void Tap(LatLng point) => MapClick?.Invoke(this, new MapClickEventArgs(point));

@@ -30,7 +30,6 @@ namespace Java.Lang
 	{
 		public Object() { }
 		public Object(IntPtr handle, Android.Runtime.JniHandleOwnership transfer) { }
-		public IntPtr Handle => IntPtr.Zero;
 		public Class Class => new Class(GetType());
 		public virtual void Dispose() { }
 		public static implicit operator Object(string s) => new String(s);
@@ -48,7 +47,6 @@ namespace Java.Lang
 	{
 		readonly int value;
 		public Integer(int value) { this.value = value; }
-		public int IntValue() => value;
 		public override string ToString() => value.ToString();
 	}
 
@@ -109,11 +107,6 @@ namespace Java.Lang
 	{
 		public NoSuchMethodException(string message) : base(message) { }
 	}
-
-	public interface IRunnable
-	{
-		void Run();
-	}
 }
 
 namespace Java.Lang.Reflect
@@ -142,7 +135,6 @@ namespace Java.Util
 		readonly Guid value;
 		UUID(Guid value) { this.value = value; }
 		public static UUID FromString(string uuid) => new UUID(Guid.Parse(uuid));
-		public static UUID RandomUUID() => new UUID(Guid.NewGuid());
 		public override bool Equals(object obj) => obj is UUID other && other.value == value;
 		public override int GetHashCode() => value.GetHashCode();
 		public override string ToString() => value.ToString();

@@ -14,11 +14,7 @@ namespace Android
 		public static class Permission
 		{
 			public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
-			public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
 			public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
-			public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
-			public const string Bluetooth = "android.permission.BLUETOOTH";
-			public const string BluetoothAdmin = "android.permission.BLUETOOTH_ADMIN";
 		}
 	}
 }
@@ -37,20 +33,6 @@ namespace Android.Util
 	{
 		public float Density { get; set; } = 3f;
 		public int WidthPixels { get; set; } = 1080;
-		public int HeightPixels { get; set; } = 1920;
-		public float ScaledDensity => Density;
-	}
-
-	public static class TypedValue
-	{
-		public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit == ComplexUnitType.Px ? value : value * metrics.Density;
-	}
-
-	public static class Log
-	{
-		public static int Debug(string tag, string msg) { Console.WriteLine("[" + tag + "] " + msg); return 0; }
-		public static int Info(string tag, string msg) => Debug(tag, msg);
-		public static int Error(string tag, string msg) => Debug(tag, msg);
 	}
 }
 
@@ -105,7 +87,6 @@ namespace Android.Graphics
 		public static explicit operator Color(int argb) => new Color(argb);
 		public static implicit operator int(Color color) => color.argb;
 		public static Color White => new Color(unchecked((int)0xffffffff));
-		public static Color Black => new Color(unchecked((int)0xff000000));
 		public static Color Blue => new Color(unchecked((int)0xff0000ff));
 		public static Color Transparent => new Color(0);
 		public static int ParseColor(string text) => Android.Content.Res.Resources.ParseColor(text);
@@ -117,12 +98,9 @@ namespace Android.Graphics
 		public int Y;
 	}
 
-	public enum TypefaceStyle { Normal = 0, Bold = 1 }
-
 	public class Typeface : Java.Lang.Object
 	{
 		public static readonly Typeface Default = new Typeface();
-		public static readonly Typeface DefaultBold = new Typeface();
 	}
 
 	/// <summary>A blank bitmap: the phone draws nothing.</summary>
@@ -179,8 +157,6 @@ namespace Android.Graphics.Drawables
 namespace Android.Graphics.Drawables.Shapes
 {
 	public class Shape : Java.Lang.Object { }
-	public class OvalShape : Shape { }
-	public class RectShape : Shape { }
 }
 
 namespace Android.Graphics
@@ -204,7 +180,6 @@ namespace Android.Views.Animations
 		public event EventHandler<AnimationStartEventArgs> AnimationStart;
 		public event EventHandler<AnimationEndEventArgs> AnimationEnd;
 		public long Duration { get; set; }
-		public bool FillAfter { get; set; }
 
 		internal void RunTo(View view)
 		{
@@ -232,8 +207,6 @@ namespace Android.Views.Animations
 
 	public interface IInterpolator { }
 	public class DecelerateInterpolator : Java.Lang.Object, IInterpolator { }
-	public class AccelerateInterpolator : Java.Lang.Object, IInterpolator { }
-	public class LinearInterpolator : Java.Lang.Object, IInterpolator { }
 }
 
 namespace Android.Animation
@@ -265,7 +238,6 @@ namespace Android.Animation
 		public virtual void Cancel() => AnimationCancel?.Invoke(this, EventArgs.Empty);
 		protected abstract void ApplyEnd();
 
-		public interface IAnimatorListener { }
 	}
 
 	public class ValueAnimator : Animator
@@ -323,7 +295,6 @@ namespace Android.Net
 	public class NetworkInfo : Java.Lang.Object
 	{
 		public bool IsConnected => true;
-		public bool IsConnectedOrConnecting => true;
 	}
 
 	/// <summary>The phone has a network: loopback, where its weather service listens.</summary>

@@ -18,13 +18,10 @@ namespace Android.OS
 
 	public static class Build
 	{
-		public static string Manufacturer = "Phone";
-		public static string Model = "Stand-in";
 
 		public static class VERSION
 		{
 			public static BuildVersionCodes SdkInt = BuildVersionCodes.M;
-			public static string Release => ((int)SdkInt).ToString();
 		}
 	}
 
@@ -34,7 +31,6 @@ namespace Android.OS
 		public Bundle() { }
 		public Bundle(Bundle other) { foreach (var pair in other.values) values[pair.Key] = pair.Value; }
 		public bool ContainsKey(string key) => values.ContainsKey(key);
-		public ICollection<string> KeySet() => values.Keys;
 		public object Get(string key) => values.TryGetValue(key, out var value) ? value : null;
 		public void PutInt(string key, int value) => values[key] = value;
 		public void PutLong(string key, long value) => values[key] = value;
@@ -71,6 +67,5 @@ namespace Android.OS
 	public class Looper : Java.Lang.Object
 	{
 		public static Looper MainLooper { get; } = new Looper();
-		public static Looper MyLooper() => Runtime.Host.IsUiThread ? MainLooper : null;
 	}
 }

@@ -27,7 +27,6 @@ namespace Android.Content.Res
 	{
 		public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
 		public int ScreenHeightDp { get; set; } = 640;
-		public int ScreenWidthDp { get; set; } = 360;
 	}
 
 	public class TypedArray : Java.Lang.Object
@@ -154,7 +153,6 @@ namespace Android.Content.Res
 		}
 
 		public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-		public int GetInteger(int id) => int.Parse(Value("integer", id).Value.Trim());
 		public bool GetBoolean(int id) => bool.Parse(Value("bool", id).Value.Trim());
 
 		/// <summary>Java's String.format for the forms Android strings use: %s, %d, %f with width and

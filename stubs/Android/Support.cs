@@ -27,11 +27,9 @@ namespace Android.Support.V4.App
 		public FragmentManager FragmentManager { get; internal set; }
 		public bool IsAdded { get; internal set; }
 		public bool IsResumed => State >= 4;
-		public bool IsVisible => IsAdded && View != null && View.IsShown;
 		public View View { get; internal set; }
 		public Context Context => Activity;
 		public Android.Content.Res.Resources Resources => Activity.Resources;
-		public bool RetainInstance { get; set; }
 		public virtual bool UserVisibleHint { get => userVisibleHint; set => userVisibleHint = value; }
 
 		public string GetString(int resId) => Resources.GetString(resId);
@@ -66,7 +64,6 @@ namespace Android.Support.V4.App
 
 		internal FragmentManager(FragmentActivity activity) { this.activity = activity; }
 
-		public IList<Fragment> Fragments => added.ToList();
 
 		internal void Add(Fragment fragment, ViewGroup container)
 		{
@@ -390,7 +387,6 @@ namespace Android.Support.V4.Widget
 		public bool IsDrawerOpen(View drawer) => open.Contains(drawer);
 		public void SetScrimColor(int color) { }
 		public void SetDrawerShadow(Android.Graphics.Drawables.Drawable shadow, int gravity) { }
-		public void SetDrawerLockMode(int lockMode) { }
 
 		public override IEnumerable<View> VisibleChildren => Children.Where(c => !IsDrawer(c) || open.Contains(c));
 
@@ -449,10 +445,8 @@ namespace Android.Support.V4.Content
 
 namespace Android.Support.V4.Content.Res
 {
-	public static class ResourcesCompat
-	{
-		public static int GetColor(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetColor(id);
-	}
+	/// <summary>Keeps the namespace the app imports; nothing of it is used.</summary>
+	internal static class Namespace { }
 }
 
 namespace Android.Support.V7.App

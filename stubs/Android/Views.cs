@@ -35,9 +35,6 @@ namespace Android.Views
 	{
 	}
 
-	public interface IMenu { }
-	public interface IMenuItem { int ItemId { get; } }
-
 	public class ContextThemeWrapper : ContextWrapper
 	{
 	}
@@ -72,15 +69,12 @@ namespace Android.Views
 		public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
 		public void SetBackgroundDrawableResource(int resId) { }
 		public void SetStatusBarColor(Android.Graphics.Color color) { }
-		public void SetSoftInputMode(SoftInput mode) { }
 		internal void SetContent(View view)
 		{
 			content.RemoveAllViews();
 			content.AddView(view);
 		}
 	}
-
-	[Flags] public enum SoftInput { StateHidden = 2, AdjustResize = 16 }
 
 	public class View : Java.Lang.Object
 	{
@@ -95,7 +89,6 @@ namespace Android.Views
 		public Context Context { get; }
 		public int Id { get; set; } = -1;
 		public ViewGroup Parent { get; internal set; }
-		public Java.Lang.Object Tag { get; set; }
 		public ViewGroup.LayoutParams LayoutParameters { get; set; }
 		public bool Enabled { get; set; } = true;
 		public bool Clickable { get; set; }
@@ -103,19 +96,12 @@ namespace Android.Views
 		public bool ScrollbarFadingEnabled { get; set; }
 		public Android.OS.IBinder WindowToken => null;
 		public bool Focusable { get; set; }
-		public bool Selected { get; set; }
-		public bool Activated { get; set; }
 		public float Alpha { get; set; } = 1;
 		public float TranslationX { get; set; }
 		public float TranslationY { get; set; }
-		public float ScaleX { get; set; } = 1;
-		public float ScaleY { get; set; } = 1;
-		public float Rotation { get; set; }
-		public float Elevation { get; set; }
 		public int Width { get; set; } = 1080;
 		public int Height { get; set; } = 160;
 		public int MeasuredWidth => Width;
-		public int MeasuredHeight => Height;
 		public int Left { get; set; }
 		public int Top { get; set; }
 		public int PaddingLeft { get; private set; }
@@ -150,7 +136,6 @@ namespace Android.Views
 
 		public event EventHandler Click { add { click += value; Clickable = true; } remove { click -= value; } }
 		public event EventHandler<TouchEventArgs> Touch;
-		public event EventHandler<LongClickEventArgs> LongClick;
 
 		/// <summary>A tap: touch down and up, then the click, as Android delivers them.</summary>
 		public virtual bool PerformClick()
@@ -177,12 +162,6 @@ namespace Android.Views
 			public MotionEvent Event { get; }
 		}
 
-		public class LongClickEventArgs : EventArgs
-		{
-			public LongClickEventArgs(bool handled) { Handled = handled; }
-			public bool Handled { get; set; }
-		}
-
 		public static class MeasureSpec
 		{
 			public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => size | (int)mode;
@@ -199,21 +178,14 @@ namespace Android.Views
 		public int BackgroundColor { get; private set; }
 		public void SetBackgroundColor(Android.Graphics.Color color) => BackgroundColor = color;
 		public void SetBackgroundResource(int resId) { }
-		public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) => Background = drawable;
 		public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
-		public void SetMinimumHeight(int height) { }
 		public void SetScrollContainer(bool isScrollContainer) { }
 		public bool RequestFocus() { HasFocus = true; return true; }
-		public void ClearFocus() => HasFocus = false;
-		public void Invalidate() { }
-		public void RequestLayout() { }
-		public void BringToFront() { }
 		public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
 		public bool Post(Action action) { Host.Post(action); return true; }
 		public bool PostDelayed(Action action, long delayMillis) { Host.PostDelayed(action, delayMillis); return true; }
 
 		public void StartAnimation(Animations.Animation animation) => animation.RunTo(this);
-		public void ClearAnimation() { }
 		public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
 
 		/// <summary>What the phone prints for this view after its id and type: a plain view with a
@@ -230,8 +202,6 @@ namespace Android.Views
 		public ViewPropertyAnimator TranslationX(float value) { view.TranslationX = value; return this; }
 		public ViewPropertyAnimator TranslationY(float value) { view.TranslationY = value; return this; }
 		public ViewPropertyAnimator SetDuration(long duration) => this;
-		public ViewPropertyAnimator SetStartDelay(long delay) => this;
-		public ViewPropertyAnimator SetListener(Android.Animation.Animator.IAnimatorListener listener) => this;
 		public void Start() { }
 	}
 
@@ -270,7 +240,6 @@ namespace Android.Views
 				child.Parent = null;
 		}
 
-		public void RemoveViewAt(int index) => RemoveView(children[index]);
 
 		public virtual void RemoveAllViews()
 		{
@@ -279,7 +248,6 @@ namespace Android.Views
 			children.Clear();
 		}
 
-		public int IndexOfChild(View child) => children.IndexOf(child);
 
 		/// <summary>The layout params a child inflated into this group gets.</summary>
 		public virtual LayoutParams GenerateLayoutParams(int width, int height, GravityFlags gravity) => new MarginLayoutParams(width, height);
@@ -323,7 +291,6 @@ namespace Android.Views
 			public int TopMargin { get; set; }
 			public int RightMargin { get; set; }
 			public int BottomMargin { get; set; }
-			public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
 		}
 	}
 
@@ -497,7 +464,6 @@ namespace Android.Views.InputMethods
 	public class InputMethodManager : Java.Lang.Object
 	{
 		public bool ShowSoftInput(View view, ShowFlags flags) => true;
-		public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
 		public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, HideSoftInputFlags flags) => true;
 	}
 }

@@ -83,11 +83,9 @@ namespace Android.Widget
 					AfterTextChanged?.Invoke(this, new Android.Text.AfterTextChangedEventArgs(new Android.Text.Editable(text)));
 			}
 		}
-		public Java.Lang.ICharSequence TextFormatted { get => new Java.Lang.String(Text); set => Text = value?.ToString(); }
 		public string Hint { get; set; }
 		public GravityFlags Gravity { get; set; }
 		public Android.Text.InputTypes InputType { get; set; }
-		public ImeAction ImeOptions { get; set; }
 		public float TextSize { get; set; } = 14;
 		public event EventHandler<EditorActionEventArgs> EditorAction;
 		public event EventHandler<Android.Text.AfterTextChangedEventArgs> AfterTextChanged;
@@ -97,12 +95,9 @@ namespace Android.Widget
 		public void SetTextColor(Android.Graphics.Color color) { }
 		public void SetTextColor(int color) { }
 		public void SetTextSize(ComplexUnitType unit, float size) => TextSize = size;
-		public void SetTypeface(Android.Graphics.Typeface typeface, Android.Graphics.TypefaceStyle style) { }
 		public void SetLines(int lines) { }
-		public void SetSingleLine(bool singleLine) { }
 		public void SetFilters(Android.Text.IInputFilter[] filters) => Filters = filters;
 		public Android.Text.IInputFilter[] Filters { get; private set; } = new Android.Text.IInputFilter[0];
-		public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
 		public void SetSelection(int index) { }
 
 		/// <summary>Types text as a keyboard would: the length filter cuts it.</summary>
@@ -243,7 +238,6 @@ namespace Android.Widget
 		public int ImageResource { get; private set; }
 		public void SetImageResource(int resId) => ImageResource = resId;
 		public void SetImageBitmap(Android.Graphics.Bitmap bitmap) { }
-		public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) { }
 		public void SetScaleType(ScaleType scaleType) { }
 		public void SetColorFilter(Android.Graphics.Color color) { }
 
@@ -281,7 +275,6 @@ namespace Android.Widget
 			}
 		}
 		internal virtual void OnProgressRefresh(bool fromUser) { }
-		public void SetProgress(int value, bool animate) => Progress = value;
 		public override string Describe() => progress + "/" + Max + (Enabled ? "" : " disabled");
 	}
 
@@ -358,8 +351,6 @@ namespace Android.Widget
 		private Android.Graphics.Drawables.Drawable mSelectionDivider;
 		public int MinValue { get; set; }
 		public int MaxValue { get; set; }
-		public bool WrapSelectorWheel { get; set; }
-		public string[] GetDisplayedValues() => null;
 		public int Value
 		{
 			get => value;
@@ -411,9 +402,7 @@ namespace Android.Widget
 		public abstract View GetView(int position, View convertView, ViewGroup parent);
 		public virtual bool AreAllItemsEnabled() => true;
 		public virtual bool IsEnabled(int position) => true;
-		public virtual bool HasStableIds => false;
 		public virtual void NotifyDataSetChanged() => Changed?.Invoke(this, EventArgs.Empty);
-		public virtual void NotifyDataSetInvalidated() => NotifyDataSetChanged();
 	}
 
 	public abstract class BaseAdapter<T> : BaseAdapter
@@ -480,8 +469,6 @@ namespace Android.Widget
 		public void AddHeaderView(View v, Java.Lang.Object data, bool isSelectable) { Headers.Add(v); headersSelectable.Add(isSelectable); }
 		public void AddFooterView(View v) => AddFooterView(v, null, true);
 		public void AddFooterView(View v, Java.Lang.Object data, bool isSelectable) { Footers.Add(v); footersSelectable.Add(isSelectable); }
-		public int HeaderViewsCount => Headers.Count;
-		public void SetItemChecked(int position, bool value) { }
 		public void SetSelection(int position) { }
 
 		public override IList<View> Rows()
@@ -516,7 +503,6 @@ namespace Android.Widget
 	{
 		public GridView(Context context) : base(context) { }
 		public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-		public int NumColumns { get; set; }
 	}
 
 	public class Toast : Java.Lang.Object
@@ -526,6 +512,5 @@ namespace Android.Widget
 		public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(text);
 		public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context.GetString(resId));
 		public void Show() => Host.Notice("toast: " + text);
-		public void SetGravity(GravityFlags gravity, int xOffset, int yOffset) { }
 	}
 }
