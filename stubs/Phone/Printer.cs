@@ -32,7 +32,10 @@ namespace Phone
 				if (!Host.InBackground)
 					Walk(top.Window.DecorView, lines, "");
 			}
-			foreach (var dialog in Host.Dialogs.ToList()) {
+			List<Dialog> dialogs;
+			lock (Host.Dialogs)
+				dialogs = Host.Dialogs.ToList();
+			foreach (var dialog in dialogs) {
 				lines.Add("dialog: " + dialog.Title);
 				if (!string.IsNullOrEmpty(dialog.Message))
 					lines.Add("  " + dialog.Message.Replace("\n", "\n  "));
@@ -46,7 +49,10 @@ namespace Phone
 				if (dialog.Buttons.Count > 0)
 					lines.Add("  buttons: " + string.Join(" ", dialog.Buttons.Select(b => "[" + b.label + "]")));
 			}
-			foreach (var bar in Host.Snackbars.ToList())
+			List<Android.Support.Design.Widget.Snackbar> bars;
+			lock (Host.Snackbars)
+				bars = Host.Snackbars.ToList();
+			foreach (var bar in bars)
 				lines.Add("snackbar: " + bar.Text + (bar.ActionText == null ? "" : " [" + bar.ActionText + "]"));
 			lock (Host.Notices) {
 				lines.AddRange(Host.Notices);
