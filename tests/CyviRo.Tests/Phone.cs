@@ -5,6 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 
+// Each test runs a phone of its own, with timing on its screens: one at a time keeps them steady.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace CyviRo.Tests
 {
 	/// <summary>
