@@ -62,7 +62,6 @@ namespace Android.App
 		public Application Application => Host.Application;
 		public Window Window => window ?? (window = new Window(this));
 		public virtual WindowManagerImpl WindowManager { get; } = new WindowManagerImpl();
-		public virtual ActionBar ActionBar => null;
 		public FragmentManager FragmentManager { get; } = new FragmentManager();
 		public override LayoutInflater LayoutInflater => new LayoutInflater(this);
 
@@ -240,12 +239,6 @@ namespace Android.App
 		public ISharedPreferences GetPreferences(FileCreationMode mode) => GetSharedPreferences(LocalClassName, mode);
 	}
 
-	public class ActionBar : Java.Lang.Object
-	{
-		public void Hide() { }
-		public void Show() { }
-	}
-
 	public class Fragment : Java.Lang.Object
 	{
 		public Activity Activity { get; internal set; }
@@ -307,7 +300,6 @@ namespace Android.App
 
 		public virtual void Cancel()
 		{
-			var showing = IsShowing;
 			CancelEvent?.Invoke(this, EventArgs.Empty);
 			Dismiss();
 		}

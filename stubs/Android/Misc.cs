@@ -98,10 +98,6 @@ namespace Android.Graphics
 		public int Y;
 	}
 
-	public class Typeface : Java.Lang.Object
-	{
-		public static readonly Typeface Default = new Typeface();
-	}
 
 	/// <summary>A blank bitmap: the phone draws nothing.</summary>
 	public class Bitmap : Java.Lang.Object
@@ -131,7 +127,6 @@ namespace Android.Graphics.Drawables
 {
 	public class Drawable : Java.Lang.Object
 	{
-		public void SetColorFilter(Color color, PorterDuff.Mode mode) { }
 	}
 
 	public class BitmapDrawable : Drawable
@@ -141,17 +136,7 @@ namespace Android.Graphics.Drawables
 		public Bitmap Bitmap { get; }
 	}
 
-	public class ColorDrawable : Drawable
-	{
-		public ColorDrawable(Color color) { Color = color; }
-		public Color Color { get; }
-	}
 
-	public class ShapeDrawable : Drawable
-	{
-		public ShapeDrawable(Shapes.Shape shape) { }
-		public Paint Paint { get; } = new Paint();
-	}
 }
 
 namespace Android.Graphics.Drawables.Shapes
@@ -159,18 +144,6 @@ namespace Android.Graphics.Drawables.Shapes
 	public class Shape : Java.Lang.Object { }
 }
 
-namespace Android.Graphics
-{
-	public class Paint : Java.Lang.Object
-	{
-		public Color Color { get; set; }
-	}
-
-	public static class PorterDuff
-	{
-		public enum Mode { SrcAtop = 9, SrcIn = 5, Multiply = 13 }
-	}
-}
 
 namespace Android.Views.Animations
 {

@@ -48,14 +48,6 @@ namespace Android.OS
 		public string[] GetStringArray(string key) => Get(key) as string[];
 	}
 
-	public class Handler : Java.Lang.Object
-	{
-		public Handler() { }
-		public Handler(Looper looper) { }
-		public bool Post(Action action) { Runtime.Host.Post(action); return true; }
-		public bool PostDelayed(Action action, long delayMillis) { Runtime.Host.PostDelayed(action, delayMillis); return true; }
-	}
-
 	public interface IBinder { }
 
 	public static class Environment
@@ -64,8 +56,4 @@ namespace Android.OS
 		public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(System.IO.Path.Combine(Runtime.Host.DataDir, "sdcard"));
 	}
 
-	public class Looper : Java.Lang.Object
-	{
-		public static Looper MainLooper { get; } = new Looper();
-	}
 }

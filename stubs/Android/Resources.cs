@@ -49,6 +49,10 @@ namespace Android.Content.Res
 		public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
 		public Configuration Configuration { get; } = new Configuration();
 
+		/// <summary>The app's generated resource class (R).</summary>
+		internal static Type ResourceClass => Host.AppAssembly?.GetTypes().FirstOrDefault(t => t.Name == "Resource" && t.DeclaringType == null
+			&& t.GetCustomAttribute<global::System.CodeDom.Compiler.GeneratedCodeAttribute>() != null);
+
 		/// <summary>The kind ("string", "layout", "id" …) and name of a resource id of the app.</summary>
 		public static (string kind, string name) NameOf(int id)
 		{
@@ -71,8 +75,7 @@ namespace Android.Content.Res
 			if (names != null)
 				return;
 			var map = new Dictionary<int, (string, string)>();
-			var resource = Host.AppAssembly?.GetTypes().FirstOrDefault(t => t.Name == "Resource" && t.DeclaringType == null
-				&& t.GetCustomAttribute<global::System.CodeDom.Compiler.GeneratedCodeAttribute>() != null);
+			var resource = ResourceClass;
 			if (resource != null) {
 				foreach (var kind in resource.GetNestedTypes()) {
 					var kindName = kind.Name switch { "Dimension" => "dimen", "Boolean" => "bool", "Attribute" => "attr", _ => kind.Name.ToLowerInvariant() };

@@ -16,12 +16,6 @@ namespace Android.Runtime
 	{
 	}
 
-	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Class | AttributeTargets.Property)]
-	public class RegisterAttribute : Attribute
-	{
-		public RegisterAttribute(string name) { }
-	}
-
 	public static class ResourceIdManager
 	{
 		static bool updated;
@@ -32,13 +26,7 @@ namespace Android.Runtime
 			if (updated)
 				return;
 			updated = true;
-			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies()) {
-				foreach (var type in assembly.GetTypes()) {
-					if (type.Name == "Resource" && type.GetCustomAttributes(typeof(System.CodeDom.Compiler.GeneratedCodeAttribute), false).Length > 0) {
-						type.GetMethod("UpdateIdValues")?.Invoke(null, null);
-					}
-				}
-			}
+			Android.Content.Res.Resources.ResourceClass?.GetMethod("UpdateIdValues")?.Invoke(null, null);
 		}
 	}
 }

@@ -363,44 +363,15 @@ namespace Android.Support.V4.Widget
 			public GravityFlags Gravity { get; set; }
 		}
 
-		public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
-		public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
-
-		public void OpenDrawer(View drawer)
-		{
-			if (open.Add(drawer))
-				DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawer));
-		}
-
-		public void CloseDrawer(View drawer)
-		{
-			if (open.Remove(drawer))
-				DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(drawer));
-		}
-
-		public void CloseDrawers()
-		{
-			foreach (var drawer in open.ToList())
-				CloseDrawer(drawer);
-		}
+		public void OpenDrawer(View drawer) => open.Add(drawer);
+		public void CloseDrawer(View drawer) => open.Remove(drawer);
+		public void CloseDrawers() => open.Clear();
 
 		public bool IsDrawerOpen(View drawer) => open.Contains(drawer);
 		public void SetScrimColor(int color) { }
 		public void SetDrawerShadow(Android.Graphics.Drawables.Drawable shadow, int gravity) { }
 
 		public override IEnumerable<View> VisibleChildren => Children.Where(c => !IsDrawer(c) || open.Contains(c));
-
-		public class DrawerOpenedEventArgs : EventArgs
-		{
-			public DrawerOpenedEventArgs(View drawerView) { DrawerView = drawerView; }
-			public View DrawerView { get; }
-		}
-
-		public class DrawerClosedEventArgs : EventArgs
-		{
-			public DrawerClosedEventArgs(View drawerView) { DrawerView = drawerView; }
-			public View DrawerView { get; }
-		}
 	}
 }
 

@@ -150,7 +150,6 @@ namespace Android.Widget
 		bool isChecked;
 		public CompoundButton(Context context) : base(context) { }
 		public CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-		public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
 		public virtual bool Checked
 		{
@@ -161,7 +160,6 @@ namespace Android.Widget
 				isChecked = value;
 				if (value && Parent is RadioGroup group)
 					group.Checked(this);
-				CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
 			}
 		}
 
@@ -181,24 +179,6 @@ namespace Android.Widget
 		}
 
 		public override string Describe() => base.Describe() + (Checked ? " checked" : " unchecked");
-
-		public class CheckedChangeEventArgs : EventArgs
-		{
-			public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-			public bool IsChecked { get; }
-		}
-	}
-
-	public class CheckBox : CompoundButton
-	{
-		public CheckBox(Context context) : base(context) { }
-		public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
-	}
-
-	public class Switch : CompoundButton
-	{
-		public Switch(Context context) : base(context) { }
-		public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 
 	public class RadioButton : CompoundButton
@@ -239,7 +219,6 @@ namespace Android.Widget
 		public void SetImageResource(int resId) => ImageResource = resId;
 		public void SetImageBitmap(Android.Graphics.Bitmap bitmap) { }
 		public void SetScaleType(ScaleType scaleType) { }
-		public void SetColorFilter(Android.Graphics.Color color) { }
 
 		public override string Describe()
 		{
@@ -285,16 +264,11 @@ namespace Android.Widget
 		public SeekBar(Context context) : base(context) { }
 		public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-		public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-		public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
-		public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
-
 		public void SetOnSeekBarChangeListener(IOnSeekBarChangeListener l) => listener = l;
 
 		internal override void OnProgressRefresh(bool fromUser)
 		{
 			listener?.OnProgressChanged(this, Progress, this.fromUser);
-			ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, Progress, this.fromUser));
 		}
 
 		/// <summary>The user drags the thumb to a value.</summary>
@@ -303,7 +277,6 @@ namespace Android.Widget
 			if (!Enabled)
 				return;
 			listener?.OnStartTrackingTouch(this);
-			StartTrackingTouch?.Invoke(this, new StartTrackingTouchEventArgs(this));
 			fromUser = true;
 			try {
 				Progress = value;
@@ -311,7 +284,6 @@ namespace Android.Widget
 				fromUser = false;
 			}
 			listener?.OnStopTrackingTouch(this);
-			StopTrackingTouch?.Invoke(this, new StopTrackingTouchEventArgs(this));
 		}
 
 		public interface IOnSeekBarChangeListener
@@ -319,26 +291,6 @@ namespace Android.Widget
 			void OnProgressChanged(SeekBar seekBar, int progress, bool fromUser);
 			void OnStartTrackingTouch(SeekBar seekBar);
 			void OnStopTrackingTouch(SeekBar seekBar);
-		}
-
-		public class ProgressChangedEventArgs : EventArgs
-		{
-			public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser) { SeekBar = seekBar; Progress = progress; FromUser = fromUser; }
-			public SeekBar SeekBar { get; }
-			public int Progress { get; }
-			public bool FromUser { get; }
-		}
-
-		public class StartTrackingTouchEventArgs : EventArgs
-		{
-			public StartTrackingTouchEventArgs(SeekBar seekBar) { SeekBar = seekBar; }
-			public SeekBar SeekBar { get; }
-		}
-
-		public class StopTrackingTouchEventArgs : EventArgs
-		{
-			public StopTrackingTouchEventArgs(SeekBar seekBar) { SeekBar = seekBar; }
-			public SeekBar SeekBar { get; }
 		}
 	}
 
@@ -351,17 +303,7 @@ namespace Android.Widget
 		private Android.Graphics.Drawables.Drawable mSelectionDivider;
 		public int MinValue { get; set; }
 		public int MaxValue { get; set; }
-		public int Value
-		{
-			get => value;
-			set {
-				var old = this.value;
-				this.value = Math.Max(MinValue, Math.Min(MaxValue, value));
-				if (old != this.value)
-					ValueChanged?.Invoke(this, new ValueChangeEventArgs(old, this.value));
-			}
-		}
-		public event EventHandler<ValueChangeEventArgs> ValueChanged;
+		public int Value { get => value; set => this.value = Math.Max(MinValue, Math.Min(MaxValue, value)); }
 		public void SetFormatter(IFormatter formatter) => this.formatter = formatter;
 		public override string Describe() => (formatter?.Format(value) ?? value.ToString()) + " (" + MinValue + ".." + MaxValue + ")";
 		public override IEnumerable<View> VisibleChildren => Enumerable.Empty<View>();
@@ -369,13 +311,6 @@ namespace Android.Widget
 		public interface IFormatter
 		{
 			string Format(int value);
-		}
-
-		public class ValueChangeEventArgs : EventArgs
-		{
-			public ValueChangeEventArgs(int oldVal, int newVal) { OldVal = oldVal; NewVal = newVal; }
-			public int OldVal { get; }
-			public int NewVal { get; }
 		}
 	}
 
