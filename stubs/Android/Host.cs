@@ -275,7 +275,9 @@ namespace Android.Runtime
 					dialog.Cancel();
 				return;
 			}
-			Top?.OnBackPressed();
+			// The key goes to the activity first; unless it takes it, back is pressed.
+			if (Top != null && !Top.OnKeyDown(Android.Views.Keycode.Back, new Android.Views.KeyEvent()))
+				Top.OnBackPressed();
 		}
 
 		public static void Home()

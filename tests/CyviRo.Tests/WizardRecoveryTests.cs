@@ -54,6 +54,17 @@ namespace CyviRo.Tests
 		}
 
 		[Fact]
+		public void BackStepsToThePreviousPageAndFromTheFirstLeavesAFirstSetupInTheBackground ()
+		{
+			using var phone = new Phone (new { shades = new[] { Phone.Shade (1) } });
+			var output = phone.Run ("tap Close", "wait 1000", "tap next_btn", "back", "back", "open");
+
+			Assert.Contains ("textViewWizardHeader TextView \"Connected to a new RISE.\"", Phone.After (output, "back", first: true));
+			Assert.StartsWith ("> back\n== WizardActivity (in background)", Phone.After (output, "back"));
+			Assert.Contains ("== WizardActivity\n", Phone.After (output, "open"));
+		}
+
+		[Fact]
 		public void NearlyEmptyBatteryIsReportedOnDetection ()
 		{
 			using var phone = new Phone (new { shades = new[] { Phone.Shade (1, battery: 3) } });
