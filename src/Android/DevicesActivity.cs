@@ -239,14 +239,16 @@ namespace CyviRo.Android
 					Id = int.Parse (triggerCharArray [0]),
 					Time = DateTime.Parse (triggerCharArray [1]),
 					TargetState = int.Parse (triggerCharArray [2]),
-					Schedule = (Schedule)int.Parse (triggerCharArray [3])
+					Schedule = (Schedule)int.Parse (triggerCharArray [3]),
+					IsEnabled = true
 				};
 			} else {
 				return new Trigger {
 					Id = int.Parse (triggerCharArray [0]),
 					Time = DateTime.Parse (triggerCharArray [1]),
 					TargetState = int.Parse (triggerCharArray [2]),
-					Schedule = Schedule.Never
+					Schedule = Schedule.Never,
+					IsEnabled = true
 				};
 
 			}

@@ -70,6 +70,7 @@ namespace CyviRo.Tests
 			Assert.Contains ("21:00 days 127 to 100", shades [1]);
 			Assert.Contains ("timers [07:30 days 62 to 20", shades [3]);
 			Assert.Contains ("21:00 days 127 to 100", shades [3]);
+			Assert.DoesNotContain (" off", shades [1] + shades [3]);
 		}
 	}
 }
