@@ -181,10 +181,7 @@ namespace Android.Runtime
 			if (previous != null && previous.IsResumed)
 				previous.PerformPause();
 			if (existing != null) {
-				foreach (var above in Stack.Skip(Stack.IndexOf(existing) + 1).Reverse().ToList())
-					Destroy(above);
-				existing.PerformNewIntent(intent);
-				existing.PerformRestart();
+				ClearTop(existing, intent);
 				return;
 			}
 			var activity = (Activity)Activator.CreateInstance(type);
@@ -230,10 +227,19 @@ namespace Android.Runtime
 				}
 				if (Top != null && Top.IsResumed)
 					Top.PerformPause();
-				foreach (var above in Stack.Skip(Stack.IndexOf(existing) + 1).Reverse().ToList())
-					Destroy(above);
-				existing.PerformRestart();
+				ClearTop(existing, null);
 			});
+		}
+
+		/// <summary>Destroys the activities above an existing one and brings it back, with the new
+		/// intent if there is one.</summary>
+		static void ClearTop(Activity existing, Intent intent)
+		{
+			foreach (var above in Stack.Skip(Stack.IndexOf(existing) + 1).Reverse().ToList())
+				Destroy(above);
+			if (intent != null)
+				existing.PerformNewIntent(intent);
+			existing.PerformRestart();
 		}
 
 		static void Destroy(Activity activity)
