@@ -336,16 +336,16 @@ namespace Android.App
 		/// <summary>Positive, negative, neutral: the order the phone prints them in.</summary>
 		public override IList<(string label, Action click)> Buttons => ButtonList.OrderBy(b => b.which == -1 ? 0 : b.which == -2 ? 1 : 2)
 			.Select(b => (b.label, (Action)(() => {
-				Dismiss();
 				b.handler?.Invoke(this, new DialogClickEventArgs(b.which));
+				Dismiss();
 			}))).ToList();
 
 		public override IList<(string label, Action choose)> Items => (ItemList ?? new string[0]).Select((label, i) => (
 			(SingleChoice ? (i == CheckedItem ? "(x) " : "( ) ") : "") + label, (Action)(() => {
 				CheckedItem = i;
+				ItemHandler?.Invoke(this, new DialogClickEventArgs(i));
 				if (!SingleChoice)
 					Dismiss();
-				ItemHandler?.Invoke(this, new DialogClickEventArgs(i));
 			}))).ToList();
 
 		public override View CustomView => View;

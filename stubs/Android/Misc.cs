@@ -270,10 +270,11 @@ namespace Android.Net
 		public bool IsConnected => true;
 	}
 
-	/// <summary>The phone has a network: loopback, where its weather service listens.</summary>
+	/// <summary>The phone's network: loopback, where its weather service listens; none when offline.</summary>
 	public class ConnectivityManager : Java.Lang.Object
 	{
-		public NetworkInfo ActiveNetworkInfo { get; } = new NetworkInfo();
+		public static bool Online = true;
+		public NetworkInfo ActiveNetworkInfo => Online ? new NetworkInfo() : null;
 	}
 }
 

@@ -495,8 +495,8 @@ namespace Android.Support.Design.Widget
 		/// <summary>The user taps the action.</summary>
 		public void Click()
 		{
-			Dismiss();
 			action?.Invoke(anchor);
+			Dismiss();
 		}
 	}
 }

@@ -366,7 +366,8 @@ namespace Android.Widget
 			// A row that listens for clicks itself takes the tap, as on Android.
 			if (view.HasClickListener)
 				return view.PerformClick();
-			if (!RowEnabled(position))
+			// Nor does a list give an item click to a row whose own view is focusable.
+			if (view.Focusable || !RowEnabled(position))
 				return false;
 			if (ItemClick == null)
 				return false;

@@ -62,7 +62,7 @@ namespace Phone
 			case "item":
 				var list = FindById(args[0]) as AdapterView ?? throw new InvalidOperationException("no list " + args[0]);
 				if (!list.PerformItemClick(int.Parse(args[1])))
-					throw new InvalidOperationException("item " + args[1] + " of " + args[0] + " takes no tap");
+					Host.Notice("item " + args[1] + " of " + args[0] + " takes no tap");
 				break;
 			case "seek":
 				var bar = FindById(args[0]) as SeekBar ?? throw new InvalidOperationException("no seek bar " + args[0]);

@@ -59,12 +59,13 @@ namespace Phone
 		}
 	}
 
-	/// <summary>The phone's settings: API level, Bluetooth, data folder, position, and the shades,
-	/// hub and weather service it reaches.</summary>
+	/// <summary>The phone's settings: API level, Bluetooth, network, data folder, position, and the
+	/// shades, hub and weather service it reaches.</summary>
 	public class Settings
 	{
 		public int Api = 23;
 		public bool Bluetooth = true;
+		public bool Network = true;
 		public string Data = "phone-data";
 		public (double lat, double lon)? Location;
 		public static readonly System.Collections.Generic.List<Shade> Shades = new System.Collections.Generic.List<Shade>();
@@ -79,6 +80,8 @@ namespace Phone
 				settings.Api = api.GetInt32();
 			if (root.TryGetProperty("bluetooth", out var bluetooth))
 				settings.Bluetooth = bluetooth.GetBoolean();
+			if (root.TryGetProperty("network", out var network))
+				settings.Network = network.GetBoolean();
 			if (root.TryGetProperty("data", out var data))
 				settings.Data = data.GetString();
 			settings.Data = Path.GetFullPath(settings.Data, Path.GetDirectoryName(Path.GetFullPath(path)));
@@ -103,6 +106,7 @@ namespace Phone
 			Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Data);
 			Android.OS.Build.VERSION.SdkInt = (Android.OS.BuildVersionCodes)Api;
 			Android.Bluetooth.Radio.SetEnabled(Bluetooth);
+			Android.Net.ConnectivityManager.Online = Network;
 			Android.Gms.Location.LocationServices.PhoneLocation = Location;
 			Android.Bluetooth.Radio.Peers.AddRange(Shades);
 			if (Hub != null)

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace CyviRo.Tests
@@ -40,7 +41,7 @@ namespace CyviRo.Tests
 		public void LeftDrawerSwitchesTheGroup ()
 		{
 			using var phone = new Phone (Settings (), Phone.TwoGroups);
-			var output = phone.Run ("wait 1000", "tap menu_left", "item list_view 2", "wait 1000", "shades");
+			var output = phone.Run ("wait 1000", "tap menu_left", "item list_view 0", "item list_view 2", "wait 1000", "shades");
 
 			Assert.Contains ("  [1] \"Kitchen\"\n  [2] \"Bedroom\"\n  [3] \"GARDELOR Connect\"", Phone.After (output, "tap menu_left"));
 			Assert.Contains ("group_name_text TextView \"Bedroom\"", Phone.After (output, "wait 1000"));
@@ -48,6 +49,11 @@ namespace CyviRo.Tests
 			Assert.DoesNotContain ("left_drawer", Phone.After (output, "wait 1000"));
 			var shades = Phone.After (output, "shades");
 			Assert.Matches ("Kitchen.* not connected\n.*Bedroom.* connected", shades);
+			// The title row takes no tap.
+			var title = Phone.After (output, "item list_view 0");
+			Assert.Contains ("group_name_text TextView \"Kitchen\"", title);
+			Assert.Contains ("item 0 of list_view takes no tap", title);
+			Assert.DoesNotContain ("Exception", File.ReadAllText (Path.Combine (phone.Folder, "log.txt")));
 		}
 
 		[Fact]

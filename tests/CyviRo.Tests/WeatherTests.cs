@@ -51,6 +51,11 @@ namespace CyviRo.Tests
 			Assert.Contains ("weather_error TextView \"Error fetching weather data. Tap here to retry.\"", Phone.After (output, "wait 500"));
 			Assert.DoesNotContain ("temperature_text", Phone.After (output, "wait 500"));
 			Assert.Contains ("dialog: Set your location", Phone.After (output, "tap weather_error"));
+
+			using var offline = new Phone (new { shades = new[] { Phone.Shade (1, "Kitchen") }, network = false }, Phone.TwoGroups);
+			output = offline.Run ("wait 1000", "tap weather_error", "choose 1", "button OK");
+			Assert.Contains ("weather_error TextView \"No internet connection\"", Phone.After (output, "wait 1000"));
+			Assert.Contains ("toast: No internet connection", Phone.After (output, "button OK"));
 		}
 	}
 }

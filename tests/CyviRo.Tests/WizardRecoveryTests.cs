@@ -72,6 +72,13 @@ namespace CyviRo.Tests
 
 			Assert.Contains ("dialog: Battery almost empty\n  This shade's battery is at 4%.", Phone.After (output, "wait 1000"));
 			Assert.Contains ("buttons: [Scan again]", Phone.After (output, "wait 1000"));
+
+			// Once a group exists the dialog also offers Exit, which leaves the wizard and the flat shade.
+			using var added = new Phone (new { shades = new[] { Phone.Shade (1, "Kitchen"), Phone.Shade (3, battery: 3) } }, Phone.TwoGroups);
+			output = added.Run ("wait 1000", "tap menu_right", "item list_view2 0", "tap imageButtonRight", "wait 1500", "button Exit", "shades");
+			Assert.Contains ("buttons: [Scan again] [Exit]", Phone.After (output, "wait 1500"));
+			Assert.StartsWith ("> button Exit\n== DevicesActivity", Phone.After (output, "button Exit"));
+			Assert.Matches ("C0:00:00:00:00:03 .* not connected", Phone.After (output, "shades"));
 		}
 	}
 }
