@@ -158,7 +158,9 @@ namespace CyviRo.Android
 
 			GardelorConnectPeripheralClient.StopAdvertising();
 
-			// Any earlier timer in this field is replaced without being disposed.
+			// Connected is raised for each network the bridge reports, so an earlier timer is
+			// disposed before it is replaced.
+			timeoutTimer?.Dispose();
 			timeoutTimer = new Timer(30000);
 			// Elapsed runs on a pool thread; ShowTimeoutError moves the dialog work to the UI
 			// thread itself.
@@ -166,6 +168,7 @@ namespace CyviRo.Android
 			{
 				ShowTimeoutError();
 			};
+			timeoutTimer.Start();
 		}
 
 		/// <summary>
@@ -249,6 +252,7 @@ namespace CyviRo.Android
 			{
 				ShowTimeoutError();
 			};
+			timeoutTimer.Start();
 		}
 
 		/// <summary>

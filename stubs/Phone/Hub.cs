@@ -1,6 +1,7 @@
 // A simulated GARDELOR Connect hub: once the phone advertises, it connects to the phone's GATT
 // server and writes its id, its Wi-Fi networks and its status; it joins the network the app sends
-// when the password is right, answers pings, and leaves when told.
+// when the password is right, answers pings (the first `answers` of them, if set), and leaves
+// when told.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +28,7 @@ namespace Phone
 		readonly string id;
 		readonly List<Network> networks = new List<Network>();
 		readonly bool internet;
+		readonly int answers;
 		string joined;
 		BluetoothGattServer server;
 		int pings;
@@ -36,6 +38,7 @@ namespace Phone
 		{
 			id = h.TryGetProperty("id", out var i) ? i.GetString() : "HUB-0001";
 			internet = !h.TryGetProperty("internet", out var net) || net.GetBoolean();
+			answers = h.TryGetProperty("answers", out var a) ? a.GetInt32() : int.MaxValue;
 			if (h.TryGetProperty("networks", out var list))
 				foreach (var n in list.EnumerateArray()) {
 					networks.Add(new Network { Ssid = n.GetProperty("ssid").GetString(), Password = n.TryGetProperty("password", out var p) ? p.GetString() : "" });
@@ -103,9 +106,11 @@ namespace Phone
 				}
 				Task.Run(() => Write(Status, StatusValue(code, network?.Ssid ?? "")));
 			} else if (uuid == Ping) {
+				bool answer;
 				lock (gate)
-					pings++;
-				Task.Run(() => Write(Ping, new byte[] { 1 }));
+					answer = ++pings <= answers;
+				if (answer)
+					Task.Run(() => Write(Ping, new byte[] { 1 }));
 			} else if (uuid == Leave) {
 				phone.Disconnect(this);
 			}

@@ -4,11 +4,12 @@ namespace CyviRo.Tests
 {
 	public class HubTests
 	{
-		static object Settings (bool internet = true) => new {
+		static object Settings (bool internet = true, int answers = int.MaxValue) => new {
 			shades = new[] { Phone.Shade (1, "Kitchen"), Phone.Shade (2, "Bedroom") },
 			hub = new {
 				id = "HUB-7",
 				internet,
+				answers,
 				networks = new object[] { new { ssid = "Home", password = "secret", connected = true }, new { ssid = "Guest", password = "guest" } },
 			},
 		};
@@ -40,6 +41,18 @@ namespace CyviRo.Tests
 			using var offline = new Phone (Settings (internet: false), Phone.TwoGroups);
 			var noInternet = offline.Run ("wait 1000", "tap menu_left", "item list_view 3", "wait 2000", "item gardelorConnectNetworks 3", "type - guest", "button OK", "wait 500");
 			Assert.Contains ("dialog: Error\n  GARDELOR Connect is connected to WiFi but unable to access network.", Phone.After (noInternet, "wait 500"));
+		}
+
+		[Fact]
+		public void HubThatFallsSilentIsReportedLostThirtySecondsAfterItsLastAnswer ()
+		{
+			using var phone = new Phone (Settings (answers: 1), Phone.TwoGroups);
+			var output = phone.Run ("wait 1000", "tap menu_left", "item list_view 3", "wait 2000", "wait 30000", "wait 12000", "button OK", "hub");
+
+			Assert.DoesNotContain ("dialog:", Phone.After (output, "wait 30000"));
+			Assert.Contains ("dialog: Error\n  Lost connection to GARDELOR Connect\n  buttons: [OK]", Phone.After (output, "wait 12000"));
+			Assert.Contains ("== DrawerMainActivity", Phone.After (output, "button OK"));
+			Assert.StartsWith ("> hub\nhub HUB-7: not connected", Phone.After (output, "hub"));
 		}
 	}
 }
