@@ -135,8 +135,9 @@ namespace CyviRo.Android
 		void AddDevice (object sender, EventArgs e)
 		{
 			if (!IsDeviceLimitReached (Group)) {
-				// The group is disconnected before the wizard starts.
+				// The group is disconnected and its scan stopped before the wizard starts.
 				Group.Disconnect ();
+				BTManager.StopScanningForDevices ();
 				this.StartActivityForResult (typeof (WizardActivity), 1337);
 			}
 		}

@@ -730,6 +730,8 @@ namespace CyviRo.Android
                 FinishingDialog.Show();
             }
 
+            // The flag is set first so that AddDevice counts the device in the group's state.
+            Device.NeedsToBeConnected = true;
             // A device is added to the group only once, even if this method were somehow
             // re-entered.
             if (!SelectedGroup.Contains(Device))
@@ -749,7 +751,6 @@ namespace CyviRo.Android
             // "Bedroom 3".
             Device.DeviceName = SelectedGroup.Name + " " + SelectedGroup.Count;
             DeviceList.AddRise(Device);
-            Device.NeedsToBeConnected = true;
             RiseDB.AddDeviceToDbIfNotPresent(Device);
 
             mResultIntent = new Intent();

@@ -68,7 +68,7 @@ namespace Phone
 				return "{\"cod\":" + (status != 200 ? status : 400) + ",\"message\":\"no weather for this query\"}";
 			var latitude = double.Parse(lat.Groups[1].Value, CultureInfo.InvariantCulture);
 			var longitude = double.Parse(lon.Groups[1].Value, CultureInfo.InvariantCulture);
-			var (sunrise, sunset) = SunTimes(DateTime.UtcNow.Date, latitude, longitude);
+			var (sunrise, sunset) = SunTimes(DateTime.UtcNow.AddHours(longitude / 15).Date, latitude, longitude);
 			return string.Format(CultureInfo.InvariantCulture,
 				"{{\"cod\":200,\"main\":{{\"temp\":{0}}},\"weather\":[{{\"icon\":\"{1}\"}}],\"sys\":{{\"sunrise\":{2},\"sunset\":{3}}}}}",
 				temperature, icon, sunrise, sunset);

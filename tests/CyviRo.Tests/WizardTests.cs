@@ -46,12 +46,13 @@ namespace CyviRo.Tests
 		[Fact]
 		public void PreconfiguredShadeKeepsItsGroupAndTimersWhenUsedAsItIs ()
 		{
-			using var phone = new Phone (new { shades = new[] { Phone.Shade (1, "Kitchen", timers: Phone.Timer (3, "07:30", 62, 20)) } });
+			using var phone = new Phone (new { shades = new[] { Phone.Shade (1, "Kitchen", position: 35, timers: Phone.Timer (3, "07:30", 62, 20)) } });
 			var output = phone.Run ("tap Close", "wait 1000", "tap current_config_btn", "tap done_btn", "wait 500", "shades", "tap menu_right", "item list_view2 1");
 
 			Assert.Contains ("textViewWizardHeader TextView \"Connected to a shade that is already set up (\"Kitchen 1\").\"", Phone.After (output, "wait 1000"));
 			Assert.Contains ("group_name_text TextView \"Kitchen\"", Phone.After (output, "tap done_btn"));
-			Assert.Contains ("name \"Kitchen1\" group \"Kitchen\" position 0 calibration [] battery 70 timers [07:30 days 62 to 20]", Phone.After (output, "shades"));
+			Assert.Contains ("seekBar1 SeekBar 39/104", Phone.After (output, "tap done_btn"));
+			Assert.Contains ("name \"Kitchen1\" group \"Kitchen\" position 35 calibration [] battery 70 timers [07:30 days 62 to 20]", Phone.After (output, "shades"));
 			Assert.Contains ("time_text_view \"07:30\" | days_text_view \"Mon Tue Wed Thu Fri \"", Phone.After (output, "item list_view2 1"));
 		}
 
