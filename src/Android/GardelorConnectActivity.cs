@@ -158,17 +158,9 @@ namespace CyviRo.Android
 
 			GardelorConnectPeripheralClient.StopAdvertising();
 
-			// Connected is raised for each network the bridge reports, so an earlier timer is
-			// disposed before it is replaced.
-			timeoutTimer?.Dispose();
-			timeoutTimer = new Timer(30000);
-			// Elapsed runs on a pool thread; ShowTimeoutError moves the dialog work to the UI
-			// thread itself.
-			timeoutTimer.Elapsed += (timer, e) =>
-			{
-				ShowTimeoutError();
-			};
-			timeoutTimer.Start();
+			// Connected is raised for each network the bridge reports; ResetConnectionTimeout
+			// disposes an earlier timer before it starts a new one.
+			ResetConnectionTimeout();
 		}
 
 		/// <summary>
@@ -248,6 +240,8 @@ namespace CyviRo.Android
 			}
 
 			timeoutTimer = new Timer(30000);
+			// Elapsed runs on a pool thread; ShowTimeoutError moves the dialog work to the UI
+			// thread itself.
 			timeoutTimer.Elapsed += (timer, e) =>
 			{
 				ShowTimeoutError();
