@@ -28,6 +28,7 @@ namespace CyviRo.Android
 		private ProgressDialog loader;
 		private Timer timeoutTimer;
 		private string connectedNetworkName;
+		private CancellationTokenSource advertisingWait;
 
 		protected override void OnCreate(Bundle savedInstanceState)
 		{
@@ -71,11 +72,12 @@ namespace CyviRo.Android
 			ShowConnectionLoader();
 
 			//Wait till queue is empty and all devices are disconnected and then start advertising
+			var waiting = advertisingWait = new CancellationTokenSource();
 			ThreadPool.QueueUserWorkItem(_ =>
 			{
-				// Exits only when every peripheral in every group is Disconnected and the
-				// Bluetooth queue is empty; it checks again every 100 ms.
-				while (true)
+				// Exits when every peripheral in every group is Disconnected and the Bluetooth
+				// queue is empty, or when the screen pauses; it checks again every 100 ms.
+				while (!waiting.IsCancellationRequested)
 				{
 					var isBusy = false;
 
@@ -99,8 +101,14 @@ namespace CyviRo.Android
 				}
 
 				// The suffix is a random number from 1 to 998 (the upper bound is exclusive),
-				// giving names from RISEAPP1 to RISEAPP998.
-				RunOnUiThread(() => GardelorConnectPeripheralClient.StartAdvertising("RISEAPP" + (new Random().Next(1, 999))));
+				// giving names from RISEAPP1 to RISEAPP998. A paused screen starts no advertising.
+				RunOnUiThread(() =>
+				{
+					if (!waiting.IsCancellationRequested)
+					{
+						GardelorConnectPeripheralClient.StartAdvertising("RISEAPP" + (new Random().Next(1, 999)));
+					}
+				});
 			});
 		}
 
@@ -112,6 +120,7 @@ namespace CyviRo.Android
 		{
 			base.OnPause();
 
+			advertisingWait.Cancel();
 			if (timeoutTimer != null)
 			{
 				if (timeoutTimer.Enabled)
@@ -216,10 +225,12 @@ namespace CyviRo.Android
 			// The list is sorted by WifiNetwork's own comparison on every change, so row positions
 			// can move after each update.
 			networks.Sort();
+			// The copy is made here, on the thread that changes the list, not on the UI thread.
+			var copy = new List<WifiNetwork>(networks);
 
 			RunOnUiThread(() =>
 			{
-				((NetworksAdapter)listView.Adapter).Networks = new List<WifiNetwork>(networks);
+				((NetworksAdapter)listView.Adapter).Networks = copy;
 				((NetworksAdapter)listView.Adapter).NotifyDataSetChanged();
 			});
 		}
@@ -269,10 +280,11 @@ namespace CyviRo.Android
 					}
 				}
 				networks.Sort();
+				var copy = new List<WifiNetwork>(networks);
 
 				RunOnUiThread(() =>
 				{
-					((NetworksAdapter)listView.Adapter).Networks = new List<WifiNetwork>(networks);
+					((NetworksAdapter)listView.Adapter).Networks = copy;
 					((NetworksAdapter)listView.Adapter).NotifyDataSetChanged();
 
 					if (loader != null && loader.IsShowing)
@@ -297,10 +309,11 @@ namespace CyviRo.Android
 					network.IsConnected = false;
 				}
 				networks.Sort();
+				var copy = new List<WifiNetwork>(networks);
 
 				RunOnUiThread(() =>
 				{
-					((NetworksAdapter)listView.Adapter).Networks = new List<WifiNetwork>(networks);
+					((NetworksAdapter)listView.Adapter).Networks = copy;
 					((NetworksAdapter)listView.Adapter).NotifyDataSetChanged();
 				});
 			}
@@ -418,8 +431,11 @@ namespace CyviRo.Android
 		{
 			RunOnUiThread(() =>
             {
-                // Each call creates a new dialog and overwrites the field; an earlier loader left
-                // showing is no longer tracked.
+                // An earlier loader still showing is dismissed before the new one replaces it.
+                if (loader != null && loader.IsShowing)
+                {
+                    loader.Dismiss();
+                }
                 loader = ProgressDialog.Show(this, "Connecting...", string.Empty, true, true, (a, b) => Finish());
 			});
 		}

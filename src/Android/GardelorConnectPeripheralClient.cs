@@ -74,7 +74,7 @@ namespace CyviRo.Android
             wlanAddressCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(wlanAddressCharacteristicUUID), GattProperty.Write, GattPermission.Write);
             selectNetworkNotifiyDescriptor = new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Read | GattDescriptorPermission.Write);
             selectNetworkNotifiyDescriptor.SetValue(BluetoothGattDescriptor.EnableNotificationValue.ToArray());
-            selectNetworkCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(selectNetworkCharacteristicUUID), GattProperty.Read | GattProperty.Notify, GattPermission.Read);
+            selectNetworkCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(selectNetworkCharacteristicUUID), GattProperty.Read | GattProperty.Notify, GattPermission.ReadEncrypted);
             selectNetworkCharacteristic.AddDescriptor(selectNetworkNotifiyDescriptor);
             disconnectNotifiyDescriptor = new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Read | GattDescriptorPermission.Write);
             disconnectNotifiyDescriptor.SetValue(BluetoothGattDescriptor.EnableNotificationValue.ToArray());
@@ -180,11 +180,16 @@ namespace CyviRo.Android
             if (e.State == ProfileState.Connected)
             {
                 connectedDevice = e.Device;
+				if (pingTimer != null)
+				{
+					pingTimer.Stop();
+					pingTimer.Dispose();
+				}
 				pingTimer = new Timer(10000);
 				pingTimer.Elapsed += (_, __) =>
 				{
 					pingCharacteristic.SetValue(new byte[] { 0x01 });
-					gatt.NotifyCharacteristicChanged(connectedDevice, pingCharacteristic, false);
+					gatt.NotifyCharacteristicChanged(e.Device, pingCharacteristic, false);
 				};
 				pingTimer.Start();
 			}

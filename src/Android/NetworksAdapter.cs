@@ -71,11 +71,15 @@ namespace CyviRo.Android
 			{
 				text.Text = "ID: " + (string.IsNullOrEmpty(Id) ? "N/A" : Id);
 				text.SetTextColor(Color.White);
+				((LinearLayout.LayoutParams)text2.LayoutParameters).Weight = 0;
+				text2.Text = string.Empty;
 			}
 			else if (position == 1)
 			{
 				text.Text = "CHOOSE A WI-FI NETWORK:";
 				text.SetTextColor(Color.White);
+				((LinearLayout.LayoutParams)text2.LayoutParameters).Weight = 0;
+				text2.Text = string.Empty;
 			}
 			else
 			{

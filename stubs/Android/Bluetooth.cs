@@ -32,7 +32,7 @@ namespace Android.Bluetooth
 	public enum ProfileState { Disconnected = 0, Connecting = 1, Connected = 2, Disconnecting = 3 }
 	public enum State { Off = 10, TurningOn = 11, On = 12, TurningOff = 13, Connecting = 1, Connected = 2, Disconnecting = 3, Disconnected = 0 }
 	[Flags] public enum GattProperty { Broadcast = 1, Read = 2, WriteNoResponse = 4, Write = 8, Notify = 16, Indicate = 32 }
-	[Flags] public enum GattPermission { Read = 1, Write = 16 }
+	[Flags] public enum GattPermission { Read = 1, ReadEncrypted = 2, Write = 16 }
 	[Flags] public enum GattDescriptorPermission { Read = 1, Write = 16 }
 	public enum GattServiceType { Primary = 0, Secondary = 1 }
 

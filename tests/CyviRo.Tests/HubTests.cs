@@ -44,6 +44,19 @@ namespace CyviRo.Tests
 		}
 
 		[Fact]
+		public void ScreenPausedBeforeTheHubConnectsLeavesNoLoaderNorAdvertising ()
+		{
+			using var phone = new Phone (Settings (), Phone.TwoGroups);
+			var resumed = phone.Run ("wait 1000", "tap menu_left", "item list_view 3", "home", "open", "wait 3000");
+			Assert.Contains ("  [2] \"Home\" | \"Connected\"", Phone.After (resumed, "wait 3000"));
+			Assert.DoesNotContain ("dialog: Connecting...", Phone.After (resumed, "wait 3000"));
+
+			using var left = new Phone (Settings (), Phone.TwoGroups);
+			var output = left.Run ("wait 1000", "tap menu_left", "item list_view 3", "back", "wait 500", "home", "wait 3500", "hub");
+			Assert.StartsWith ("> hub\nhub HUB-7: not connected", Phone.After (output, "hub"));
+		}
+
+		[Fact]
 		public void HubThatFallsSilentIsReportedLostThirtySecondsAfterItsLastAnswer ()
 		{
 			using var phone = new Phone (Settings (answers: 1), Phone.TwoGroups);
