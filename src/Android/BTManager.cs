@@ -21,6 +21,8 @@ namespace CyviRo.Android
         public static bool IsNonWizardScanning { get; private set; }
 
         const int ScanDuration = 10000;
+        // Counts the stops, so a scan's worker only ends the scan it started.
+        private static int scanStops;
 
         public static bool HasFoundDeviceInRange { get; set; }
 
@@ -113,6 +115,7 @@ namespace CyviRo.Android
 
                 DiscoveredDevices = new List<BluetoothDevice>();
 
+                var scan = scanStops;
                 ThreadPool.QueueUserWorkItem(a =>
                 {
                     if ((int)Build.VERSION.SdkInt < 21)
@@ -122,7 +125,7 @@ namespace CyviRo.Android
                     IsNonWizardScanning = true;
 
                     Thread.Sleep(ScanDuration);
-                    if (IsScanning && !WizardActivity.IsWizardRunning)
+                    if (IsScanning && scan == scanStops && !WizardActivity.IsWizardRunning)
                     {
                         StopScanningForDevices();
                         IsNonWizardScanning = false;
@@ -150,6 +153,7 @@ namespace CyviRo.Android
         public static void StopScanningForDevices()
         {
             IsScanning = false;
+            scanStops++;
 
             if ((int)Build.VERSION.SdkInt < 21)
             {

@@ -15,7 +15,7 @@ namespace CyviRo.Android
         private static object queueLock = new object();
         /// <summary>
         /// True only while nothing is in flight. OnCollectionChanged sets it back to true when the
-        /// queue empties, and Clear() also resets it.
+        /// queue empties, removing the in-flight head sets it too, and Clear() also resets it.
         /// </summary>
         private static bool CanContinue = true;
         /// <summary>
@@ -55,7 +55,7 @@ namespace CyviRo.Android
                 if (CanContinue)
                 {
                     CanContinue = false;
-                    riseAction.Action.Invoke();
+                    Actions[0].Action.Invoke();
                     InitTimeOutTimer();
                 }
             }
@@ -98,7 +98,9 @@ namespace CyviRo.Android
         {
             lock (queueLock)
             {
-                if (!IsEmpty)
+                // A head that has not run yet (its in-flight predecessor was removed) is started,
+                // not retired.
+                if (!IsEmpty && !CanContinue)
                 {
                     var action = Actions[0].Action;
 
@@ -156,17 +158,20 @@ namespace CyviRo.Android
         }
 
         /// <summary>
-        /// Drops all pending commands without taking queueLock. The timer is not stopped, so a
+        /// Drops all pending commands under queueLock. The timer is not stopped, so a
         /// timeout already pending can still fire. The Empty event is not raised, because the
         /// replacement collection is new.
         /// </summary>
         public static void Clear()
         {
-            CanContinue = true;
-            Actions = new ObservableCollection<RiseAction>();
-            // The handler must be attached to the new collection, or CanContinue would never reset
-            // when the queue empties.
-            Actions.CollectionChanged += OnCollectionChanged; 
+            lock (queueLock)
+            {
+                CanContinue = true;
+                Actions = new ObservableCollection<RiseAction>();
+                // The handler must be attached to the new collection, or CanContinue would never
+                // reset when the queue empties.
+                Actions.CollectionChanged += OnCollectionChanged; 
+            }
         }
 
         private static void TimerCallback(Object src, ElapsedEventArgs args)
@@ -212,8 +217,8 @@ namespace CyviRo.Android
         }
 
         /// <summary>
-        /// Removes queued commands for one address, including the in-flight head. Entries with a
-        /// null Address never match. When exceptConnectActions is true, actions whose method name
+        /// Removes queued commands for one address, including the in-flight head; the next Continue()
+        /// or Add() then starts the new head. Entries with a null Address never match. When exceptConnectActions is true, actions whose method name
         /// contains "Connect" are kept, and that includes Disconnect.
         /// </summary>
         public static void RemoveActionsAssosciatedWithProvidedAddress(string address, bool exceptConnectActions = false)
@@ -239,9 +244,14 @@ namespace CyviRo.Android
                     }
                 }
 
+                var inFlight = !CanContinue && !IsEmpty ? Actions[0] : null;
                 foreach (var action in actionsToRemove)
                 {
                     Actions.Remove(action);
+                }
+                if (inFlight != null && !Actions.Contains(inFlight))
+                {
+                    CanContinue = true;
                 }
             }
         }

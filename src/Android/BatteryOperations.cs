@@ -38,6 +38,8 @@ namespace CyviRo.Android
         public AlertDialog ShowBatteryAlertIfNeeded(Activity context, List<Device> connectedDevices)
         {
             AlertDialog dialog = null;
+            // A level not read yet is no reading, so such devices are left out of both checks.
+            connectedDevices = connectedDevices.Where(d => d.BatteryRead).ToList();
             var problematicDevices = GetProblematicDevices(connectedDevices);
             if (problematicDevices.Count > 0)
             {
@@ -56,7 +58,7 @@ namespace CyviRo.Android
 
         /// <summary>
         /// Uses a threshold of 30 and counts only devices whose level has been read. The
-        /// low-battery dialog uses 5 and does not check BatteryRead.
+        /// low-battery dialog uses 5.
         /// </summary>
         public bool ShouldDisplayLowBatteryIndicator(List<Device> connectedDevices)
         {

@@ -60,12 +60,11 @@ namespace CyviRo.Android
         {
             var group = mContext.GetCurrentGroup();
 
-            // This removes a different delegate from the one added in CheckGroupConnections, so
-            // OnGroupConnectionStateChanged stays subscribed.
-            group.ConnectionStateChanged -= OnGroupConnectedChecker;
-
+            // Once every device is connected, the handler added in CheckGroupConnections is
+            // removed, so later state changes no longer update the snackbar.
             if (group.ConnectedDevicesCount == group.Count)
             {
+                group.ConnectionStateChanged -= OnGroupConnectionStateChanged;
                 mContext.RunOnUiThread(() =>
                     {
 						mContext.CreateOrUpdateConnectingSnack(group);

@@ -301,6 +301,13 @@ namespace CyviRo.Android
                             BTQueue.Continue();
                         }
                     }
+                    else
+                    {
+                        // Without a GATT handle there is nothing to close, so the device counts as
+                        // disconnected and the queue moves on.
+                        ConnectionState = ConnectionState.Disconnected;
+                        BTQueue.Continue();
+                    }
                 });
             }, Address));
         }

@@ -93,19 +93,19 @@ namespace CyviRo.Android
 					for (var i = 1; i < c.Length; i = i + 2)
 					{
 						byte[] padded = c;
-						// For a value shorter than 17 bytes, only byte 0 is copied into the zeroed
-						// buffer, so every ID reads as 0 and none is added.
+						// A value shorter than 17 bytes is copied into a zeroed 17-byte buffer, so
+						// the missing IDs read as 0 and are not added.
 						if (padded.Length < 17)
 						{
 							byte[] n = new byte[17];
-							n[0] = padded[0];
+							Array.Copy(padded, n, padded.Length);
 							padded = n;
 						}
 
 						var id = BitConverter.ToInt16(padded, i);
 						if (id != 0)
 						{
-							Device.TriggerIds.Add(BitConverter.ToInt16(c, i));
+							Device.TriggerIds.Add(id);
 						}
 					}
 
@@ -363,7 +363,7 @@ namespace CyviRo.Android
 					Device.State = Convert.ToInt16(characteristic.GetValue()[0]);
 					if (Device.StateChanged != null)
 					{
-						Device.StateChanged(this, EventArgs.Empty);
+						Device.StateChanged(Device, EventArgs.Empty);
 					}
 				}
 			}

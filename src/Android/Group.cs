@@ -151,6 +151,7 @@ namespace CyviRo.Android
                         (EventHandler<TriggerEventArgs>)System.Delegate.Remove(d.TriggerSuccess, new EventHandler<TriggerEventArgs>(OnDeviceTriggerSuccess));
 					d.TriggerFail =
                         (EventHandler<TriggerEventArgs>)System.Delegate.Remove(d.TriggerFail, new EventHandler<TriggerEventArgs>(OnDeviceTriggerFail));
+					d.DiscoverServicesTimeout -= OnDiscoverServicesTimeout;
 				}
 			}
 			if (e.NewItems != null) {
@@ -261,10 +262,10 @@ namespace CyviRo.Android
 
 		private void OnDeviceTriggerSuccess(object sender, TriggerEventArgs e)
 		{
-			// TriggerSuccess fires once per batch, only after every device has succeeded, not on
-			// each reply.
+			// TriggerSuccess fires once per batch, only after every connected device has
+			// succeeded, not on each reply; only connected devices are sent the request.
 			triggerSaveCounter++;
-			if (triggerSaveCounter == Count) {
+			if (triggerSaveCounter >= ConnectedDevicesCount) {
 				if (TriggerSuccess != null) {
 					TriggerSuccess(this, e);
 				}

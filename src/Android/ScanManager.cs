@@ -21,9 +21,8 @@ namespace CyviRo.Android
         public static EventHandler<EventArgs> ScanFailed;
 
         /// <summary>
-        /// Must be called before ScanInRangeRises, which uses mActivity and mFoundDevices. Each
-        /// call adds another GroupsDeviceFound handler, so OnDeviceFound runs once per Update call
-        /// so far.
+        /// Must be called before ScanInRangeRises, which uses mActivity and mFoundDevices. Removing
+        /// and then adding keeps exactly one GroupsDeviceFound handler.
         /// </summary>
         public void Update(CustomActivity activity, Group g)
         {
@@ -32,6 +31,7 @@ namespace CyviRo.Android
 
             mFoundDevices = new List<Device>();
 
+            BTManager.GroupsDeviceFound -= OnDeviceFound;
             BTManager.GroupsDeviceFound += OnDeviceFound;
         }
 
@@ -271,7 +271,7 @@ namespace CyviRo.Android
                 {
                     names[i] = devices[i].DeviceName;
                 }
-                joinedString = string.Join("\", ", names);
+                joinedString = string.Join("\", \"", names);
             }
 
             return new string[] { joinedString, lastItem };

@@ -18,6 +18,8 @@ namespace CyviRo.Android
         public static List<Trigger> SortTriggers(List<Trigger> triggers)
         {
             var result = new List<Trigger>();
+            // Works on a copy, so the caller's list keeps its triggers.
+            triggers = new List<Trigger>(triggers);
             while (triggers.Count > 0)
             {
                 var lowest = triggers[0];
@@ -76,7 +78,8 @@ namespace CyviRo.Android
 
                     var filePath = Path.Combine(appDir, f);
                     using (var output = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write))
-                        Application.Context.Assets.Open(f).CopyTo(output);
+                    using (var input = Application.Context.Assets.Open(f))
+                        input.CopyTo(output);
                     return filePath;
                 }
             }

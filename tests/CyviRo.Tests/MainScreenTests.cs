@@ -57,6 +57,16 @@ namespace CyviRo.Tests
 		}
 
 		[Fact]
+		public void AScanThatEndedEarlyLeavesTheNextGroupsScanItsTenSeconds ()
+		{
+			using var phone = new Phone (new { shades = new[] { Phone.Shade (1, "Kitchen") } }, Phone.TwoGroups);
+			var output = phone.Run ("wait 3000", "tap menu_left", "item list_view 2", "wait 8500", "wait 2500");
+
+			Assert.DoesNotContain ("dialog:", Phone.After (output, "wait 8500"));
+			Assert.Contains ("dialog: Shades not found", Phone.After (output, "wait 2500"));
+		}
+
+		[Fact]
 		public void DeletingAGroupShowsTheNextOneAndTheLastOpensTheWizard ()
 		{
 			using var phone = new Phone (Settings (), Phone.TwoGroups);

@@ -47,6 +47,20 @@ namespace CyviRo.Tests
 		}
 
 		[Fact]
+		public void TimersChangeOnTheConnectedShadesWhileAnotherOfTheGroupIsAway ()
+		{
+			using var phone = new Phone (Settings (Phone.Timer (1, "07:30", 62, 20)), Phone.TwoGroups);
+			phone.AddToGroup (3, "Kitchen");
+			var output = phone.Run ("wait 11000", "button OK", "wait 1500", "tap menu_right", "item list_view2 1",
+				"item triggersLV 1", "pick date_picker_hours 9", "tap imagebutton_right", "button Continue", "wait 1000",
+				"item triggersLV 1", "tap imagebutton_delete_timer", "button OK", "wait 1000", "shades");
+
+			Assert.Contains ("  [1] time_text_view \"09:30\"", Phone.After (output, "button Continue"));
+			Assert.StartsWith ("== TriggersActivity", Phone.After (output, "wait 1000").Split ('\n', 2) [1]);
+			Assert.Contains ("Kitchen1\" group \"Kitchen\" position 0 calibration [] battery 70 timers [] ", Phone.After (output, "shades"));
+		}
+
+		[Fact]
 		public void OnConnectTheClocksAreSetAndTheTimersMadeTheSameAcrossTheGroup ()
 		{
 			using var phone = new Phone (new {
