@@ -64,15 +64,16 @@ namespace CyviRo.Android
             activity = (Activity) parent.Context;
             view = inflater.Inflate(Resource.Layout.snack_bar, parent, false);
             Text = view.FindViewById<TextView>(Resource.Id.snackbar_text);
+            actionLayout = view.FindViewById<LinearLayout>(Resource.Id.AdditionalContent_LinearLayout);
 
             //Layout work
             //if we are in the legacy Design version of the app we do not need coordinator layout
-            var parms = (RelativeLayout.LayoutParams)view.LayoutParameters;
+            var parms = view.LayoutParameters;
             parent.AddView(view, parms);
 
             dismissTimer = new System.Timers.Timer();
             // This runs inside the constructor, before Make assigns the requested duration, so
-            // currentDuration still holds its default here.
+            // currentDuration still holds its default here; Make sets the short interval.
             if (currentDuration == CustomSnackBar.LengthLong)
             {
                 dismissTimer.Interval = longDurationMs;
@@ -82,11 +83,11 @@ namespace CyviRo.Android
                 dismissTimer.Interval = shortDurationMs;
             }
 
-            // Elapsed fires on a thread-pool thread. Dismiss handles this by posting its UI work
-            // to the activity.
+            // Elapsed fires on a thread-pool thread, so Dismiss is handed to the UI thread, where
+            // its check of the animating flag cannot race the UI thread's own calls.
             dismissTimer.Elapsed += (a, b) =>
             {
-                Dismiss();
+                activity.RunOnUiThread(Dismiss);
                 dismissTimer.Stop();
             };
 
@@ -102,6 +103,10 @@ namespace CyviRo.Android
             var s = new CustomSnackBar(p);
             s.Text.Text = text;
             s.currentDuration = duration;
+            if (duration == CustomSnackBar.LengthShort)
+            {
+                s.dismissTimer.Interval = shortDurationMs;
+            }
 
             return s;
         }
@@ -117,6 +122,8 @@ namespace CyviRo.Android
         /// </summary>
         public void Dismiss()
         {
+            // A timer left from an earlier Show must not dismiss a bar shown again later.
+            dismissTimer.Stop();
             if (!animating && view.Visibility == ViewStates.Visible)
             {
                 animating = true;
@@ -245,7 +252,7 @@ namespace CyviRo.Android
         }
 
         /// <summary>
-        /// Depends on actionLayout, which is assigned only in SetActions.
+        /// Depends on actionLayout, which the constructor assigns.
         /// </summary>
         private void ResizeText()
         {
@@ -295,6 +302,7 @@ namespace CyviRo.Android
                 int[] attrsArray = { Resource.Attribute.customColoredRipple };
                 global::Android.Content.Res.TypedArray array = context.ObtainStyledAttributes(attrsArray);
                 int rippleLocation = array.GetResourceId(0, 0);
+                array.Recycle();
                 this.SetBackgroundResource(rippleLocation);
             }
 

@@ -405,6 +405,7 @@ namespace CyviRo.Android
                         {
                             Timer.Change(Timeout.Infinite, Timeout.Infinite);
                             Timer.Dispose();
+                            Timer = null;
                         }
                         ((FrameLayout)v).RemoveAllViews();
                         ImageView img = new ImageView(Activity);

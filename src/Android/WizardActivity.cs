@@ -224,7 +224,7 @@ namespace CyviRo.Android
                 Device.IsPerformingFirmwareUpdate = false;
                 Device.IsFirmwareUpToDate = true;
 
-                if ((mDFUErrorAlert == null || !mDFUErrorAlert.IsShowing) && (mDFUAbortedAlert == null || mDFUAbortedAlert.IsShowing))
+                if ((mDFUErrorAlert == null || !mDFUErrorAlert.IsShowing) && (mDFUAbortedAlert == null || !mDFUAbortedAlert.IsShowing))
                 {
                     RequestEnableBluetooth();
                 }
@@ -274,6 +274,10 @@ namespace CyviRo.Android
             base.OnDestroy();
             IsWizardRunning = false;
             BTManager.HasFoundDeviceInRange = false;
+            if (mGAC != null)
+            {
+                mGAC.Disconnect();
+            }
         }
 
         public void Reset()
@@ -1076,7 +1080,7 @@ namespace CyviRo.Android
                 RunOnUiThread(() =>
                 {
                     DebugInfo.Log("Queue timed out. Device state " + Device.ConnectionState + "; IsPerformingFirmwareUpdate: " + Device.IsPerformingFirmwareUpdate);
-                    if (Device.ConnectionState != ConnectionState.Connected && !Device.IsPerformingFirmwareUpdate)
+                    if (Device.ConnectionState != ConnectionState.Connecting && !Device.IsPerformingFirmwareUpdate)
                     {
                         if (Device.ConnectionState == ConnectionState.Connected)
                         {

@@ -62,6 +62,7 @@ namespace CyviRo.Android {
 		private static Bitmap bmp1;
 		private static Bitmap bmp2;
 		private static Bitmap bmp3;
+		private static readonly object frameLock = new object ();
 
 		public override View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) {
 			System.Console.WriteLine (Class.SimpleName + " OnCreateView");
@@ -88,7 +89,7 @@ namespace CyviRo.Android {
 				if (dm.Density == 1) {
 					textMult = 1.42;
 				}
-				Header.TextSize = (int)((double)Resources.GetDimensionPixelSize (Resource.Dimension.wiz_step_header_2line_text) * textMult);
+				Header.SetTextSize (ComplexUnitType.Px, (int)((double)Resources.GetDimensionPixelSize (Resource.Dimension.wiz_step_header_2line_text) * textMult));
 			} else {
 				Header.SetLines (3);
 			}
@@ -105,6 +106,12 @@ namespace CyviRo.Android {
 			}
 
 			return v;
+		}
+
+		public override void OnDestroyView () {
+			base.OnDestroyView ();
+			// A destroyed activity never sets the hint to false, so its animation stops here.
+			RemoveContent ();
 		}
 
 		public virtual void SetNavigationMode () {}
@@ -181,6 +188,11 @@ namespace CyviRo.Android {
 			// the ImageView is touched solely inside RunOnUiThread. The null check covers a
 			// RemoveContent that ran between decode and post.
 			Timer = new Timer (a => {
+				// A slow decode must not overlap the next tick: both would share the frame
+				// counters and the static bitmaps.
+				if (!Monitor.TryEnter (frameLock)) {
+					return;
+				}
 				try {
 					var bitmap = ReuseBitmap (animationList [current]);
 					if (current < animationList.Count - 1) {
@@ -189,7 +201,10 @@ namespace CyviRo.Android {
 						current = 0;
 					}
 					((Activity)Activity).RunOnUiThread(() => {if (ImageView != null) ImageView.SetImageBitmap (bitmap);});
-				} catch (System.NullReferenceException) {}
+				} catch (System.NullReferenceException) {
+				} finally {
+					Monitor.Exit (frameLock);
+				}
 			}, null, 0, 50);
 		}
 
