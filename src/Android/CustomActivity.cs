@@ -265,10 +265,10 @@ namespace CyviRo.Android
 					else
 					{
 						CreateOrUpdateConnectingSnack(g);
+						// When the group has no optional devices and no scan is running, the bar
+						// text is refreshed but then hidden, since nothing is missing.
+						HideSnackbar();
 					}
-					// When the group has no optional devices and no scan is running, the bar text
-					// is refreshed but then hidden, since nothing is missing.
-					HideSnackbar();
 				}
 			}
 			else //Not all devices connected

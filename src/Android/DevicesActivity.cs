@@ -272,13 +272,16 @@ namespace CyviRo.Android
 		void AddNewTriggersToGroup(List<Trigger> triggersToAdd)
 		{
 			// The check uses the wizard field rather than the triggersToAdd parameter. The Empty
-			// handler is added on every call and is never removed.
+			// handler removes itself the first time the queue empties.
 			if (mTriggersToAddFromWizard.Count > 0) {
-				BTQueue.Empty += (o, e) => {
+				EventHandler<EventArgs> dismissSyncDialog = null;
+				dismissSyncDialog = (o, e) => {
+					BTQueue.Empty -= dismissSyncDialog;
 					if (mSyncDialog != null && mSyncDialog.IsShowing) {
 						mSyncDialog.Dismiss ();
 					}
 				};
+				BTQueue.Empty += dismissSyncDialog;
 				ShowSyncingTriggersDialog ();
 				// All existing triggers are removed first, so the group ends up holding only the
 				// new set.

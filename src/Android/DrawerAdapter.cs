@@ -18,14 +18,13 @@ namespace CyviRo.Android
 		}
 
 		public override string this [int position] {
-			get { return Groups.List [position].Name; }
+			get { return Groups.List [position - 1].Name; }
 		}
 
 		public override int Count {
 			get {
 				// Row 0 is the title, rows 1..N are groups, row N+1 is Connect and row N+2 is
-				// blank. For example, 2 groups give a Count of 5. The indexer does not apply this
-				// offset.
+				// blank. For example, 2 groups give a Count of 5.
 				return Groups.List.Count + 3; // + title + connect + empty space
 			}
 		}

@@ -589,7 +589,10 @@ namespace CyviRo.Android
 			// Writes the current instance back into the shared list so the opened screen sees the
 			// same object.
 			int groupIndex = Groups.List.FindIndex (x => x.Name == group.Name);
-			Groups.List [groupIndex] = group;
+			// The placeholder shown when no group exists is not in the list.
+			if (groupIndex >= 0) {
+				Groups.List [groupIndex] = group;
+			}
 			StartActivityForResult (intent, 1337);
 		}
 
@@ -768,6 +771,10 @@ namespace CyviRo.Android
 					lowBatteryButton.SetImageResource(Resource.Drawable.low_battery);
 				});
             }
+			else {
+				// The previous group's low-battery image is removed.
+				RunOnUiThread (() => lowBatteryButton.SetImageResource(0));
+			}
 			SaveLastSelectedGroupNameToPrefs ();
 		}      
 
@@ -807,7 +814,7 @@ namespace CyviRo.Android
 		public void OnStartTrackingTouch (SeekBar seekBar)
 		{
 			// Stops device state reports from moving the thumb while the user drags.
-			// AddGroupsHandlers subscribes it again later.
+			// OnStopTrackingTouch subscribes it again.
 			group.StateChanged -= OnGroupStateChanged;
 		}
 
@@ -821,7 +828,7 @@ namespace CyviRo.Android
 
 		public void OnStopTrackingTouch (SeekBar seekBar)
 		{
-			group.StateChanged -= OnGroupStateChanged;
+			group.StateChanged += OnGroupStateChanged;
 			// Converts progress back to a blind position, for example 104 becomes 100.
 			group.MoveTo (seekBar.Progress - SEEKBAR_EXTRA);
 		}

@@ -75,6 +75,8 @@ namespace CyviRo.Android
 				// After back is pressed in the main drawer, the app counts as backgrounded after
 				// 1s instead of 2s.
 				backgroundTimer.Interval=1000;
+			} else {
+				backgroundTimer.Interval=2000;
 			}
 
 			if(current is IProvideCurrentGroup) {
@@ -99,6 +101,10 @@ namespace CyviRo.Android
 		/// </summary>
 		static void BackgroundOnTimedEvent(Object source, ElapsedEventArgs e)
 		{
+			// A tick already on its way when an activity resumed and stopped the timer is dropped.
+			if(!backgroundTimer.Enabled) {
+				return;
+			}
 			if(!WizardActivity.IsWizardRunning) {
 				backgroundTimer.Enabled=false;
 				IsInBackground=true;

@@ -290,6 +290,11 @@ namespace CyviRo.Android
 
                     //Reset the content, since there has been an addition
                     SetContentAsScrollView();
+                    // The edit row was made anew, so the handlers OnResume attached go on its views.
+                    mEditRadioRb.Click += OnRadioButtonClick;
+                    mEditRadioET.Click += OnEditTextClick;
+                    mEditRadioET.AfterTextChanged += OnGroupNameChange;
+                    mEditRadioET.EditorAction += HandleEditorAction;
 
                     ((RadioButton)mRadioGroup.GetChildAt(1)).Checked = true;
 
@@ -405,8 +410,8 @@ namespace CyviRo.Android
             //Ensure that the characters are within the ASCII character set, if not disallow it
             foreach (char c in groupNameCharaters)
             {
-                // Values 0 to 128 pass, so a char of value 128 is accepted.
-                if (c > 128)
+                // Values 0 to 127 pass.
+                if (c > 127)
                 {
                     Toast.MakeText(Activity, Resource.String.toast_nonascii_name, ToastLength.Long).Show();
                     return false;

@@ -33,7 +33,7 @@ namespace CyviRo.Tests
 			using var phone = new Phone (new { shades = new[] { Phone.Shade (1) } });
 			var output = phone.Run (ToSelectGroup, "tap buttonWizardCenterFunction", "tap buttonWizardCenterFunction",
 				"type - Küche", "tap buttonWizardCenterFunction", "type - Living", "tap buttonWizardCenterFunction",
-				"tap buttonWizardCenterFunction", "type - LIVING", "tap buttonWizardCenterFunction");
+				"tap buttonWizardCenterFunction", "type - LIVING", "tap buttonWizardCenterFunction", "type - Conservatory1");
 
 			var outputs = output.Split ("> tap buttonWizardCenterFunction\n");
 			Assert.Contains ("toast: Group names must be 1 to 13 characters long.", outputs [2]);
@@ -41,6 +41,8 @@ namespace CyviRo.Tests
 			Assert.Contains ("- RadioButton \"Living\" checked", outputs [4]);
 			Assert.Contains ("toast: A group with this name already exists.", outputs [6]);
 			Assert.DoesNotContain ("next_btn", outputs [6]);
+			// The edit row made anew after "Living" was added still has its handlers.
+			Assert.Contains ("toast: Group names are limited to 13 characters", Phone.After (output, "type - Conservatory1"));
 		}
 
 		[Fact]
