@@ -217,9 +217,10 @@ namespace CyviRo.Android
         }
 
         /// <summary>
-        /// Removes queued commands for one address, including the in-flight head; the next Continue()
-        /// or Add() then starts the new head. Entries with a null Address never match. When exceptConnectActions is true, actions whose method name
-        /// contains "Connect" are kept, and that includes Disconnect.
+        /// Removes queued commands for one address, including the in-flight head; the next
+        /// Continue() or Add() then starts the new head. Entries with a null Address never match.
+        /// When exceptConnectActions is true, actions whose method name contains "Connect" are
+        /// kept, and that includes Disconnect.
         /// </summary>
         public static void RemoveActionsAssosciatedWithProvidedAddress(string address, bool exceptConnectActions = false)
         {
