@@ -34,10 +34,10 @@ namespace CyviRo
 				request.Method = "GET";
 
 				// Retrieve response as an asynchronous operation
-				WebResponse response = await request.GetResponseAsync ();
+				using WebResponse response = await request.GetResponseAsync ();
 
 				// Access the JSON response results
-				Stream stream = response.GetResponseStream ();
+				using Stream stream = response.GetResponseStream ();
 				JsonValue jsonDoc = await Task.Run (() => JsonValue.Load (stream));
 				// Reset on success so the next download starts with a full set of attempts.
 				weatherRetriesCount = 0;

@@ -15,10 +15,10 @@ namespace CyviRo
 		/// </summary>
 		public int CompareTo (WifiNetwork other)
 		{
-			if (IsConnected) {
+			if (IsConnected && !other.IsConnected) {
 				return -1;
 			}
-			if (other.IsConnected) {
+			if (other.IsConnected && !IsConnected) {
 				return 1;
 			}
 			return Index.CompareTo (other.Index);
@@ -28,5 +28,9 @@ namespace CyviRo
 		{
 			return Index.Equals (other.Index);
 		}
+
+		public override bool Equals (object obj) => obj is WifiNetwork other && Equals (other);
+
+		public override int GetHashCode () => Index.GetHashCode ();
 	}
 }

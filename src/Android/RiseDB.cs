@@ -89,7 +89,7 @@ namespace CyviRo.Android
 
         public static bool GroupExists(string groupsName)
         {
-            int result = CONNECTION.Execute("SELECT 1 FROM 'Group' WHERE Name = ?", groupsName);
+            int result = CONNECTION.ExecuteScalar<int>("SELECT 1 FROM 'Group' WHERE Name = ?", groupsName);
             if (result > 0)
                 return true;
             return false;
@@ -132,7 +132,7 @@ namespace CyviRo.Android
             {
                 var firstRecord = records.First();
                 if (firstRecord.TimeScanned.Date != DateTime.Today)
-                    CONNECTION.DeleteAll<ScanRecord>();
+                    records.Delete(r => r.TimeScanned < DateTime.Today);
             }
         }
 
@@ -143,7 +143,7 @@ namespace CyviRo.Android
             {
                 var firstRecord = records.First();
                 if (firstRecord.TimeConnected.Date != DateTime.Today)
-                    CONNECTION.DeleteAll<ConnectRecord>();
+                    records.Delete(r => r.TimeConnected < DateTime.Today);
             }
         }
 

@@ -86,6 +86,7 @@ namespace CyviRo.Tests
 			};
 			list.Sort ();
 			Assert.Equal (new[] { "b", "a", "c" }, list.ConvertAll (n => n.Name));
+			Assert.Equal (0, list [0].CompareTo (list [0]));
 			Assert.True (new WifiNetwork { Index = 1, Name = "x" }.Equals (new WifiNetwork { Index = 1, Name = "y" }));
 		}
 	}

@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Linq;
+using CyviRo.Android;
 using Xunit;
 
 namespace CyviRo.Tests
@@ -22,6 +25,26 @@ namespace CyviRo.Tests
 			Assert.DoesNotContain ("Read More", second);
 			Assert.True (File.Exists (Path.Combine (phone.Data, "RiseDB.db")));
 			Assert.Contains ("uuid_key", File.ReadAllText (Path.Combine (phone.Data, "shared_prefs", "cyviro.android_preferences.prefs")));
+		}
+
+		[Fact]
+		public void StartDropsEarlierDaysScanAndConnectRecordsAndKeepsTodays ()
+		{
+			using var phone = new Phone ();
+			phone.Run ("tap Close");
+			var db = Path.Combine (phone.Data, "RiseDB.db");
+			using (var connection = new SQLite.SQLiteConnection (db)) {
+				connection.Insert (new ScanRecord ("A0:00:00:00:00:00", DateTime.Now.AddDays (-1)));
+				connection.Insert (new ScanRecord ("A1:00:00:00:00:00", DateTime.Now));
+				connection.Insert (new ConnectRecord ("A0:00:00:00:00:00", DateTime.Now.AddDays (-1)));
+				connection.Insert (new ConnectRecord ("A1:00:00:00:00:00", DateTime.Now));
+			}
+
+			phone.Run ();
+			using (var connection = new SQLite.SQLiteConnection (db)) {
+				Assert.Equal (new[] { "A1:00:00:00:00:00" }, connection.Table<ScanRecord> ().Select (r => r.DeviceAddress).ToArray ());
+				Assert.Equal (new[] { "A1:00:00:00:00:00" }, connection.Table<ConnectRecord> ().Select (r => r.DeviceAddress).ToArray ());
+			}
 		}
 	}
 }
