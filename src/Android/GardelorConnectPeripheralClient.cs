@@ -235,7 +235,7 @@ namespace CyviRo.Android
                 }
                 if (e.ResponseNeeded) gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, e.Value);
                 connectionStatusCharacteristic.SetValue(e.Value);
-                var networkIndex = -1;
+                var statusCode = -1;
                 bool wifiError = false;
                 bool isConnected = false;
                 string statusMessage = string.Empty;
@@ -247,52 +247,52 @@ namespace CyviRo.Android
                 switch (e.Value[0])
                 {
                     case 0:
-                        networkIndex = 0;
+                        statusCode = 0;
                         statusMessage = "General error, not connected";
                         break;
                     case 1:
-                        networkIndex = 1;
+                        statusCode = 1;
                         statusMessage = "Configured, but disconnected";
                         break;
                     case 2:
-                        networkIndex = 2;
+                        statusCode = 2;
                         wifiError = true;
                         statusMessage = "Wifi disabled";
                         break;
                     case 3:
-                        networkIndex = 3;
+                        statusCode = 3;
                         statusMessage = "Scanning for network(s)";
                         break;
                     case 4:
-                        networkIndex = 4;
+                        statusCode = 4;
                         statusMessage = "Associating wifi network";
                         break;
                     case 5:
-                        networkIndex = 5;
+                        statusCode = 5;
                         statusMessage = "Associated";
                         break;
                     case 6:
-                        networkIndex = 6;
+                        statusCode = 6;
                         statusMessage = "Completed, connected";
                         break;
                     case 7:
-                        networkIndex = 7;
+                        statusCode = 7;
                         isConnected = true;
                         statusMessage = "Completed, connected, IP assigned";
                         break;
                     case 8:
-                        networkIndex = 8;
+                        statusCode = 8;
                         wifiError = true;
                         isConnected = true;
                         statusMessage = "Connected. No network access.";
                         break;
                     case 9:
-                        networkIndex = 9;
+                        statusCode = 9;
                         isConnected = true;
                         statusMessage = "Connected to backend.";
                         break;
                 }
-                NetworkConnectionStateChanged?.Invoke(null, new NetworkConnectionEventArgs(networkIndex, wifiError, isConnected, networkName, statusMessage));
+                NetworkConnectionStateChanged?.Invoke(null, new NetworkConnectionEventArgs(statusCode, wifiError, isConnected, networkName, statusMessage));
             }
             else if (e.Characteristic == networksCharacteristic)
             {
