@@ -51,9 +51,9 @@ namespace CyviRo.Android
         private static readonly BluetoothGattCharacteristic disconnectCharacteristic;
         private static readonly BluetoothGattCharacteristic pingCharacteristic;
         private static readonly BluetoothGattCharacteristic localTimeCharacteristic;
-        private static readonly BluetoothGattDescriptor selectNetworkNotifiyDescriptor;
-        private static readonly BluetoothGattDescriptor disconnectNotifiyDescriptor;
-        private static readonly BluetoothGattDescriptor pingNotifiyDescriptor;
+        private static readonly BluetoothGattDescriptor selectNetworkNotifyDescriptor;
+        private static readonly BluetoothGattDescriptor disconnectNotifyDescriptor;
+        private static readonly BluetoothGattDescriptor pingNotifyDescriptor;
         #endregion
 
         #region constructor
@@ -72,18 +72,18 @@ namespace CyviRo.Android
             connectionStatusCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(connectionStatusCharacteristicUUID), GattProperty.Write, GattPermission.Write);
             networksCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(networksCharacteristicUUID), GattProperty.Write, GattPermission.Write);
             wlanAddressCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(wlanAddressCharacteristicUUID), GattProperty.Write, GattPermission.Write);
-            selectNetworkNotifiyDescriptor = new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Read | GattDescriptorPermission.Write);
-            selectNetworkNotifiyDescriptor.SetValue(BluetoothGattDescriptor.EnableNotificationValue.ToArray());
+            selectNetworkNotifyDescriptor = new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Read | GattDescriptorPermission.Write);
+            selectNetworkNotifyDescriptor.SetValue(BluetoothGattDescriptor.EnableNotificationValue.ToArray());
             selectNetworkCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(selectNetworkCharacteristicUUID), GattProperty.Read | GattProperty.Notify, GattPermission.ReadEncrypted);
-            selectNetworkCharacteristic.AddDescriptor(selectNetworkNotifiyDescriptor);
-            disconnectNotifiyDescriptor = new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Read | GattDescriptorPermission.Write);
-            disconnectNotifiyDescriptor.SetValue(BluetoothGattDescriptor.EnableNotificationValue.ToArray());
+            selectNetworkCharacteristic.AddDescriptor(selectNetworkNotifyDescriptor);
+            disconnectNotifyDescriptor = new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Read | GattDescriptorPermission.Write);
+            disconnectNotifyDescriptor.SetValue(BluetoothGattDescriptor.EnableNotificationValue.ToArray());
             disconnectCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(disconnectCharacteristicUUID), GattProperty.Read | GattProperty.Notify, GattPermission.Read);
-            disconnectCharacteristic.AddDescriptor(disconnectNotifiyDescriptor);
-            pingNotifiyDescriptor = new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Read | GattDescriptorPermission.Write);
-            pingNotifiyDescriptor.SetValue(BluetoothGattDescriptor.EnableNotificationValue.ToArray());
+            disconnectCharacteristic.AddDescriptor(disconnectNotifyDescriptor);
+            pingNotifyDescriptor = new BluetoothGattDescriptor(UUID.FromString("00002902-0000-1000-8000-00805f9b34fb"), GattDescriptorPermission.Read | GattDescriptorPermission.Write);
+            pingNotifyDescriptor.SetValue(BluetoothGattDescriptor.EnableNotificationValue.ToArray());
             pingCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(pingCharacteristicUUID), GattProperty.Write | GattProperty.Notify, GattPermission.Write);
-            pingCharacteristic.AddDescriptor(pingNotifiyDescriptor);
+            pingCharacteristic.AddDescriptor(pingNotifyDescriptor);
             localTimeCharacteristic = new BluetoothGattCharacteristic(UUID.FromString(localTimeCharacteristicUUID), GattProperty.Read, GattPermission.Read);
             service.AddCharacteristic(connectionStatusCharacteristic);
             service.AddCharacteristic(networksCharacteristic);
@@ -95,7 +95,7 @@ namespace CyviRo.Android
         }
         #endregion
 
-        #region public static methodes
+        #region public static methods
         public static void StartAdvertising(string name)
         {
 			if (!adapter.IsEnabled)
@@ -349,17 +349,17 @@ namespace CyviRo.Android
 
         private static void OnDescriptorReadRequest(object sender, GardelorConnectGattServerCallback.BluetoothDescriptorRequestEventArgs e)
         {
-            if (e.Descriptor == selectNetworkNotifiyDescriptor)
+            if (e.Descriptor == selectNetworkNotifyDescriptor)
             {
-                gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, selectNetworkNotifiyDescriptor.GetValue());
+                gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, selectNetworkNotifyDescriptor.GetValue());
             }
-            else if (e.Descriptor == disconnectNotifiyDescriptor)
+            else if (e.Descriptor == disconnectNotifyDescriptor)
             {
-                gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, disconnectNotifiyDescriptor.GetValue());
+                gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, disconnectNotifyDescriptor.GetValue());
             }
-            else if (e.Descriptor == pingNotifiyDescriptor)
+            else if (e.Descriptor == pingNotifyDescriptor)
             {
-                gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, pingNotifiyDescriptor.GetValue());
+                gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, pingNotifyDescriptor.GetValue());
             }
             else
             {
@@ -371,19 +371,19 @@ namespace CyviRo.Android
         {
             if (e.ResponseNeeded)
             {
-                if (e.Descriptor == selectNetworkNotifiyDescriptor)
+                if (e.Descriptor == selectNetworkNotifyDescriptor)
                 {
-                    selectNetworkNotifiyDescriptor.SetValue(e.Value);
+                    selectNetworkNotifyDescriptor.SetValue(e.Value);
                     gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, e.Value);
                 }
-                else if (e.Descriptor == disconnectNotifiyDescriptor)
+                else if (e.Descriptor == disconnectNotifyDescriptor)
                 {
-                    disconnectNotifiyDescriptor.SetValue(e.Value);
+                    disconnectNotifyDescriptor.SetValue(e.Value);
                     gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, e.Value);
                 }
-                else if (e.Descriptor == pingNotifiyDescriptor)
+                else if (e.Descriptor == pingNotifyDescriptor)
                 {
-                    pingNotifiyDescriptor.SetValue(e.Value);
+                    pingNotifyDescriptor.SetValue(e.Value);
                     gatt.SendResponse(e.Device, e.RequestId, GattStatus.Success, e.Offset, e.Value);
                 }
                 else
