@@ -6,6 +6,7 @@ using Android.Bluetooth;
 using Android.Bluetooth.LE;
 using Android.OS;
 using Android.App;
+using Android.Content;
 using Android.Runtime;
 using Java.Util;
 using System.Text;
@@ -59,7 +60,7 @@ namespace CyviRo.Android
         #region constructor
         static GardelorConnectPeripheralClient()
         {
-            manager = (BluetoothManager)Application.Context.GetSystemService("bluetooth");
+            manager = (BluetoothManager)Application.Context.GetSystemService(Context.BluetoothService);
             adapter = manager.Adapter;
             advertiseCallback = new GardelorConnectAdvertiseCallback();
             gattCallback = new GardelorConnectGattServerCallback();
@@ -103,7 +104,7 @@ namespace CyviRo.Android
 				BluetoothDisabled?.Invoke();
 				return;
 			}
-			if ((int)Build.VERSION.SdkInt < 21)
+			if (Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
             {
                 Unsupported?.Invoke();
                 return;
