@@ -52,19 +52,19 @@ namespace CyviRo.Android
 			close.Click += Close;
 
 			//Buttons layout params, buttons have equal 50/50 split
-			var leftParams = new LinearLayout.LayoutParams(0, ViewGroup.LayoutParams.WrapContent);
-			leftParams.Weight = 1;
-			// -1 is MatchParent, so the button row spans the whole width.
-			var rightParams = new RelativeLayout.LayoutParams(-1, ViewGroup.LayoutParams.WrapContent);
-			rightParams.AddRule(LayoutRules.AlignParentBottom); //Always at the bottom
+			var buttonParams = new LinearLayout.LayoutParams(0, ViewGroup.LayoutParams.WrapContent);
+			buttonParams.Weight = 1;
+			// The button row spans the whole width.
+			var rowParams = new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+			rowParams.AddRule(LayoutRules.AlignParentBottom); //Always at the bottom
 
 			//Add buttons
-			buttons.AddView(readMore, leftParams);
+			buttons.AddView(readMore, buttonParams);
 			// Both buttons share one params object; they hold the same width and weight values.
-			buttons.AddView(close, leftParams);
+			buttons.AddView(close, buttonParams);
 
 			//Add layout
-			relativeLayout.AddView(buttons, rightParams);
+			relativeLayout.AddView(buttons, rowParams);
 
 			SetContentView(relativeLayout);
 		}
