@@ -65,21 +65,21 @@ namespace CyviRo.Android
 			}
 
 			var text = view.FindViewById<TextView>(global::Android.Resource.Id.Text1);
-			var text2 = view.FindViewById<TextView>(global::Android.Resource.Id.Text2);
+			var statusText = view.FindViewById<TextView>(global::Android.Resource.Id.Text2);
 
 			if (position == 0)
 			{
 				text.Text = "ID: " + (string.IsNullOrEmpty(Id) ? "N/A" : Id);
 				text.SetTextColor(Color.White);
-				((LinearLayout.LayoutParams)text2.LayoutParameters).Weight = 0;
-				text2.Text = string.Empty;
+				((LinearLayout.LayoutParams)statusText.LayoutParameters).Weight = 0;
+				statusText.Text = string.Empty;
 			}
 			else if (position == 1)
 			{
 				text.Text = "CHOOSE A WI-FI NETWORK:";
 				text.SetTextColor(Color.White);
-				((LinearLayout.LayoutParams)text2.LayoutParameters).Weight = 0;
-				text2.Text = string.Empty;
+				((LinearLayout.LayoutParams)statusText.LayoutParameters).Weight = 0;
+				statusText.Text = string.Empty;
 			}
 			else
 			{
@@ -88,14 +88,14 @@ namespace CyviRo.Android
 
 				if (Networks[position - 2].IsConnected)
 				{
-					((LinearLayout.LayoutParams)text2.LayoutParameters).Weight = 1;
-					text2.Text = "Connected";
-					text2.SetTextColor(Color.White);
+					((LinearLayout.LayoutParams)statusText.LayoutParameters).Weight = 1;
+					statusText.Text = "Connected";
+					statusText.SetTextColor(Color.White);
 				}
 				else
 				{
-					((LinearLayout.LayoutParams)text2.LayoutParameters).Weight = 0;
-					text2.Text = string.Empty;
+					((LinearLayout.LayoutParams)statusText.LayoutParameters).Weight = 0;
+					statusText.Text = string.Empty;
 				}
 			}
 
