@@ -1,6 +1,3 @@
-using AToast = Android.Widget.Toast;
-using AnView = Android.Views.View;
-
 namespace CyviRo.Android
 {
 	internal enum SettingMode { Adding, Editing }
