@@ -281,7 +281,7 @@ namespace CyviRo.Android
                         ConnectionState = ConnectionState.Disconnecting;
                         if (FirmwareControlCharacteristic != null)
                         {
-                            FirmwareControlCharacteristic.SetValue(new[] { Convert.ToByte("B1", 16) });
+                            FirmwareControlCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandDisconnect, 16) });
                             Gatt.WriteCharacteristic(FirmwareControlCharacteristic);
                         }
                         else
@@ -440,73 +440,73 @@ namespace CyviRo.Android
         {
             foreach (BluetoothGattService service in Gatt.Services)
             {
-                if (service.Uuid.Equals(UUID.FromString("00001861-B87F-490C-92CB-11BA5EA5167C")))
+                if (service.Uuid.Equals(UUID.FromString(Constants.MotorServiceUUID)))
                 {
                     foreach (BluetoothGattCharacteristic characteristic in service.Characteristics)
                     {
-                        if (characteristic.Uuid.Equals(UUID.FromString("00001525-B87F-490C-92CB-11BA5EA5167C")))
+                        if (characteristic.Uuid.Equals(UUID.FromString(Constants.ReadStateCharacteristicUUID)))
                         {
                             ReadStateCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("00001526-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.MotorTargetCharacteristicUUID)))
                         {
                             MotorTargetCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("00001530-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.MotorControlCharacteristicUUID)))
                         {
                             MotorControlCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("00001531-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.NotifyCharacteristicUUID)))
                         {
                             NotifyCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("00001527-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.TriggerRequestCharacteristicUUID)))
                         {
                             TriggerRequestCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("00001528-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.TriggerResponseCharacteristicUUID)))
                         {
                             TriggerResponseCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("00001529-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.CalibrateCharacteristicUUID)))
                         {
                             CalibrateCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("0000BA71-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.BatteryVoltageCharacteristicUUID)))
                         {
                             BatteryVoltageCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("0000BA72-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.InsufficientVoltageCharacteristicUUID)))
                         {
                             InsufficientVoltageCharacteristic = characteristic;
                         }
                     }
                     continue;
                 }
-                if (service.Uuid.Equals(UUID.FromString("00001554-B87F-490C-92CB-11BA5EA5167C")))
+                if (service.Uuid.Equals(UUID.FromString(Constants.TimeServiceUUID)))
                 {
                     foreach (BluetoothGattCharacteristic characteristic in service.Characteristics)
                     {
-                        if (characteristic.Uuid.Equals(UUID.FromString("00001555-B87F-490C-92CB-11BA5EA5167C")))
+                        if (characteristic.Uuid.Equals(UUID.FromString(Constants.TimeCharacteristicUUID)))
                         {
                             TimeCharacteristic = characteristic;
                         }
                     }
                     continue;
                 }
-                if (service.Uuid.Equals(UUID.FromString("00001890-B87F-490C-92CB-11BA5EA5167C")))
+                if (service.Uuid.Equals(UUID.FromString(Constants.DeviceServiceUUID)))
                 {
                     foreach (BluetoothGattCharacteristic characteristic in service.Characteristics)
                     {
-                        if (characteristic.Uuid.Equals(UUID.FromString("00001891-B87F-490C-92CB-11BA5EA5167C")))
+                        if (characteristic.Uuid.Equals(UUID.FromString(Constants.FirmwareControlCharacteristicUUID)))
                         {
                             FirmwareControlCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("00001892-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.DeviceNameCharacteristicUUID)))
                         {
                             DeviceNameCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("00001893-B87F-490C-92CB-11BA5EA5167C")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.ParentGroupCharacteristicUUID)))
                         {
                             ParentGroupCharacteristic = characteristic;
                         }
@@ -514,11 +514,11 @@ namespace CyviRo.Android
                     continue;
                 }
                 // These are the standard Bluetooth SIG Battery Service and Battery Level UUIDs.
-                if (service.Uuid.Equals(UUID.FromString("0000180f-0000-1000-8000-00805f9b34fb")))
+                if (service.Uuid.Equals(UUID.FromString(Constants.BatteryServiceUUID)))
                 {
                     foreach (BluetoothGattCharacteristic characteristic in service.Characteristics)
                     {
-                        if (characteristic.Uuid.Equals(UUID.FromString("00002A19-0000-1000-8000-00805f9b34fb")))
+                        if (characteristic.Uuid.Equals(UUID.FromString(Constants.BatteryCharacteristicUUID)))
                         {
                             BatteryCharacteristic = characteristic;
                         }
@@ -527,15 +527,15 @@ namespace CyviRo.Android
                 }
                 // These are the standard Device Information Service UUIDs, for the software and
                 // hardware revision strings.
-                if (service.Uuid.Equals(UUID.FromString("0000180A-0000-1000-8000-00805f9b34fb")))
+                if (service.Uuid.Equals(UUID.FromString(Constants.DeviceInformationServiceUUID)))
                 {
                     foreach (BluetoothGattCharacteristic characteristic in service.Characteristics)
                     {
-                        if (characteristic.Uuid.Equals(UUID.FromString("00002A28-0000-1000-8000-00805f9b34fb")))
+                        if (characteristic.Uuid.Equals(UUID.FromString(Constants.SoftwareRevisionCharacteristicUUID)))
                         {
                             SoftwareRevisionCharacteristic = characteristic;
                         }
-                        else if (characteristic.Uuid.Equals(UUID.FromString("00002A27-0000-1000-8000-00805f9b34fb")))
+                        else if (characteristic.Uuid.Equals(UUID.FromString(Constants.HardwareRevisionCharacteristicUUID)))
                         {
                             HardwareRevisionCharacteristic = characteristic;
                         }
@@ -736,7 +736,7 @@ namespace CyviRo.Android
                 if (MotorControlCharacteristic != null)
                 {
                     DebugInfo.Log("Queue continuing; MoveUp (); Count = " + BTQueue.Count);
-                    MotorControlCharacteristic.SetValue(new[] { Convert.ToByte("69", 16) });
+                    MotorControlCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandMotorUp, 16) });
                     Gatt.WriteCharacteristic(MotorControlCharacteristic);
                 }
                 else
@@ -754,7 +754,7 @@ namespace CyviRo.Android
                 if (MotorControlCharacteristic != null)
                 {
                     DebugInfo.Log("Queue continuing; MoveDown (); Count = " + BTQueue.Count);
-                    MotorControlCharacteristic.SetValue(new[] { Convert.ToByte("96", 16) });
+                    MotorControlCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandMotorDown, 16) });
                     Gatt.WriteCharacteristic(MotorControlCharacteristic);
                 }
                 else
@@ -772,7 +772,7 @@ namespace CyviRo.Android
                 if (MotorControlCharacteristic != null)
                 {
                     DebugInfo.Log("Queue continuing; Stop (); Count = " + BTQueue.Count);
-                    MotorControlCharacteristic.SetValue(new[] { Convert.ToByte("0", 16) });
+                    MotorControlCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandMotorStop, 16) });
                     Gatt.WriteCharacteristic(MotorControlCharacteristic);
                 }
                 else
@@ -794,7 +794,7 @@ namespace CyviRo.Android
                 if (TriggerRequestCharacteristic != null)
                 {
                     DateTime time = new DateTime(1970, 1, 1, t.Time.Hour, t.Time.Minute, 0);
-                    byte op = Convert.ToByte("13", 16);
+                    byte op = Convert.ToByte(Constants.CommandAddTrigger, 16);
                     // The id is truncated to 16 bits in the platform's byte order; ids above 32767
                     // wrap around.
                     byte[] id = BitConverter.GetBytes((short)t.Id);
@@ -834,7 +834,7 @@ namespace CyviRo.Android
                 if (TriggerRequestCharacteristic != null)
                 {
                     DateTime time = new DateTime(1970, 1, 1, t.Time.Hour, t.Time.Minute, 0);
-                    byte op = Convert.ToByte("43", 16);
+                    byte op = Convert.ToByte(Constants.CommandEditTrigger, 16);
                     byte[] id = BitConverter.GetBytes((short)t.Id);
                     byte[] tempTime = BitConverter.GetBytes(DateTimeUtils.DateTimeToTimestamp(time));
                     byte schedule = Convert.ToByte(t.Schedule);
@@ -866,7 +866,7 @@ namespace CyviRo.Android
             {
                 if (TriggerRequestCharacteristic != null)
                 {
-                    byte op2 = Convert.ToByte("23", 16);
+                    byte op2 = Convert.ToByte(Constants.CommandRemoveTrigger, 16);
                     byte[] id2 = BitConverter.GetBytes((short)t.Id);
                     // Seven filler bytes keep the request at 10 bytes. Convert.ToByte("55") parses
                     // decimal, not hex.
@@ -894,7 +894,7 @@ namespace CyviRo.Android
             {
                 if (TriggerRequestCharacteristic != null)
                 {
-                    byte op = Convert.ToByte("63", 16);
+                    byte op = Convert.ToByte(Constants.CommandRemoveAllTriggers, 16);
                     // Nine filler bytes follow the single opcode, so this request is also 10
                     // bytes.
                     byte[] nulls = new byte[] { Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55") };
@@ -924,7 +924,7 @@ namespace CyviRo.Android
             {
                 if (TriggerRequestCharacteristic != null)
                 {
-                    byte op = Convert.ToByte("33", 16);
+                    byte op = Convert.ToByte(Constants.CommandReadTrigger, 16);
                     byte[] id2 = BitConverter.GetBytes((short)id);
                     byte[] nulls = new byte[] { Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55") };
                     List<byte> byteArray = new List<byte>();
@@ -954,7 +954,7 @@ namespace CyviRo.Android
                     // Calibration also sets the local State: the highest position maps to 0 and
                     // the lowest to 100, matching the MoveTo percent scale.
                     State = 0;
-                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte("69", 16) });
+                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandCalibrateUpperMostPos, 16) });
                     Gatt.WriteCharacteristic(CalibrateCharacteristic);
                 }
                 else
@@ -973,7 +973,7 @@ namespace CyviRo.Android
                 {
                     DebugInfo.Log("Queue continuing; SetIsInLowestPos (); Count = " + BTQueue.Count);
                     State = 100;
-                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte("96", 16) });
+                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandCalibrateLowestPos, 16) });
                     Gatt.WriteCharacteristic(CalibrateCharacteristic);
                 }
                 else
@@ -991,7 +991,7 @@ namespace CyviRo.Android
                 if (CalibrateCharacteristic != null)
                 {
                     DebugInfo.Log("Queue continuing; AutoCalibrate (); Count = " + BTQueue.Count);
-                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte("86", 16) });
+                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandCalibrateAuto, 16) });
                     Gatt.WriteCharacteristic(CalibrateCharacteristic);
                 }
                 else
@@ -1009,7 +1009,7 @@ namespace CyviRo.Android
                 if (CalibrateCharacteristic != null)
                 {
                     DebugInfo.Log("Queue continuing; EnterCalibrationMode (); Count = " + BTQueue.Count);
-                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte("76", 16) });
+                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandCalibrateModeOn, 16) });
                     Gatt.WriteCharacteristic(CalibrateCharacteristic);
                 }
                 else
@@ -1027,7 +1027,7 @@ namespace CyviRo.Android
                 if (CalibrateCharacteristic != null)
                 {
                     DebugInfo.Log("Queue continuing; ExitCalibrationMode (); Count = " + BTQueue.Count);
-                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte("36", 16) });
+                    CalibrateCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandCalibrateModeOff, 16) });
                     Gatt.WriteCharacteristic(CalibrateCharacteristic);
                 }
                 else
@@ -1045,7 +1045,7 @@ namespace CyviRo.Android
                 if (FirmwareControlCharacteristic != null)
                 {
                     DebugInfo.Log("Queue continuing; PlainReset (); Count = " + BTQueue.Count);
-                    FirmwareControlCharacteristic.SetValue(new[] { Convert.ToByte("71", 16) });
+                    FirmwareControlCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandReset, 16) });
                     Gatt.WriteCharacteristic(FirmwareControlCharacteristic);
                 }
                 else
@@ -1063,7 +1063,7 @@ namespace CyviRo.Android
                 if (FirmwareControlCharacteristic != null)
                 {
                     DebugInfo.Log("Queue continuing; FactoryReset (); Count = " + BTQueue.Count);
-                    FirmwareControlCharacteristic.SetValue(new[] { Convert.ToByte("51", 16) });
+                    FirmwareControlCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandFactoryReset, 16) });
                     Gatt.WriteCharacteristic(FirmwareControlCharacteristic);
                 }
                 else
@@ -1212,7 +1212,7 @@ namespace CyviRo.Android
                 DebugInfo.Log("Queue continuing; InitFirmwareUpdate (); Count = " + BTQueue.Count);
                 // No null check here, so this needs a connected device with its services
                 // discovered.
-                FirmwareControlCharacteristic.SetValue(new[] { Convert.ToByte("C1", 16) });
+                FirmwareControlCharacteristic.SetValue(new[] { Convert.ToByte(Constants.CommandFirmwareUpdate, 16) });
                 Gatt.WriteCharacteristic(FirmwareControlCharacteristic);
             }, Address));
         }
