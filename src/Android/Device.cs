@@ -798,7 +798,7 @@ namespace CyviRo.Android
                     // The id is truncated to 16 bits in the platform's byte order; ids above 32767
                     // wrap around.
                     byte[] id = BitConverter.GetBytes((short)t.Id);
-                    byte[] tempTime = BitConverter.GetBytes(DateTimeUtils.DateTimeToTimestamp(time));
+                    byte[] timestamp = BitConverter.GetBytes(DateTimeUtils.DateTimeToTimestamp(time));
                     // Convert.ToByte throws if Schedule or TargetState is outside 0–255. IsEnabled
                     // becomes 0 or 1.
                     byte schedule = Convert.ToByte(t.Schedule);
@@ -807,7 +807,7 @@ namespace CyviRo.Android
                     List<byte> byteArray = new List<byte>();
                     byteArray.Add(op);
                     byteArray.AddRange(id);
-                    byteArray.AddRange(tempTime);
+                    byteArray.AddRange(timestamp);
                     byteArray.Add(schedule);
                     byteArray.Add(state);
                     byteArray.Add(active);
@@ -836,14 +836,14 @@ namespace CyviRo.Android
                     DateTime time = new DateTime(1970, 1, 1, t.Time.Hour, t.Time.Minute, 0);
                     byte op = Convert.ToByte(Constants.CommandEditTrigger, 16);
                     byte[] id = BitConverter.GetBytes((short)t.Id);
-                    byte[] tempTime = BitConverter.GetBytes(DateTimeUtils.DateTimeToTimestamp(time));
+                    byte[] timestamp = BitConverter.GetBytes(DateTimeUtils.DateTimeToTimestamp(time));
                     byte schedule = Convert.ToByte(t.Schedule);
                     byte state = Convert.ToByte(t.TargetState);
                     byte active = Convert.ToByte(t.IsEnabled);
                     List<byte> byteArray = new List<byte>();
                     byteArray.Add(op);
                     byteArray.AddRange(id);
-                    byteArray.AddRange(tempTime);
+                    byteArray.AddRange(timestamp);
                     byteArray.Add(schedule);
                     byteArray.Add(state);
                     byteArray.Add(active);
@@ -866,18 +866,18 @@ namespace CyviRo.Android
             {
                 if (TriggerRequestCharacteristic != null)
                 {
-                    byte op2 = Convert.ToByte(Constants.CommandRemoveTrigger, 16);
-                    byte[] id2 = BitConverter.GetBytes((short)t.Id);
-                    // Seven filler bytes keep the request at 10 bytes. Convert.ToByte("55") parses
-                    // decimal, not hex.
-                    byte[] nulls = new byte[] { Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55") };
-                    List<byte> byteArray2 = new List<byte>();
-                    byteArray2.Add(op2);
-                    byteArray2.AddRange(id2);
-                    byteArray2.AddRange(nulls);
+                    byte op = Convert.ToByte(Constants.CommandRemoveTrigger, 16);
+                    byte[] id = BitConverter.GetBytes((short)t.Id);
+                    // Seven filler bytes keep the request at 10 bytes. The placeholder "55" is parsed
+                    // as decimal, not hex.
+                    byte[] placeholders = new byte[] { Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte) };
+                    List<byte> byteArray = new List<byte>();
+                    byteArray.Add(op);
+                    byteArray.AddRange(id);
+                    byteArray.AddRange(placeholders);
 
                     DebugInfo.Log("Queue continuing; RemoveTrigger (Id:" + t.Id + "); Count = " + BTQueue.Count);
-                    TriggerRequestCharacteristic.SetValue(byteArray2.ToArray());
+                    TriggerRequestCharacteristic.SetValue(byteArray.ToArray());
                     Gatt.WriteCharacteristic(TriggerRequestCharacteristic);
                 }
                 else
@@ -897,10 +897,10 @@ namespace CyviRo.Android
                     byte op = Convert.ToByte(Constants.CommandRemoveAllTriggers, 16);
                     // Nine filler bytes follow the single opcode, so this request is also 10
                     // bytes.
-                    byte[] nulls = new byte[] { Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55") };
+                    byte[] placeholders = new byte[] { Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte) };
                     List<byte> byteArray = new List<byte>();
                     byteArray.Add(op);
-                    byteArray.AddRange(nulls);
+                    byteArray.AddRange(placeholders);
 
                     DebugInfo.Log("Queue continuing; RemoveAllTriggers (); Count = " + BTQueue.Count);
                     TriggerRequestCharacteristic.SetValue(byteArray.ToArray());
@@ -925,12 +925,12 @@ namespace CyviRo.Android
                 if (TriggerRequestCharacteristic != null)
                 {
                     byte op = Convert.ToByte(Constants.CommandReadTrigger, 16);
-                    byte[] id2 = BitConverter.GetBytes((short)id);
-                    byte[] nulls = new byte[] { Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55"), Convert.ToByte("55") };
+                    byte[] idBytes = BitConverter.GetBytes((short)id);
+                    byte[] placeholders = new byte[] { Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte), Convert.ToByte(Constants.PlaceholderByte) };
                     List<byte> byteArray = new List<byte>();
                     byteArray.Add(op);
-                    byteArray.AddRange(id2);
-                    byteArray.AddRange(nulls);
+                    byteArray.AddRange(idBytes);
+                    byteArray.AddRange(placeholders);
 
                     DebugInfo.Log("Queue continuing; ReadTrigger (Id:" + id + "); Count = " + BTQueue.Count);
                     TriggerRequestCharacteristic.SetValue(byteArray.ToArray());
