@@ -141,16 +141,11 @@ namespace CyviRo.Android
 			if (e.OldItems != null) {
 				foreach (Device d in e.OldItems) {
 					// need to unsubscribe event when Device is removed
-					d.ConnectionStateChanged =
-                        (EventHandler<EventArgs>)System.Delegate.Remove(d.ConnectionStateChanged, new EventHandler<EventArgs>(OnDeviceConnectionChanged));
-					d.StateChanged =
-                        (EventHandler<EventArgs>)System.Delegate.Remove(d.StateChanged, new EventHandler<EventArgs>(OnDeviceStateChanged));
-					d.TriggersSet =
-                        (EventHandler<EventArgs>)System.Delegate.Remove(d.TriggersSet, new EventHandler<EventArgs>(OnDeviceTriggersSet));
-					d.TriggerSuccess =
-                        (EventHandler<TriggerEventArgs>)System.Delegate.Remove(d.TriggerSuccess, new EventHandler<TriggerEventArgs>(OnDeviceTriggerSuccess));
-					d.TriggerFail =
-                        (EventHandler<TriggerEventArgs>)System.Delegate.Remove(d.TriggerFail, new EventHandler<TriggerEventArgs>(OnDeviceTriggerFail));
+					d.ConnectionStateChanged -= OnDeviceConnectionChanged;
+					d.StateChanged -= OnDeviceStateChanged;
+					d.TriggersSet -= OnDeviceTriggersSet;
+					d.TriggerSuccess -= OnDeviceTriggerSuccess;
+					d.TriggerFail -= OnDeviceTriggerFail;
 					d.DiscoverServicesTimeout -= OnDiscoverServicesTimeout;
 				}
 			}
@@ -459,7 +454,7 @@ namespace CyviRo.Android
 
 		/// <summary>
 		/// The model keeps the trigger even if sending fails; the first unconnected device raises
-		/// TriggerFail with code 0x0D and stops the loop, so later devices are not sent it.
+		/// TriggerFail with CommandAddTrigger and stops the loop, so later devices are not sent it.
 		/// </summary>
 		public void AddTrigger(Trigger t)
 		{
@@ -471,7 +466,7 @@ namespace CyviRo.Android
 					d.AddTrigger(t);
 				} else {
 					if (TriggerFail != null) {
-						this.TriggerFail(this, new TriggerEventArgs(Convert.ToByte("13", 16))); //0x0D
+						this.TriggerFail(this, new TriggerEventArgs(Convert.ToByte(Constants.CommandAddTrigger, 16)));
 					}
 					break;
 				}
@@ -546,19 +541,19 @@ namespace CyviRo.Android
 			ShouldBeConnecting = true;
 
 			try {
-				foreach (var group in Peripherals) {
-					foreach (var device in DeviceList.RisesInRange) {
-						if (group.Address.Equals(device.Address) && device.IsInitialised) {
-							group.ConnectionState = device.ConnectionState;
-							group.Peripheral = device.Peripheral; //maybe dangerous
-							group.IsInitialised = true;
-							group.NeedsToBeConnected = true;
+				foreach (var device in Peripherals) {
+					foreach (var found in DeviceList.RisesInRange) {
+						if (device.Address.Equals(found.Address) && found.IsInitialised) {
+							device.ConnectionState = found.ConnectionState;
+							device.Peripheral = found.Peripheral; //maybe dangerous
+							device.IsInitialised = true;
+							device.NeedsToBeConnected = true;
 						}
 					}
-					if (group.IsInitialised &&
-						group.ConnectionState != ConnectionState.Connected &&
-						group.ConnectionState != ConnectionState.Connecting) {
-						group.Connect();
+					if (device.IsInitialised &&
+						device.ConnectionState != ConnectionState.Connected &&
+						device.ConnectionState != ConnectionState.Connecting) {
+						device.Connect();
 					}
 				}
 			} catch (NullReferenceException ex) {
