@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Android.App;
 using Android.Bluetooth;
+using Android.Content;
 using Android.OS;
 using System.Threading;
 using System.Text;
@@ -50,10 +51,10 @@ namespace CyviRo.Android
             ConnectedDevices = new Dictionary<BluetoothDevice, BluetoothGatt>();
             Services = new Dictionary<BluetoothDevice, IList<BluetoothGattService>>();
 
-            Manager = (BluetoothManager)Application.Context.GetSystemService("bluetooth");
+            Manager = (BluetoothManager)Application.Context.GetSystemService(Context.BluetoothService);
             Adapter = Manager.Adapter;
 
-            if ((int)Build.VERSION.SdkInt < 21)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
             {
                 callback = new BTCallback();
                 callback.GroupsDeviceFound += OnGroupsDeviceFound;
@@ -83,7 +84,7 @@ namespace CyviRo.Android
 
                 ThreadPool.QueueUserWorkItem(a =>
                 {
-                    if ((int)Build.VERSION.SdkInt < 21)
+                    if (Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
                         Adapter.StartLeScan(callback);
                     else
                         Adapter.BluetoothLeScanner.StartScan(lollipopCallback);
@@ -118,7 +119,7 @@ namespace CyviRo.Android
                 var scan = scanStops;
                 ThreadPool.QueueUserWorkItem(a =>
                 {
-                    if ((int)Build.VERSION.SdkInt < 21)
+                    if (Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
                         Adapter.StartLeScan(callback);
                     else
                         Adapter.BluetoothLeScanner.StartScan(lollipopCallback);
@@ -155,7 +156,7 @@ namespace CyviRo.Android
             IsScanning = false;
             scanStops++;
 
-            if ((int)Build.VERSION.SdkInt < 21)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
             {
                 if (callback != null)
                 {
