@@ -23,7 +23,7 @@ namespace CyviRo.Android
                     if (deviceName.Contains("RISE") || deviceName == "S")
                     {
                         GAHelper.TrackAppEvent("Scanning", "UniqueScan", device.Address);
-                        if (rssi > -50 && !IsDeviceAlreadyInGroup(device.Address))
+                        if (rssi > Constants.MinRSSI && !IsDeviceAlreadyInGroup(device.Address))
                         {
                             BTManager.HasFoundDeviceInRange = true;
                             BTManager.StopScanningForDevices();

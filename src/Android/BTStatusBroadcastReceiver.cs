@@ -32,9 +32,9 @@ namespace CyviRo.Android
 						timer.Dispose();
 					}
 				} else if (state.Equals(State.Off)) {
-					// One-shot timer 1s after the adapter turns off; a period of -1 means it does
+					// One-shot timer 1s after the adapter turns off; an infinite period means it does
 					// not repeat.
-					timer = new Timer(new TimerCallback(TimerCallback), null, 1000, -1);
+					timer = new Timer(new TimerCallback(TimerCallback), null, 1000, Timeout.Infinite);
 				}
 			}
 		}

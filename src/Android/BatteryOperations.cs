@@ -187,7 +187,7 @@ namespace CyviRo.Android
                 try
                 {   // difference between the battery last seen on last app use and now
                     deviceBatteryDrop = BatteryRecords[device.Address].BatteryLevel - device.BatteryLevel;
-                    if (deviceBatteryDrop > 5)
+                    if (deviceBatteryDrop > Constants.MaxBatteryDrop)
                     {   // device has more than 5% battery drop since the last time it was seen on the app. Display warning!
                         problematicDevices.Add(new Tuple<Device, int>(device, deviceBatteryDrop));
                     }
@@ -216,7 +216,7 @@ namespace CyviRo.Android
 
             foreach (var device in connectedDevices)
             {
-                if (device.BatteryLevel < 5)
+                if (device.BatteryLevel < Constants.MinBattery)
                 {
                     lowBatteryDevices.Add(device);
                 }
