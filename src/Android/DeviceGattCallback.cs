@@ -35,8 +35,8 @@ namespace CyviRo.Android
 			// Device and trigger state changes from interleaving.
 			lock (charLock)
 			{
-				byte[] c = characteristic.GetValue();
-				if (c == null) //If the characteristic is null, just return from the function
+				byte[] value = characteristic.GetValue();
+				if (value == null) //If the value is null, just return from the function
 				{
 					DebugInfo.Log(Device.GetCharacteristicString(characteristic) + " value is NULL");
 					// Continue must still be called on a null value, or the queue would stall.
@@ -44,7 +44,7 @@ namespace CyviRo.Android
 					return;
 				}
 
-				if (characteristic == Device.ReadStateCharacteristic) //Only the ReadLockState characteristic is an array of bytes
+				if (characteristic == Device.ReadStateCharacteristic) //Only the ReadState characteristic is an array of bytes
 				{
 					DebugInfo.Log(Device.GetCharacteristicString(characteristic) + " value: [" + string.Join(", ", characteristic.GetValue()) + "]");
 
@@ -56,7 +56,7 @@ namespace CyviRo.Android
 
 				if (characteristic == Device.DeviceNameCharacteristic)
 				{
-					string tempStr = CleanString(c); //There may be unprintable spaces at the end of the name field
+					string tempStr = CleanString(value); //There may be unprintable spaces at the end of the name field
 					// Ensures a space sits before the last character, for example "Shade1" becomes
 					// "Shade 1". Names already spaced there, or only one character long, are left
 					// as they are.
@@ -70,7 +70,7 @@ namespace CyviRo.Android
 				
 				else if (characteristic == Device.SoftwareRevisionCharacteristic)
 				{
-					string tempStr = CleanString(c);
+					string tempStr = CleanString(value);
 					Device.IsFirmwareUpToDateFlagSet = true;
 					Device.IsFirmwareUpToDate = !Device.IsUpdateNeeded(tempStr);
 
@@ -79,20 +79,20 @@ namespace CyviRo.Android
 				
 				else if (characteristic == Device.HardwareRevisionCharacteristic)
 				{
-					Device.HardwareVersion = CleanString(c);
+					Device.HardwareVersion = CleanString(value);
 				}
 				else if (characteristic == Device.ReadStateCharacteristic)
 				{
 					// Byte 0 is the motor state; after it come little-endian Int16 trigger IDs,
 					// two bytes each, and an ID of 0 marks an empty slot.
-					Device.State = Convert.ToInt16(c[0]);
+					Device.State = Convert.ToInt16(value[0]);
 					Device.StateChanged?.Invoke(Device, EventArgs.Empty);
 
 					//Here we will get all the trigger IDs
 					Device.TriggerIds = new List<int>();
-					for (var i = 1; i < c.Length; i = i + 2)
+					for (var i = 1; i < value.Length; i = i + 2)
 					{
-						byte[] padded = c;
+						byte[] padded = value;
 						// A value shorter than 17 bytes is copied into a zeroed 17-byte buffer, so
 						// the missing IDs read as 0 and are not added.
 						if (padded.Length < 17)
@@ -133,12 +133,12 @@ namespace CyviRo.Android
 				{
 					// The last byte is dropped and NUL bytes are filtered out before decoding as
 					// ASCII. An empty value or the default group both give an empty name.
-					if (c.Length != 0 && !ByteArrayToString(c).Equals(Constants.DefaultGroupName))
+					if (value.Length != 0 && !ByteArrayToString(value).Equals(Constants.DefaultGroupName))
 					{
-						List<byte> convertListToByte = c.ToList();
-						convertListToByte.RemoveAt(convertListToByte.Count - 1);
+						List<byte> groupBytes = value.ToList();
+						groupBytes.RemoveAt(groupBytes.Count - 1);
 
-						Device.GroupName = System.Text.Encoding.ASCII.GetString(convertListToByte.Where(b => b != 0).ToArray()).Trim();
+						Device.GroupName = System.Text.Encoding.ASCII.GetString(groupBytes.Where(b => b != 0).ToArray()).Trim();
 					} else
 					{
 						Device.GroupName = string.Empty;
@@ -148,7 +148,7 @@ namespace CyviRo.Android
 				else if (characteristic == Device.BatteryCharacteristic)
 				{
 					Device.BatteryRead = true;
-					Device.BatteryLevel = Convert.ToInt16(c[0]);
+					Device.BatteryLevel = Convert.ToInt16(value[0]);
 					if (!Device.IsPerformingFirmwareUpdate)
 					{
 						// Battery notifications are kept on only during a firmware update.
@@ -315,16 +315,16 @@ namespace CyviRo.Android
 									Device.RemoveAllTriggers();
 									// Triggers are copied before the lists are cleared so they can
 									// be re-added one at a time.
-									var tempArray = new List<Trigger>();
+									var readTriggers = new List<Trigger>();
 									foreach (var trigger in Device.Triggers)
 									{
-										tempArray.Add(trigger);
+										readTriggers.Add(trigger);
 									}
 
 									Device.Triggers = new List<Trigger>();
 									Device.TriggerIds = new List<int>();
 
-									foreach (var trigger in tempArray)
+									foreach (var trigger in readTriggers)
 									{
 										Device.AddTrigger(trigger);
 									}
@@ -387,24 +387,23 @@ namespace CyviRo.Android
 		/// </summary>
 		private string CleanString(byte[] bArray)
 		{
-			int removeFrontNulls = 0;
+			int lastIndex = 0;
 			var i = bArray.Length;
 			while (i-- > 0)
 			{
 				if (bArray[i] != 0 && bArray[i] != Convert.ToByte(32))
 				{
-					removeFrontNulls = i;
+					lastIndex = i;
 					break;
 				}
 			}
-			byte[] newArray = new byte[removeFrontNulls + 1];
+			byte[] newArray = new byte[lastIndex + 1];
 			for (int j = 0; j < newArray.Length; j++)
 			{
 				newArray[j] = bArray[j];
 			}
 
-			var asciiString = System.Text.Encoding.ASCII.GetString(newArray);
-			return asciiString;
+			return System.Text.Encoding.ASCII.GetString(newArray);
 		}
 
 		private string GattStatusToString(GattStatus status)
