@@ -10,14 +10,12 @@ namespace CyviRo.Android
 		{
 			get
 			{
-				// The local copy shadows the field name but refers to the same static list.
-				var List = CyviRo.Android.Groups.List;
-				int total_peripherals = 0;
+				int totalPeripherals = 0;
 				foreach (Group group in List)
 				{
-					total_peripherals += group.Count;
+					totalPeripherals += group.Count;
 				}
-				return total_peripherals;
+				return totalPeripherals;
 			}
 		}
 
