@@ -252,8 +252,7 @@ namespace CyviRo.Android
             var hex = new StringBuilder(ba.Length * 2);
             foreach (byte b in ba)
                 hex.AppendFormat("{0:x2}", b);
-            var result = hex.ToString().Substring(4, 6);
-            return result;
+            return hex.ToString().Substring(4, 6);
         }
 
     }
