@@ -34,9 +34,9 @@ namespace CyviRo.Android
             var count = 0;
             foreach (var d in g.Peripherals)
             {
-                foreach (var d2 in RisesInRange)
+                foreach (var inRange in RisesInRange)
                 {
-                    if(d.Address.Equals(d2.Address))
+                    if(d.Address.Equals(inRange.Address))
                     {
                         count++;
                         break;

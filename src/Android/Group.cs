@@ -340,7 +340,7 @@ namespace CyviRo.Android
 		{
 			Peripherals.Add(device);
 
-			//state recalculation from BatmonModelStateChanged
+			//state recalculation as in OnDeviceConnected
 			var connectedState = 0;
 
 			foreach (Device d in Peripherals) {
