@@ -36,20 +36,15 @@ namespace CyviRo.Android
         public override void AttachEventHandlers()
         {
             CenterButton.Click += Stop;
-            Device device = WizardActivity.Device;
-            device.CalibrateSuccess += OnDeviceLowestPosSuccess;
-            // Same device as above; both events are wired to this page's handlers.
-            Device toast = WizardActivity.Device;
-            toast.CalibrateFail += OnDeviceLowestPosFail;
+            WizardActivity.Device.CalibrateSuccess += OnDeviceLowestPosSuccess;
+            WizardActivity.Device.CalibrateFail += OnDeviceLowestPosFail;
         }
 
         public override void DetachEventHandlers()
         {
             CenterButton.Click -= Stop;
-            Device device = WizardActivity.Device;
-            device.CalibrateSuccess -= OnDeviceLowestPosSuccess;
-            Device toast = WizardActivity.Device;
-            toast.CalibrateFail -= OnDeviceLowestPosFail;
+            WizardActivity.Device.CalibrateSuccess -= OnDeviceLowestPosSuccess;
+            WizardActivity.Device.CalibrateFail -= OnDeviceLowestPosFail;
 
             // If the user never pressed stop, the current position is still sent as the lowest one
             // when leaving.

@@ -51,18 +51,14 @@ namespace CyviRo.Android
 
 		public override void AttachEventHandlers()
 		{
-            Device device = WizardActivity.Device;
-            device.ConnectionStateChanged += OnDeviceStateChanged;
-            Device toast = WizardActivity.Device;
-            toast.CalibrateSuccess += OnCalibrateSuccess;
+            WizardActivity.Device.ConnectionStateChanged += OnDeviceStateChanged;
+            WizardActivity.Device.CalibrateSuccess += OnCalibrateSuccess;
 		}
 
         public override void DetachEventHandlers()
         {
-            Device device = WizardActivity.Device;
-            device.ConnectionStateChanged -= OnDeviceStateChanged;
-            Device toast = WizardActivity.Device;
-            toast.CalibrateSuccess -= OnCalibrateSuccess;
+            WizardActivity.Device.ConnectionStateChanged -= OnDeviceStateChanged;
+            WizardActivity.Device.CalibrateSuccess -= OnCalibrateSuccess;
         }
 
         public override void Reset()

@@ -52,19 +52,15 @@ namespace CyviRo.Android
         public override void AttachEventHandlers()
         {
             CenterButton.Click += Stop;
-            Device device = WizardActivity.Device;
-            device.CalibrateSuccess += OnDeviceHighestPosSuccess;
-            Device toast = WizardActivity.Device;
-            toast.CalibrateFail += OnDeviceHighestPosFail;
+            WizardActivity.Device.CalibrateSuccess += OnDeviceHighestPosSuccess;
+            WizardActivity.Device.CalibrateFail += OnDeviceHighestPosFail;
         }
 
         public override void DetachEventHandlers()
         {
             CenterButton.Click -= Stop;
-            Device device = WizardActivity.Device;
-            device.CalibrateSuccess -= OnDeviceHighestPosSuccess;
-            Device toast = WizardActivity.Device;
-            toast.CalibrateFail -= OnDeviceHighestPosFail;
+            WizardActivity.Device.CalibrateSuccess -= OnDeviceHighestPosSuccess;
+            WizardActivity.Device.CalibrateFail -= OnDeviceHighestPosFail;
         }
 
         public override void OnSaveInstanceState(Bundle outState)
