@@ -6,7 +6,6 @@ using Android.Widget;
 using System;
 using Android.Runtime;
 
-using IntentReceiver = Android.Support.V4.Content.LocalBroadcastManager;
 using Android.Support.V4.Content;
 
 namespace CyviRo.Android
