@@ -28,15 +28,15 @@ namespace CyviRo.Android
         /// Page positions, 0 to 8. They double as the switch labels in GetItem, so reordering them
         /// reorders the wizard.
         /// </summary>
-        public const int DetectionFragment = 0;
-        public const int CenterShadesFragment = 1;
-        public const int AttachChainFragment = 2;
-        public const int MountToWallFragment = 3;
-        public const int ConfiguringFragment = 4;
-        public const int CloseShadesFragment = 5;
-        public const int OpenShadesFragment = 6;
-        public const int SelectGroupFragment = 7;
-        public const int CongratsFragment = 8;
+        public const int DetectionPage = 0;
+        public const int CenterShadePage = 1;
+        public const int AttachChainPage = 2;
+        public const int MountToWallPage = 3;
+        public const int ConfiguringPage = 4;
+        public const int CloseShadesPage = 5;
+        public const int OpenShadesPage = 6;
+        public const int SelectGroupPage = 7;
+        public const int CongratsPage = 8;
 
         public override int Count
         {
@@ -63,31 +63,31 @@ namespace CyviRo.Android
         {
             switch (position)
             {
-                case DetectionFragment:
+                case DetectionPage:
                     return detectionFragment;
 
-                case CenterShadesFragment:
+                case CenterShadePage:
                     return centerShadeFragment;
 
-                case AttachChainFragment:
+                case AttachChainPage:
                     return attachChainFragment;
 
-                case MountToWallFragment:
+                case MountToWallPage:
                     return mountToWallFragment;
 
-                case ConfiguringFragment:
+                case ConfiguringPage:
                     return configuringFragment;
 
-                case CloseShadesFragment:
+                case CloseShadesPage:
                     return closeShadesFragment;
 
-                case OpenShadesFragment:
+                case OpenShadesPage:
                     return openShadesFragment;
 
-                case SelectGroupFragment:
+                case SelectGroupPage:
                     return selectGroupFragment;
 
-                case CongratsFragment:
+                case CongratsPage:
                     return congratsFragment;
             }
 
