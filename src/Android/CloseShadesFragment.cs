@@ -73,7 +73,7 @@ namespace CyviRo.Android
         {
             // CalibrateSuccess and CalibrateFail are shared with other pages, so only page 5
             // reacts.
-            if (IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == 5)
+            if (IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == WizardContentStatePagerAdapter.CloseShadesPage)
             {
                 LowestPosSuccess = true;
                 SetNavigationMode();
@@ -82,7 +82,7 @@ namespace CyviRo.Android
 
         private void OnDeviceLowestPosFail(object sender, EventArgs e)
         {
-            if (IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == 5)
+            if (IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == WizardContentStatePagerAdapter.CloseShadesPage)
             {
                 LowestPosSuccess = false;
                 SetNavigationMode();

@@ -91,7 +91,7 @@ namespace CyviRo.Android
             {
                 CalibrateDone = true;
                 // If we are on this page automatically move on
-                if (((WizardActivity)Activity).ContentPager.CurrentItem == 4)
+                if (((WizardActivity)Activity).ContentPager.CurrentItem == WizardContentStatePagerAdapter.ConfiguringPage)
                 {
                     Activity.RunOnUiThread(() =>
                                            {

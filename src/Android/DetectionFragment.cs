@@ -38,7 +38,7 @@ namespace CyviRo.Android
                 base.UserVisibleHint = value;
 
                 // handle if visible and we are on the left Pager
-                if (value && mView != null && IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == 0)
+                if (value && mView != null && IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == WizardContentStatePagerAdapter.DetectionPage)
                 {
                     SetCorrectState();
                 }
@@ -112,7 +112,7 @@ namespace CyviRo.Android
 
         public override void SetNavigationMode()
         {
-            if (IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == 0)
+            if (IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == WizardContentStatePagerAdapter.DetectionPage)
             {
                 switch (State)
                 {
@@ -151,7 +151,7 @@ namespace CyviRo.Android
         /// </summary>
         private void SetCorrectState()
         {
-            if (IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == 0)
+            if (IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == WizardContentStatePagerAdapter.DetectionPage)
             {
                 switch (State)
                 {
@@ -281,7 +281,7 @@ namespace CyviRo.Android
 
 		public void OnDeviceConnected(object sender, EventArgs e)
 		{
-            if (((WizardActivity)Activity).ContentPager.CurrentItem == 0)
+            if (((WizardActivity)Activity).ContentPager.CurrentItem == WizardContentStatePagerAdapter.DetectionPage)
             {
                 // fade out Content and change text
                 Activity.RunOnUiThread(() =>

@@ -87,7 +87,7 @@ namespace CyviRo.Android
         {
             // Reacts only to results following this page's own stop on page 6, since the
             // calibration events are shared with other pages.
-            if (HighestPosSent && IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == 6)
+            if (HighestPosSent && IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == WizardContentStatePagerAdapter.OpenShadesPage)
             {
                 HighestPosSuccess = true;
                 SetNavigationMode();
@@ -96,7 +96,7 @@ namespace CyviRo.Android
 
         private void OnDeviceHighestPosFail(object sender, EventArgs e)
         {
-            if (HighestPosSent && IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == 6)
+            if (HighestPosSent && IsAdded && ((WizardActivity)Activity).ContentPager.CurrentItem == WizardContentStatePagerAdapter.OpenShadesPage)
             {
                 HighestPosSuccess = false;
                 SetNavigationMode();

@@ -199,7 +199,7 @@ namespace CyviRo.Android
         {
             base.OnResume();
 
-            if (ContentPager.CurrentItem == 0)
+            if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.DetectionPage)
             {
                 GAHelper.TrackScreenChange("Detection");
             }
@@ -236,7 +236,7 @@ namespace CyviRo.Android
 
             // Page 4 is the configuring page, so calibration restarts when the activity comes back
             // to the foreground on it.
-            if (ContentPager.CurrentItem == 4)
+            if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.ConfiguringPage)
             {
                 Device.AutoCalibrate();
             }
@@ -485,7 +485,7 @@ namespace CyviRo.Android
             {
                 // Only page 0 shows this alert. Later pages, or callers that are not new users,
                 // skip it.
-                if (ContentPager.CurrentItem == 0)  // We'll only alert on the battery warning for new users, other people will get it in the dashboard.
+                if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.DetectionPage)  // We'll only alert on the battery warning for new users, other people will get it in the dashboard.
                 {
                     // The dialog is built once and shown again later. Its message keeps the
                     // battery level from the first time it was built.
@@ -525,8 +525,8 @@ namespace CyviRo.Android
                         builder.SetPositiveButton(Resource.String.scan_again,
                             (o, arg) =>
                             {
-                                ContentPager.SetCurrentItem(0, false);
-                                (((ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(0) as DetectionFragment)).HandleRescan(this, EventArgs.Empty);
+                                ContentPager.SetCurrentItem(WizardContentStatePagerAdapter.DetectionPage, false);
+                                (((ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(WizardContentStatePagerAdapter.DetectionPage) as DetectionFragment)).HandleRescan(this, EventArgs.Empty);
                             });
                         builder.SetCancelable(false);
 
@@ -582,7 +582,7 @@ namespace CyviRo.Android
                 RequestedLocationResolution = false;
                 if (resultCode == global::Android.App.Result.Ok)
                 {
-                    var detectionFragment = (DetectionFragment)(ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(0);
+                    var detectionFragment = (DetectionFragment)(ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(WizardContentStatePagerAdapter.DetectionPage);
                     detectionFragment.State = DetectionFragment.DetectionFragmentState.Scanning;
                     BTManager.StopScanningForDevices();
                     BTManager.BeginScanningForNewDevices(Device);
@@ -621,7 +621,7 @@ namespace CyviRo.Android
             {
                 if (grantResults.Length > 0 && grantResults[0] == global::Android.Content.PM.Permission.Granted)
                 {
-                    var detectionFragment = (DetectionFragment)(ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(0);
+                    var detectionFragment = (DetectionFragment)(ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(WizardContentStatePagerAdapter.DetectionPage);
                     detectionFragment.State = DetectionFragment.DetectionFragmentState.Scanning;
                     BTManager.StopScanningForDevices();
                     BTManager.BeginScanningForNewDevices(Device);
@@ -657,7 +657,7 @@ namespace CyviRo.Android
 
         public void TryScanInRangeRises()
         {
-            var detectionFragment = (DetectionFragment)(ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(0);
+            var detectionFragment = (DetectionFragment)(ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(WizardContentStatePagerAdapter.DetectionPage);
 
             // Below API 23, a BLE scan needs no runtime location permission. Request code 836 is
             // matched in OnRequestPermissionsResult.
@@ -701,7 +701,7 @@ namespace CyviRo.Android
         {
             // Back on the configuring page (item 4) goes to the default handling instead of
             // stepping pages.
-            if (keyCode == Keycode.Back && ContentPager.CurrentItem != 4)
+            if (keyCode == Keycode.Back && ContentPager.CurrentItem != WizardContentStatePagerAdapter.ConfiguringPage)
             {
                 PrevPage();
                 return true;
@@ -844,10 +844,10 @@ namespace CyviRo.Android
         {
             // Leaving the detection page factory-resets the device only for a newly found unit.
             // Calling it in any other state would disconnect the current connection right away.
-            if (ContentPager.CurrentItem == 0)
+            if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.DetectionPage)
             {
                 // Don't call this when we have no new device, or we'll disconnect it instantly
-                if ((ContentAdapter.GetItem(0) as DetectionFragment).State == DetectionFragment.DetectionFragmentState.NewDeviceFound)
+                if ((ContentAdapter.GetItem(WizardContentStatePagerAdapter.DetectionPage) as DetectionFragment).State == DetectionFragment.DetectionFragmentState.NewDeviceFound)
                 {
                     Device.FactoryReset();
                 }
@@ -856,7 +856,7 @@ namespace CyviRo.Android
             // When calibration was already done on the configuring page (item 4), that page is
             // skipped by moving two pages forward, and the progress bar moves by two steps to
             // match. PrevPage mirrors this from page 5.
-            if (ContentPager.CurrentItem == 3 && (ContentAdapter.GetItem(4) as ConfiguringFragment).CalibrateDone)
+            if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.MountToWallPage && (ContentAdapter.GetItem(WizardContentStatePagerAdapter.ConfiguringPage) as ConfiguringFragment).CalibrateDone)
             {
                 ContentPager.SetCurrentItem(ContentPager.CurrentItem + 2, true);
                 ProgressBarAnimator.SetIntValues(new[] { mProgressBar.Progress + (mProgressBarStepSize * 2) });
@@ -867,7 +867,7 @@ namespace CyviRo.Android
                 // The last page snaps to 100 rather than adding one more step, because the
                 // rounded-down step never adds up to exactly 100. For example, with nine pages the
                 // step is 11, and eight steps reach only 88.
-                if (ContentPager.CurrentItem == 8)
+                if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.CongratsPage)
                 {
                     ProgressBarAnimator.SetIntValues(new[] { 100 });
                 }
@@ -884,7 +884,7 @@ namespace CyviRo.Android
         {
             // Back on the first page during a first-time setup sends the app to the background
             // instead of closing it. Otherwise the wizard is torn down and the activity is left.
-            if(ContentPager.CurrentItem == 0)
+            if(ContentPager.CurrentItem == WizardContentStatePagerAdapter.DetectionPage)
             {
                 if(Groups.TotalPeripherals == 0)
                     MoveTaskToBack(true);
@@ -900,7 +900,7 @@ namespace CyviRo.Android
                 }
                 return;
             }
-            else if (ContentPager.CurrentItem == 2 || ContentPager.CurrentItem == 6 || ContentPager.CurrentItem == 5)
+            else if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.AttachChainPage || ContentPager.CurrentItem == WizardContentStatePagerAdapter.OpenShadesPage || ContentPager.CurrentItem == WizardContentStatePagerAdapter.CloseShadesPage)
             {
                 Device.Stop();
             }
@@ -909,13 +909,13 @@ namespace CyviRo.Android
             // Going back from the last page after "use current config" returns to detection with
             // one step of progress, as if just connected. This keeps OnDeviceConnected's
             // progress-zero check from advancing the pager again.
-            if (ContentPager.CurrentItem == 8 && UseCurrentConfig)
+            if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.CongratsPage && UseCurrentConfig)
             {
-                ContentPager.SetCurrentItem(0, true);
+                ContentPager.SetCurrentItem(WizardContentStatePagerAdapter.DetectionPage, true);
                 ProgressBarAnimator.SetIntValues(new[] { mProgressBarStepSize });
                 ProgressBarAnimator.Start();
             }
-            else if (ContentPager.CurrentItem == 5)
+            else if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.CloseShadesPage)
             {
                 // Mirrors the forward skip over the configuring page (item 4): back from page 5
                 // lands on page 3.
@@ -923,7 +923,7 @@ namespace CyviRo.Android
                 ProgressBarAnimator.SetIntValues(new[] { mProgressBar.Progress - (mProgressBarStepSize * 2) });
                 ProgressBarAnimator.Start();
             }
-            else if (ContentPager.CurrentItem != 4)
+            else if (ContentPager.CurrentItem != WizardContentStatePagerAdapter.ConfiguringPage)
             {
                 ContentPager.SetCurrentItem(ContentPager.CurrentItem - 1, true);
                 ProgressBarAnimator.SetIntValues(new[] { mProgressBar.Progress - mProgressBarStepSize });
@@ -1089,7 +1089,7 @@ namespace CyviRo.Android
                         else if (Device.Peripheral == null)
                         {
                             // Apparently we're not even scanning yet
-                            if (ContentPager.CurrentItem == 0)
+                            if (ContentPager.CurrentItem == WizardContentStatePagerAdapter.DetectionPage)
                             {
                                 BTQueue.Clear();
                                 if (BTManager.IsScanning)
@@ -1100,7 +1100,7 @@ namespace CyviRo.Android
                                 Device = new Device();
                                 AddDeviceHandlers();
 
-                                ((ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(0) as DetectionFragment).StateScanning();
+                                ((ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(WizardContentStatePagerAdapter.DetectionPage) as DetectionFragment).StateScanning();
                             }
                             else
                             {
@@ -1175,7 +1175,7 @@ namespace CyviRo.Android
             // while the detection header still holds its unformatted placeholder.
             if (DFUProgressReceiver.LastKnownState == DFUProgressReceiver.ProgressState.NotStarted || DFUProgressReceiver.LastKnownState == DFUProgressReceiver.ProgressState.Completed)
             {
-                string deviceName = ((ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(0) as DetectionFragment).Header.Text;
+                string deviceName = ((ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(WizardContentStatePagerAdapter.DetectionPage) as DetectionFragment).Header.Text;
                 if (!IsAnyAlertDialogShowing() && !deviceName.Contains("%1$s"))
                 {
                     if (mConnectingFailedAlert == null)
@@ -1486,7 +1486,7 @@ namespace CyviRo.Android
             {
                 case CommonStatusCodes.Success:
                     // Ok to proceed with scanning since the GPS is on
-                    var detectionFragment = (DetectionFragment)(ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(0);
+                    var detectionFragment = (DetectionFragment)(ContentPager.Adapter as WizardContentStatePagerAdapter).GetItem(WizardContentStatePagerAdapter.DetectionPage);
                     detectionFragment.State = DetectionFragment.DetectionFragmentState.Scanning;
                     BTManager.StopScanningForDevices();
                     BTManager.BeginScanningForNewDevices(Device);
@@ -1586,31 +1586,31 @@ namespace CyviRo.Android
 
             switch (args.Position)
             {
-                case 2:
+                case WizardContentStatePagerAdapter.AttachChainPage:
                     selectedPageName = "AttachChain";
                     break;
-                case 1:
+                case WizardContentStatePagerAdapter.CenterShadePage:
                     selectedPageName = "CenterShade";
                     break;
-                case 5:
+                case WizardContentStatePagerAdapter.CloseShadesPage:
                     selectedPageName = "CloseShade";
                     break;
-                case 4:
+                case WizardContentStatePagerAdapter.ConfiguringPage:
                     selectedPageName = "Configuring";
                     break;
-                case 8:
+                case WizardContentStatePagerAdapter.CongratsPage:
                     selectedPageName = "Congratulation";
                     break;
-                case 0:
+                case WizardContentStatePagerAdapter.DetectionPage:
                     selectedPageName = "Detection";
                     break;
-                case 3:
+                case WizardContentStatePagerAdapter.MountToWallPage:
                     selectedPageName = "MountToWall";
                     break;
-                case 6:
+                case WizardContentStatePagerAdapter.OpenShadesPage:
                     selectedPageName = "OpenShade";
                     break;
-                case 7:
+                case WizardContentStatePagerAdapter.SelectGroupPage:
                     selectedPageName = "SelectGroup";
                     break;
             }
