@@ -98,7 +98,7 @@ namespace CyviRo.Android
                 // Despite its name, this flag is set only on a fresh start. The Bluetooth-enable
                 // result triggers a scan only when the flag is false.
                 onCreateCalledAtLeastTwice = true;
-                CurrentNavCode = 1001;
+                CurrentNavCode = Constants.WizNavNoItems;
             }
             else
             {
@@ -953,7 +953,7 @@ namespace CyviRo.Android
         }
 
         /// <summary>
-        /// The nav codes are matched only in this switch. Code 1001 keeps the current container and
+        /// The nav codes are matched only in this switch. WizNavNoItems keeps the current container and
         /// only fades out the previous one. An unknown code still fades out the previous nav and
         /// then fades mCurrentNav back in.
         /// </summary>
@@ -964,17 +964,17 @@ namespace CyviRo.Android
                 mPreviousNav = mCurrentNav;
                 switch (toWhichMenu)
                 {
-                    case 1001:
-                        CurrentNavCode = 1001;
+                    case Constants.WizNavNoItems:
+                        CurrentNavCode = Constants.WizNavNoItems;
                         // We don't animate the inner xml of nav_previous_footer.xml, instead we're animating the parent view which is where this block of code jumps out.
                         break;
-                    case 1005:
+                    case Constants.WizNavConfig:
                         mCurrentNav = mConfigContainer;
-                        CurrentNavCode = 1005;
+                        CurrentNavCode = Constants.WizNavConfig;
                         break;
-                    case 1002:
+                    case Constants.WizNavPrevNext:
                         mCurrentNav = mNavContainer;
-                        CurrentNavCode = 1002;
+                        CurrentNavCode = Constants.WizNavPrevNext;
                         RunOnUiThread(() =>
                         {
                             navPrevButton.Visibility = ViewStates.Visible;
@@ -982,22 +982,22 @@ namespace CyviRo.Android
                         });
 
                         break;
-                    case 1004:
+                    case Constants.WizNavDone:
                         mCurrentNav = doneContainer;
-                        CurrentNavCode = 1004;
+                        CurrentNavCode = Constants.WizNavDone;
                         break;
-                    case 1006:
+                    case Constants.WizNavBack:
                         mCurrentNav = mNavContainer;
-                        CurrentNavCode = 1006;
+                        CurrentNavCode = Constants.WizNavBack;
                         RunOnUiThread(() =>
                         {
                             navPrevButton.Visibility = ViewStates.Visible;
                             mNextButton.Visibility = ViewStates.Invisible;
                         });
                         break;
-                    case 1007:
+                    case Constants.WizNavNext:
                         mCurrentNav = mNavContainer;
-                        CurrentNavCode = 1007;
+                        CurrentNavCode = Constants.WizNavNext;
                         RunOnUiThread(() =>
                         {
                             mNextButton.Visibility = ViewStates.Visible;
@@ -1035,7 +1035,7 @@ namespace CyviRo.Android
                     alphaAnimator.AnimationEnd += (a, b) =>
                     {
                         mPreviousNav.Visibility = ViewStates.Gone;
-                        if (toWhichMenu != 1001)
+                        if (toWhichMenu != Constants.WizNavNoItems)
                         {
                             FadeInRequestedNav();
                         }
@@ -1044,7 +1044,7 @@ namespace CyviRo.Android
                 }
                 else
                 {
-                    if (toWhichMenu != 1001)
+                    if (toWhichMenu != Constants.WizNavNoItems)
                     {
                         FadeInRequestedNav();
                     }

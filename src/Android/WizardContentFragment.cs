@@ -149,12 +149,12 @@ namespace CyviRo.Android {
 
 		void MoveUp (object sender, EventArgs e) {
             WizardActivity.Device.MoveUp ();
-            (this.Activity as WizardActivity).MenuChange (1001);
+            (this.Activity as WizardActivity).MenuChange (Constants.WizNavNoItems);
 		}
 
 		private void Movedown (object sender, EventArgs e) {
             WizardActivity.Device.MoveDown();
-            (this.Activity as WizardActivity).MenuChange (1001);
+            (this.Activity as WizardActivity).MenuChange (Constants.WizNavNoItems);
 		}
 
 		public void SetContentAsImage (int resourceID) {
