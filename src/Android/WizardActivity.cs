@@ -446,14 +446,14 @@ namespace CyviRo.Android
                     if (!IsFinishing)
                     {
                         Snackbar.Make(FindViewById(global::Android.Resource.Id.Content), Resource.String.permission_needed_for_firmware_update, Snackbar.LengthIndefinite)
-                            .SetAction("OK", v => RequestPermissions(new[] { global::Android.Manifest.Permission.WriteExternalStorage }, 834))
+                            .SetAction("OK", v => RequestPermissions(new[] { global::Android.Manifest.Permission.WriteExternalStorage }, Constants.ExternalStoragePermRequest))
                         .Show();
                     }
                 }
                 else
                 {
                     DeviceAddress = deviceAddress;
-                    RequestPermissions(new[] { global::Android.Manifest.Permission.WriteExternalStorage }, 834);
+                    RequestPermissions(new[] { global::Android.Manifest.Permission.WriteExternalStorage }, Constants.ExternalStoragePermRequest);
                 }
             }
         }
@@ -568,7 +568,7 @@ namespace CyviRo.Android
             {
                 RiseApplication.BTResolveInProgress = true;
                 // Request code 58008 is matched in OnActivityResult.
-                StartActivityForResult(new Intent(BluetoothAdapter.ActionRequestEnable), 58008);
+                StartActivityForResult(new Intent(BluetoothAdapter.ActionRequestEnable), Constants.EnableBT);
             }
         }
 
@@ -577,7 +577,7 @@ namespace CyviRo.Android
             base.OnActivityResult(requestCode, resultCode, data);
             // Request code 9001 comes from StartResolutionForResult in OnResult. On success
             // scanning restarts, and otherwise the user is asked again.
-            if(requestCode == 9001)
+            if(requestCode == Constants.RequestCheckSettings)
             {
                 RequestedLocationResolution = false;
                 if (resultCode == global::Android.App.Result.Ok)
@@ -592,7 +592,7 @@ namespace CyviRo.Android
                     ShowEnableLocationForScanningDialog();
                 }
             }
-            else if (requestCode == 58008)
+            else if (requestCode == Constants.EnableBT)
             {
                 RiseApplication.BTResolveInProgress = false;
 
@@ -617,7 +617,7 @@ namespace CyviRo.Android
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, global::Android.Content.PM.Permission[] grantResults)
         {
-            if (requestCode == 836)
+            if (requestCode == Constants.LocationPermScanRequest)
             {
                 if (grantResults.Length > 0 && grantResults[0] == global::Android.Content.PM.Permission.Granted)
                 {
@@ -626,7 +626,7 @@ namespace CyviRo.Android
                     BTManager.StopScanningForDevices();
                     BTManager.BeginScanningForNewDevices(Device);
                 }
-            } else if (requestCode == 834)
+            } else if (requestCode == Constants.ExternalStoragePermRequest)
             {
                 if (grantResults.Length > 0 && grantResults[0] == global::Android.Content.PM.Permission.Granted)
                 {
@@ -681,13 +681,13 @@ namespace CyviRo.Android
                     {
                         Snackbar.Make(FindViewById(global::Android.Resource.Id.Content), Resource.String.location_permission_rationale_for_rise_detection
                             , Snackbar.LengthIndefinite)
-                            .SetAction("OK", v => RequestPermissions(new[] { global::Android.Manifest.Permission.AccessCoarseLocation }, 836))
+                            .SetAction("OK", v => RequestPermissions(new[] { global::Android.Manifest.Permission.AccessCoarseLocation }, Constants.LocationPermScanRequest))
                         .Show();
                     }
                 }
                 else
                 {
-                    RequestPermissions(new[] { global::Android.Manifest.Permission.AccessCoarseLocation }, 836);
+                    RequestPermissions(new[] { global::Android.Manifest.Permission.AccessCoarseLocation }, Constants.LocationPermScanRequest);
                 }
             }
         }
@@ -1503,7 +1503,7 @@ namespace CyviRo.Android
                             RequestedLocationResolution = true;
                             // Show the dialog by calling startResolutionForResult(), and check the result
                             // in onActivityResult().
-                            status.StartResolutionForResult(this, 9001);
+                            status.StartResolutionForResult(this, Constants.RequestCheckSettings);
                         }
                         catch (System.Exception e)
                         {
