@@ -352,7 +352,7 @@ namespace CyviRo.Android
 					v.Alpha = 0;
 					// Animates from 0 to 0 only to wait 250 ms before the fade-in.
 					ObjectAnimator animator = ObjectAnimator.OfFloat(v, "Alpha", 0, 0);
-					animator.SetDuration(250);
+					animator.SetDuration(Constants.FadeDuration);
 					animator.AnimationEnd += (a, b) => ViewFadeIn(v, newResId, optionalTextExtra);
 					animator.Start();
 				}
@@ -360,7 +360,7 @@ namespace CyviRo.Android
 				{
 					v.Alpha = 1;
 					ObjectAnimator animator = ObjectAnimator.OfFloat(v, "Alpha", 1, 0);
-					animator.SetDuration(250);
+					animator.SetDuration(Constants.FadeDuration);
 					animator.AnimationEnd += (a, b) => ViewFadeIn(v, newResId, optionalTextExtra);
 					animator.Start();
 				}
@@ -369,7 +369,7 @@ namespace CyviRo.Android
 					v.Alpha = 1;
 					// No fade-in follows, so the view stays invisible until something else shows
 					// it.
-					v.Animate().Alpha(0).SetDuration(250);
+					v.Animate().Alpha(0).SetDuration(Constants.FadeDuration);
 				}
 			});
 		}
@@ -421,7 +421,7 @@ namespace CyviRo.Android
                         v = Content;
                     }
                 }
-                v.Animate().Alpha(1).SetDuration(250);
+                v.Animate().Alpha(1).SetDuration(Constants.FadeDuration);
             }
 		}
 

@@ -359,7 +359,7 @@ namespace CyviRo.Android
                 }
             });
 
-            if (Device.BatteryLevel < 5)
+            if (Device.BatteryLevel < Constants.MinBattery)
             {
                 OnBatteryCritical(Device);
             }
@@ -1016,7 +1016,7 @@ namespace CyviRo.Android
             {
                 mCurrentNav.Alpha = 0;
                 mCurrentNav.Visibility = ViewStates.Visible;
-                mCurrentNav.Animate().Alpha(1).SetDuration(250);
+                mCurrentNav.Animate().Alpha(1).SetDuration(Constants.FadeDuration);
             });
         }
 
@@ -1031,7 +1031,7 @@ namespace CyviRo.Android
                 if (mPreviousNav.Visibility != ViewStates.Gone)
                 {
                     var alphaAnimator = ObjectAnimator.OfFloat(mPreviousNav, "Alpha", mPreviousNav.Alpha, ((float)0.0));
-                    alphaAnimator.SetDuration(250);
+                    alphaAnimator.SetDuration(Constants.FadeDuration);
                     alphaAnimator.AnimationEnd += (a, b) =>
                     {
                         mPreviousNav.Visibility = ViewStates.Gone;

@@ -205,7 +205,7 @@ namespace CyviRo.Android {
 				} finally {
 					Monitor.Exit (frameLock);
 				}
-			}, null, 0, 50);
+			}, null, 0, Constants.WizardAnimationFrameDuration);
 		}
 
 		/// <summary>
