@@ -64,7 +64,7 @@ namespace CyviRo.Android
 
         private BTStatusBroadcastReceiver mBTStatusBroadcastReceiver;
         private Intent mResultIntent;
-        private bool onCreateCalledAtLeastTwice = false;
+        private bool isFreshStart = false;
         private bool gonnaSyncTriggersLater = false;
         private bool isFinishSetupPressed = false;
         public static bool RequestedLocationResolution = false;
@@ -95,9 +95,9 @@ namespace CyviRo.Android
             if (savedInstanceState == null)
             {
                 Device = new Device();
-                // Despite its name, this flag is set only on a fresh start. The Bluetooth-enable
+                // This flag is set only on a fresh start. The Bluetooth-enable
                 // result triggers a scan only when the flag is false.
-                onCreateCalledAtLeastTwice = true;
+                isFreshStart = true;
                 CurrentNavCode = Constants.WizNavNoItems;
             }
             else
@@ -602,7 +602,7 @@ namespace CyviRo.Android
                     {
                         Device.Reconnect();
                     }
-                    else if (!onCreateCalledAtLeastTwice)
+                    else if (!isFreshStart)
                     {
                         TryScanInRangeRises();
                     }
