@@ -234,13 +234,11 @@ namespace CyviRo.Android
         {
             if (view.GetType().IsSubclassOf(typeof(ViewGroup)))
             {
-                ViewGroup vg = (ViewGroup)view;
-                return vg;
+                return (ViewGroup)view;
             }
             if (view.Parent.GetType().IsSubclassOf(typeof(ViewGroup)))
             {
-                ViewGroup vg = (ViewGroup)view.Parent;
-                return vg;
+                return (ViewGroup)view.Parent;
             }
             return null;
         }
@@ -337,7 +335,7 @@ namespace CyviRo.Android
             else if (e.Event.Action == MotionEventActions.Cancel || e.Event.Action == MotionEventActions.Up)
             {
 
-                SetBackgroundColor((Color)Resources.GetColor(Resource.Color.primary));
+                SetBackgroundColor(Resources.GetColor(Resource.Color.primary));
                 // Only a release runs the action. A cancelled gesture just restores the colour.
                 if (e.Event.Action == MotionEventActions.Up)
                 {

@@ -1030,7 +1030,7 @@ namespace CyviRo.Android
             {
                 if (mPreviousNav.Visibility != ViewStates.Gone)
                 {
-                    var alphaAnimator = ObjectAnimator.OfFloat(mPreviousNav, "Alpha", mPreviousNav.Alpha, ((float)0.0));
+                    var alphaAnimator = ObjectAnimator.OfFloat(mPreviousNav, "Alpha", mPreviousNav.Alpha, 0);
                     alphaAnimator.SetDuration(Constants.FadeDuration);
                     alphaAnimator.AnimationEnd += (a, b) =>
                     {

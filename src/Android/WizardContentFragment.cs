@@ -68,7 +68,7 @@ namespace CyviRo.Android {
 			System.Console.WriteLine (Class.SimpleName + " OnCreateView");
 			View v = inflater.Inflate (Resource.Layout.fragment_wizardstep, container, false);
 			Display display = 
-			((Activity)Activity).WindowManager.DefaultDisplay;
+			Activity.WindowManager.DefaultDisplay;
 			Point size = new Point ();
 			display.GetSize (size);
 
@@ -84,12 +84,12 @@ namespace CyviRo.Android {
 			// density-1 displays; taller screens keep their text size and get three lines.
 			if (Resources.Configuration.ScreenHeightDp < 560) {
 				DisplayMetrics dm = new DisplayMetrics ();
-				((Activity)Activity).WindowManager.DefaultDisplay.GetMetrics(dm);
+				Activity.WindowManager.DefaultDisplay.GetMetrics(dm);
 				double textMult = 1;
 				if (dm.Density == 1) {
 					textMult = 1.42;
 				}
-				Header.SetTextSize (ComplexUnitType.Px, (int)((double)Resources.GetDimensionPixelSize (Resource.Dimension.wiz_step_header_2line_text) * textMult));
+				Header.SetTextSize (ComplexUnitType.Px, (int)(Resources.GetDimensionPixelSize (Resource.Dimension.wiz_step_header_2line_text) * textMult));
 			} else {
 				Header.SetLines (3);
 			}
@@ -200,7 +200,7 @@ namespace CyviRo.Android {
 					} else {
 						current = 0;
 					}
-					((Activity)Activity).RunOnUiThread(() => {if (ImageView != null) ImageView.SetImageBitmap (bitmap);});
+					Activity.RunOnUiThread(() => {if (ImageView != null) ImageView.SetImageBitmap (bitmap);});
 				} catch (System.NullReferenceException) {
 				} finally {
 					Monitor.Exit (frameLock);
