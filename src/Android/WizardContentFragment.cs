@@ -95,7 +95,7 @@ namespace CyviRo.Android {
 			}
 			Header.Click += HeaderClick;
 			LeftButton.Click += MoveUp;
-			RightButton.Click += Movedown;
+			RightButton.Click += MoveDown;
 
 			isCreated = true;
 			// This covers the case where the hint was set before inflation, when the setter
@@ -152,7 +152,7 @@ namespace CyviRo.Android {
             (this.Activity as WizardActivity).MenuChange (Constants.WizNavNoItems);
 		}
 
-		private void Movedown (object sender, EventArgs e) {
+		private void MoveDown (object sender, EventArgs e) {
             WizardActivity.Device.MoveDown();
             (this.Activity as WizardActivity).MenuChange (Constants.WizNavNoItems);
 		}
