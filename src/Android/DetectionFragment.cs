@@ -25,7 +25,7 @@ namespace CyviRo.Android
         /// Sentinel passed to ViewFadeOut for the content frame; it makes ViewFadeIn restart the
         /// scanning animation instead of loading a drawable.
         /// </summary>
-        private const int ANIM_PLEASE = 777;
+        private const int SCANNING_ANIMATION = 777;
         private const string FRAGMENT_STATE_KEY = "detection_fragment_state";
         public override bool UserVisibleHint
         {
@@ -398,7 +398,7 @@ namespace CyviRo.Android
                 }
                 else if (v.GetType() == typeof(FrameLayout))
                 {
-                    if (newResId != ANIM_PLEASE)
+                    if (newResId != SCANNING_ANIMATION)
                     {
                         // Cancels the pending timer before the content frame is replaced.
                         if (Timer != null)
@@ -440,7 +440,7 @@ namespace CyviRo.Android
 			// fadeout first cuz we have to wait anyways for BT startup
             BTManager.HasFoundDeviceInRange = false;
             ViewFadeOut(Header, Resource.String.detection_search_active_device);
-            ViewFadeOut(Content, ANIM_PLEASE);
+            ViewFadeOut(Content, SCANNING_ANIMATION);
             ViewFadeOut(CenterButton, 0);
             ((WizardActivity)Activity).ProgressBarAnimator.SetIntValues(new int[]{0});
             ((WizardActivity)Activity).ProgressBarAnimator.Start();
