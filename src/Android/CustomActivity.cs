@@ -107,7 +107,7 @@ namespace CyviRo.Android
 				if (RiseApplication.BTResolveInProgress == false && !WizardActivity.IsWizardRunning && WizardActivity.RequestedWizardStart == false)
 				{
 					RiseApplication.BTResolveInProgress = true;
-					StartActivityForResult(new Intent(global::Android.Bluetooth.BluetoothAdapter.ActionRequestEnable), 58008);
+					StartActivityForResult(new Intent(global::Android.Bluetooth.BluetoothAdapter.ActionRequestEnable), Constants.EnableBT);
 				}
 			});
 		}
@@ -394,7 +394,7 @@ namespace CyviRo.Android
 						// Set before starting the resolution so OnResume, which runs when the
 						// resolution activity returns, skips auto-connecting.
 						DrawerMainActivity.RequestedLocationResolution = true;
-						status.StartResolutionForResult(this, 9001);
+						status.StartResolutionForResult(this, Constants.RequestCheckSettings);
 					}
 					catch (Exception) { }
 					break;
@@ -468,12 +468,12 @@ namespace CyviRo.Android
 					{
 						Snackbar.Make(this.Window.DecorView.RootView, Resource.String.PermissionSnack, (int)BaseTransientBottomBar.LengthIndefinite)
 							.SetAction("OK", new Action<View>((v) =>
-							 RequestPermissions(new string[] { Manifest.Permission.AccessCoarseLocation }, 836))).Show();
+							 RequestPermissions(new string[] { Manifest.Permission.AccessCoarseLocation }, Constants.LocationPermScanRequest))).Show();
 					}
 				}
 				else
 				{
-					RequestPermissions(new string[] { Manifest.Permission.AccessCoarseLocation }, 836);
+					RequestPermissions(new string[] { Manifest.Permission.AccessCoarseLocation }, Constants.LocationPermScanRequest);
 				}
 			}
 			else if (!BTManager.IsScanning)

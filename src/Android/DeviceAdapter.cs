@@ -199,7 +199,7 @@ namespace CyviRo.Android
 				editor.PutString ("last_selected_group_name", "No Groups Added");
 				editor.Commit ();
 
-                Context.StartActivityForResult (typeof(WizardActivity), 1337);
+                Context.StartActivityForResult (typeof(WizardActivity), Constants.PossibleGroupChange);
 				
 			} else if(Group.Peripherals.Count == 0) {
 				var resultIntent = new Intent ();

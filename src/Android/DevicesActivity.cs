@@ -101,9 +101,9 @@ namespace CyviRo.Android
 				mTriggersToAddFromWizard = GetTriggersAsList (triggerStrings);
 			}
 
-			// 1337 is the wizard request started by AddDevice. The group is reloaded by name, and
-			// the name is passed back to this screen's own caller.
-			if (requestCode == 1337 && resultCode == Result.Ok) {
+			// PossibleGroupChange is the wizard request started by AddDevice. The group is reloaded
+			// by name, and the name is passed back to this screen's own caller.
+			if (requestCode == Constants.PossibleGroupChange && resultCode == Result.Ok) {
 				Group = Groups.GetGroupByName (data.GetStringExtra ("group_name"));
 				mConnectionChecker = new ConnectionChecker (this);
 
@@ -113,7 +113,7 @@ namespace CyviRo.Android
 				var resultIntent = new Intent ();
 				resultIntent.PutExtra ("group_name", Group.Name);
 				SetResult (Result.Ok, resultIntent);
-			} else if (requestCode == 58008) {
+			} else if (requestCode == Constants.EnableBT) {
 				RiseApplication.BTResolveInProgress = false;
 
 				if (resultCode == Result.Ok) {
@@ -138,7 +138,7 @@ namespace CyviRo.Android
 				// The group is disconnected and its scan stopped before the wizard starts.
 				Group.Disconnect ();
 				BTManager.StopScanningForDevices ();
-				this.StartActivityForResult (typeof (WizardActivity), 1337);
+				this.StartActivityForResult (typeof (WizardActivity), Constants.PossibleGroupChange);
 			}
 		}
 

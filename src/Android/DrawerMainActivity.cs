@@ -192,9 +192,9 @@ namespace CyviRo.Android
 			base.OnResume ();
 
 			// With no peripherals stored at all, the setup wizard opens. It uses request code
-			// 1337, like the devices screen, and its result can switch the group.
+			// PossibleGroupChange, like the devices screen, and its result can switch the group.
 			if (Groups.TotalPeripherals == 0) {
-				StartActivityForResult (typeof(WizardActivity), 1337);
+				StartActivityForResult (typeof(WizardActivity), Constants.PossibleGroupChange);
 				WizardActivity.RequestedWizardStart = true;
 			} else {
 				TrySaveLocationByServices ();
@@ -593,7 +593,7 @@ namespace CyviRo.Android
 			if (groupIndex >= 0) {
 				Groups.List [groupIndex] = group;
 			}
-			StartActivityForResult (intent, 1337);
+			StartActivityForResult (intent, Constants.PossibleGroupChange);
 		}
 
 		/// <summary>
@@ -641,7 +641,7 @@ namespace CyviRo.Android
 				// When the last peripheral is gone, the wizard starts again. Otherwise the new
 				// group gets the auto-reconnect handler.
 				if (Groups.TotalPeripherals == 0) {
-					StartActivityForResult (typeof(WizardActivity), 1337);
+					StartActivityForResult (typeof(WizardActivity), Constants.PossibleGroupChange);
 					WizardActivity.RequestedWizardStart = true;
 				} else {
 					group.ConnectionStateChanged -= OnGroupDisconnected;
@@ -872,13 +872,12 @@ namespace CyviRo.Android
 			base.OnActivityResult (requestCode, resultCode, data);
 			switch (requestCode)
 			{
-				// Request codes: 7331 is the location picker, 58008 enables Bluetooth, 9001
-				// resolves location settings, 1009 resolves Play Services, and 1337 comes from the
-				// wizard or the devices screen and returns "group_name".
-				case 7331: //request code for location activity, getting location data from LocationActivity
+				// PossibleGroupChange comes from the wizard or the devices screen and returns
+				// "group_name".
+				case Constants.UserLocationRequest: //request code for location activity, getting location data from LocationActivity
 					UpdateWeatherViews ();
 					break;
-				case 58008: //request code for enabling Bluetooth
+				case Constants.EnableBT: //request code for enabling Bluetooth
 					RiseApplication.BTResolveInProgress = false;
 					// Cancelling the Bluetooth prompt shows a toast and asks again right away.
 					if (resultCode == Result.Canceled) {
@@ -888,7 +887,7 @@ namespace CyviRo.Android
 						TryScanInRangeRises ();
 					}
 					break;
-				case 9001: //"never" was not clicked when asking for resolving location
+				case Constants.RequestCheckSettings: //"never" was not clicked when asking for resolving location
 					if (resultCode == Result.Ok) {
 						//For Android M, ask for location settings
 						if (global::Android.OS.Build.VERSION.SdkInt == global::Android.OS.BuildVersionCodes.M)
@@ -923,12 +922,12 @@ namespace CyviRo.Android
 						preferenceEdit.Commit ();
 					}
 					break;
-				case 1009:
+				case Constants.ResolveGoogleServices:
 					if (resultCode == Result.Ok) {
 						CheckLocation ();
 					}
 					break;
-				case 1337:
+				case Constants.PossibleGroupChange:
 					if (resultCode == Result.Ok) {
 						// Switches only when the returned group name differs from the current one.
 						if (data.GetStringExtra ("group_name") != group.Name) {
@@ -1036,7 +1035,7 @@ namespace CyviRo.Android
 
 		void SaveLocationWithGMaps()
 		{
-			StartActivityForResult (typeof(LocationActivity), 7331);
+			StartActivityForResult (typeof(LocationActivity), Constants.UserLocationRequest);
 		}
 
 		bool IsGooglePlayServicesInstalled()
@@ -1046,9 +1045,9 @@ namespace CyviRo.Android
 				return true;
 			}
 			// A user-resolvable problem opens the Play Services dialog, whose result returns with
-			// code 1009. Either way this returns false.
+			// code ResolveGoogleServices. Either way this returns false.
 			if (GoogleApiAvailability.Instance.IsUserResolvableError (queryResult)) { //Update Google Play Services
-				GooglePlayServicesUtil.ShowErrorDialogFragment (queryResult, this, 1009);
+				GooglePlayServicesUtil.ShowErrorDialogFragment (queryResult, this, Constants.ResolveGoogleServices);
 			}
 
 			return false;
@@ -1258,9 +1257,9 @@ namespace CyviRo.Android
 		{
 			switch (requestCode)
 			{
-				// 834 is storage for firmware, 835 is location, and 836 resumes scanning. Only the
-				// first result is checked.
-				case 834: 
+				// The storage request goes on with the firmware update and the scan request resumes
+				// scanning. Only the first result is checked.
+				case Constants.ExternalStoragePermRequest: 
 					if (grantResults.Length > 0 && grantResults[0] == global::Android.Content.PM.Permission.Granted) {
 						returnFromDeny = false;
 						StartFirmwareUpdates(DevicesToUpdate);
@@ -1269,12 +1268,12 @@ namespace CyviRo.Android
 						returnFromDeny = true;
 					}
 					break;
-				case 835:
+				case Constants.LocationPermRequest:
 					if (grantResults.Length > 0 && grantResults [0] == global::Android.Content.PM.Permission.Granted) {
 						SaveLocationByServices (false);
 					}
 					break;
-				case 836:
+				case Constants.LocationPermScanRequest:
 					if (grantResults.Length > 0 && grantResults [0] == global::Android.Content.PM.Permission.Granted) {
 						IsFirmwareUpdateInProgress = false;
 						TryScanInRangeRises ();
@@ -1332,7 +1331,7 @@ namespace CyviRo.Android
 
 		void WriteExternalIfRequired(List<Device> devicesToUpdate)
 		{
-			// Kept so the update can go on after the asynchronous permission result with code 834.
+			// Kept so the update can go on after the asynchronous permission result with code ExternalStoragePermRequest.
 			DevicesToUpdate = devicesToUpdate;
 
 			//Check for Android M external storage permissions...
@@ -1425,7 +1424,7 @@ namespace CyviRo.Android
 					builder.SetTitle (Resource.String.permission_title);
 					builder.SetMessage (Resource.String.grant_permission_write_message);
 					builder.SetPositiveButton (Resource.String.buttonTextOk, (o, e) => {
-						RequestPermissions (new String[]{ global::Android.Manifest.Permission.WriteExternalStorage }, 834);
+						RequestPermissions (new String[]{ global::Android.Manifest.Permission.WriteExternalStorage }, Constants.ExternalStoragePermRequest);
 					});
 					builder.SetCancelable(false);
 					RunOnUiThread (() => {
@@ -1436,7 +1435,7 @@ namespace CyviRo.Android
 			}
 			else
 			{
-				RequestPermissions(new String[] { global::Android.Manifest.Permission.WriteExternalStorage }, 834);
+				RequestPermissions(new String[] { global::Android.Manifest.Permission.WriteExternalStorage }, Constants.ExternalStoragePermRequest);
 			}
 		}
 

@@ -166,7 +166,7 @@ namespace CyviRo.Android
         {
             base.OnActivityResult(requestCode, resultCode, data);
             // Check if the request gets the proper request code
-            if (requestCode == 58008)
+            if (requestCode == Constants.EnableBT)
             {
                 // The flag is cleared before branching, because a refusal asks for Bluetooth again
                 // straight away.

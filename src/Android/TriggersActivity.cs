@@ -163,7 +163,7 @@ namespace CyviRo.Android
 		{
 			base.OnActivityResult (requestCode, resultCode, data);
 
-			if (requestCode == 58008) {
+			if (requestCode == Constants.EnableBT) {
 				RiseApplication.BTResolveInProgress = false;
 
 				if (resultCode == Result.Ok) {
