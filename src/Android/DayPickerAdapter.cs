@@ -94,7 +94,7 @@ namespace CyviRo.Android
             
             // From API 23, GetColor takes a theme. Earlier versions only have the single-argument
             // overload.
-            Color color = (int)Build.VERSION.SdkInt >= 23 ? parent.Context.Resources.GetColor(Resource.Color.selected_dayschedule, parent.Context.Theme) : parent.Context.Resources.GetColor(Resource.Color.selected_dayschedule);
+            Color color = Build.VERSION.SdkInt >= BuildVersionCodes.M ? parent.Context.Resources.GetColor(Resource.Color.selected_dayschedule, parent.Context.Theme) : parent.Context.Resources.GetColor(Resource.Color.selected_dayschedule);
             convertView.FindViewById<TextView>(Resource.Id.day_text).SetText(this.getDayStringResource(this[position]));
             convertView.SetBackgroundColor(Schedule.HasFlag(dayList[position]) ? color : Color.Transparent);
             return convertView;

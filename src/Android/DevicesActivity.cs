@@ -189,18 +189,18 @@ namespace CyviRo.Android
 		{
 			// API level 18 caps a group at 4 motors and any other level at 6. For example, a group
 			// holding 4 motors on API 18 shows the limit dialog and the wizard does not open.
-			if ((int)Build.VERSION.SdkInt == 18) {
-				if (group.Peripherals.Count < 4) {
+			if (Build.VERSION.SdkInt == BuildVersionCodes.JellyBeanMr2) {
+				if (group.Peripherals.Count < Constants.MAX_DEVICES_JELLYBEAN) {
 					return false;
 				} else {
-					ShowDeviceLimitDialog (group, 4);
+					ShowDeviceLimitDialog (group, Constants.MAX_DEVICES_JELLYBEAN);
 					return true;
 				}
 			} else {
-				if (group.Peripherals.Count < 6) {
+				if (group.Peripherals.Count < Constants.MAX_DEVICES_ABOVE_JELLYBEAN) {
 					return false;
 				} else {
-					ShowDeviceLimitDialog (group, 6);
+					ShowDeviceLimitDialog (group, Constants.MAX_DEVICES_ABOVE_JELLYBEAN);
 					return true;
 				}
 			}

@@ -432,8 +432,8 @@ namespace CyviRo.Android
 		/// </summary>
 		void UpdateSeekbarPosition ()
 		{
-			// Adds the same offset as SEEKBAR_EXTRA, so state 0 lands on progress 4.
-			UpdateSeekbarPosition (group.State + 4);
+			// Adds the seek bar offset, so state 0 lands on progress 4.
+			UpdateSeekbarPosition (group.State + SEEKBAR_EXTRA);
 		}
 
 		/// <summary>
@@ -1217,7 +1217,7 @@ namespace CyviRo.Android
 			}
 			v.Alpha = 0;
 			v.Visibility = ViewStates.Visible;
-			v.Animate ().Alpha (1).SetDuration (250);
+			v.Animate ().Alpha (1).SetDuration (Constants.FadeDuration);
 		}
 
 		/// <summary>
@@ -1227,7 +1227,7 @@ namespace CyviRo.Android
 		void FadeOutView(View fromView, View toView, string text = null)
 		{
 			var animator = ObjectAnimator.OfFloat (fromView, "Alpha", 1, 0);
-			animator.SetDuration (250);
+			animator.SetDuration (Constants.FadeDuration);
 			animator.AnimationEnd += (a,b) => {
 				fromView.Visibility = ViewStates.Invisible;
 				FadeInView(toView, text);

@@ -37,7 +37,7 @@ namespace CyviRo.Android
 			backgroundTimer.Elapsed += BackgroundOnTimedEvent;
 			// Grace period in ms before treating the app as backgrounded; switching between
 			// activities resumes one and cancels the timer.
-			backgroundTimer.Interval = 2000;
+			backgroundTimer.Interval = Constants.MaxActivityTransitionTimeMS;
 			IsInBackground=false;
 			wasLastDrawerMain=false;
 			BTResolveInProgress=false;
@@ -76,7 +76,7 @@ namespace CyviRo.Android
 				// 1s instead of 2s.
 				backgroundTimer.Interval=1000;
 			} else {
-				backgroundTimer.Interval=2000;
+				backgroundTimer.Interval=Constants.MaxActivityTransitionTimeMS;
 			}
 
 			if(current is IProvideCurrentGroup) {
