@@ -207,15 +207,14 @@ namespace CyviRo.Android
 		}
 
 		/// <summary>
-		/// The parameter called sdkInt holds the device limit (4 or 6), and that value is formatted
-		/// into the message.
+		/// The device limit (4 or 6) is formatted into the message.
 		/// </summary>
-		void ShowDeviceLimitDialog (Group group, int sdkInt)
+		void ShowDeviceLimitDialog (Group group, int deviceLimit)
 		{
 			var builder = new AlertDialog.Builder (this);
 			builder.SetTitle (Resource.String.Error);
 			builder.SetMessage (Resources.GetString (Resource.String.DeviceLimitReachedDialogMessage, group.Name
-				, sdkInt));
+				, deviceLimit));
 			builder.SetPositiveButton (Resource.String.Ok, (o, e) => {
 			});
 			builder.SetCancelable (false);
@@ -233,21 +232,21 @@ namespace CyviRo.Android
 		/// </summary>
 		Trigger GetTriggerFromString (string triggerString)
 		{
-			var triggerCharArray = triggerString.Split (';');
+			var triggerFields = triggerString.Split (';');
 
-			if (triggerCharArray.Length == 4) { // check for V2 trigger
+			if (triggerFields.Length == 4) { // check for V2 trigger
 				return new Trigger {
-					Id = int.Parse (triggerCharArray [0]),
-					Time = DateTime.Parse (triggerCharArray [1]),
-					TargetState = int.Parse (triggerCharArray [2]),
-					Schedule = (Schedule)int.Parse (triggerCharArray [3]),
+					Id = int.Parse (triggerFields [0]),
+					Time = DateTime.Parse (triggerFields [1]),
+					TargetState = int.Parse (triggerFields [2]),
+					Schedule = (Schedule)int.Parse (triggerFields [3]),
 					IsEnabled = true
 				};
 			} else {
 				return new Trigger {
-					Id = int.Parse (triggerCharArray [0]),
-					Time = DateTime.Parse (triggerCharArray [1]),
-					TargetState = int.Parse (triggerCharArray [2]),
+					Id = int.Parse (triggerFields [0]),
+					Time = DateTime.Parse (triggerFields [1]),
+					TargetState = int.Parse (triggerFields [2]),
 					Schedule = Schedule.Never,
 					IsEnabled = true
 				};
