@@ -527,14 +527,14 @@ namespace CyviRo.Android
 				group.ConnectionStateChanged -= OnGroupDisconnected;
 				// Set when at least one device still has a Gatt and its disconnect has to be
 				// awaited. When none has one, the deletion finishes immediately.
-				bool canRunOnUIThread = false;
+				bool awaitingDisconnect = false;
 				if (group != null)
 				{
 					foreach (var device in group.Peripherals)
 					{
 						if (device.Gatt != null)
 						{ // FW update may be happening on this device's Gatt
-							canRunOnUIThread = true;
+							awaitingDisconnect = true;
 							// A device being deleted must not start a firmware service when it
 							// disconnects.
 							device.ConnectionStateChanged -= updateDisconnectingDeviceFirmware;
@@ -542,7 +542,7 @@ namespace CyviRo.Android
 							device.Disconnect();
 						}
 					}
-					if (!canRunOnUIThread)
+					if (!awaitingDisconnect)
 					{
 						OnDeleteGroupDisconnected(this, EventArgs.Empty);
 					}
@@ -841,10 +841,10 @@ namespace CyviRo.Android
 		{
             // The left inset is subtracted from the screen width. The result is multiplied by the
             // display density unless that density is exactly 2.0.
-            int leftInsetDp = (int)Resources.GetDimension(Resource.Dimension.drawer_left_inset);
+            int leftInset = (int)Resources.GetDimension(Resource.Dimension.drawer_left_inset);
             DisplayMetrics displayMetrics = new DisplayMetrics();
             WindowManager.DefaultDisplay.GetMetrics(displayMetrics);
-			int shadowDesiredWidth = displayMetrics.WidthPixels - leftInsetDp;
+			int shadowDesiredWidth = displayMetrics.WidthPixels - leftInset;
 			if (displayMetrics.Density != 2.0f) {
 				shadowDesiredWidth = (int)(shadowDesiredWidth * displayMetrics.Density);
 			}
@@ -1598,23 +1598,23 @@ namespace CyviRo.Android
 		/// exists.
 		/// </summary>
 		void AddOTAHandlers() {
-			var b = (RiseApplication)this.Application;
+			var app = (RiseApplication)this.Application;
 			RemoveOTAHandlers ();
-			b.DFUReceiver.OTAProgressUpdate += OnOTAProgressUpdate;
-			b.DFUReceiver.OTAAborted += OnOTAAborted;
-			b.DFUReceiver.OTACompleted += OnDeviceOTACompleted;
-			b.DFUReceiver.OTAError += OnOTAError;
+			app.DFUReceiver.OTAProgressUpdate += OnOTAProgressUpdate;
+			app.DFUReceiver.OTAAborted += OnOTAAborted;
+			app.DFUReceiver.OTACompleted += OnDeviceOTACompleted;
+			app.DFUReceiver.OTAError += OnOTAError;
 			if (waitingToUpdateCollection != null) {
 				waitingToUpdateCollection.CollectionChanged += OnWaitingToUpdateCollectionChanged;
 			}
 		}
 
 		void RemoveOTAHandlers() {
-			var b = (RiseApplication)this.Application;
-			b.DFUReceiver.OTAProgressUpdate -= OnOTAProgressUpdate;
-			b.DFUReceiver.OTAAborted -= OnOTAAborted;
-			b.DFUReceiver.OTACompleted -= OnDeviceOTACompleted;
-			b.DFUReceiver.OTAError -= OnOTAError;
+			var app = (RiseApplication)this.Application;
+			app.DFUReceiver.OTAProgressUpdate -= OnOTAProgressUpdate;
+			app.DFUReceiver.OTAAborted -= OnOTAAborted;
+			app.DFUReceiver.OTACompleted -= OnDeviceOTACompleted;
+			app.DFUReceiver.OTAError -= OnOTAError;
 			if (waitingToUpdateCollection != null) {
 				waitingToUpdateCollection.CollectionChanged -= OnWaitingToUpdateCollectionChanged;
 			}
@@ -1625,9 +1625,9 @@ namespace CyviRo.Android
 			outState.PutInt("count_at_dfu_start_key", initialDevicesToUpdateCount);
 		}
 
-		void RestoreOTAStateValues(Bundle outState) {
-			if (outState != null) {
-				initialDevicesToUpdateCount = outState.GetInt("count_at_dfu_start_key");
+		void RestoreOTAStateValues(Bundle savedInstanceState) {
+			if (savedInstanceState != null) {
+				initialDevicesToUpdateCount = savedInstanceState.GetInt("count_at_dfu_start_key");
 			}
 		}
 
