@@ -77,10 +77,10 @@ namespace CyviRo.Android
 			BTQueue.Empty -= OnQueueEmpty;
 			BTQueue.Empty += OnQueueEmpty;
 			ShowScanDialog = true;
-			scanManager.Update(this, GetCurrentGroup()); // update active this and this's currentgroup
+			scanManager.Update(this, GetCurrentGroup()); // update the active activity and its current group
 			ScanManager.ScanFailed -= OnScanFailed;
 			ScanManager.ScanFailed += OnScanFailed;
-			RiseApplication.ActivityResumed(this); // updates the current this
+			RiseApplication.ActivityResumed(this); // updates the current activity
 			RegisterReceiver(mBTStatusBroadcastReceiver, new IntentFilter(global::Android.Bluetooth.BluetoothAdapter.ActionStateChanged));
 			// While a location-settings resolution started from OnResult is on screen, skip the
 			// automatic connect; the resolution activity pauses and resumes this one, and
@@ -198,13 +198,13 @@ namespace CyviRo.Android
 		// Builds the connection help dialog.
 		public AlertDialog.Builder ConnectionFailedDialog()
 		{
-			AlertDialog.Builder ConnectionFailedDialog = new AlertDialog.Builder(this);
-			ConnectionFailedDialog.SetTitle(Resource.String.ConnectionTimeoutHelpTitle);
+			AlertDialog.Builder builder = new AlertDialog.Builder(this);
+			builder.SetTitle(Resource.String.ConnectionTimeoutHelpTitle);
 			Group currentlySelectedGroup = GetCurrentGroup();
-			ConnectionFailedDialog.SetMessage(Resources.GetString(Resource.String.ConnectionTimeoutHelp, currentlySelectedGroup.Name));
-			ConnectionFailedDialog.SetNegativeButton(Resource.String.Cancel, delegate { });
-			ConnectionFailedDialog.SetCancelable(false);
-			return ConnectionFailedDialog;
+			builder.SetMessage(Resources.GetString(Resource.String.ConnectionTimeoutHelp, currentlySelectedGroup.Name));
+			builder.SetNegativeButton(Resource.String.Cancel, delegate { });
+			builder.SetCancelable(false);
+			return builder;
 		}
 
 		public void HideSnackbar()
@@ -366,11 +366,11 @@ namespace CyviRo.Android
 		/// Handles <c>IResultCallback.onResult();</c> Location Settings state result.
 		/// The result should tell you if the location overrides are enabled (LocationRequest).
 		/// </summary>
-		/// <param name="x0">X0.</param>
-		public void OnResult(Java.Lang.Object x0)
+		/// <param name="result">The location settings result.</param>
+		public void OnResult(Java.Lang.Object result)
 		{
-			LocationSettingsResult locationSettingsResult = (LocationSettingsResult)x0;
-			Statuses status = (locationSettingsResult).Status;
+			LocationSettingsResult locationSettingsResult = (LocationSettingsResult)result;
+			Statuses status = locationSettingsResult.Status;
 			ISharedPreferencesEditor editor;
 			switch (status.StatusCode)
 			{
