@@ -235,7 +235,7 @@ namespace CyviRo.Android
 		{
 			String snackbarText = GetString(Resource.String.snackbar_connected_devices, g.ConnectedDevicesCount, g.Count);
 			if (snackbar == null)
-				snackbar = CustomSnackBar.Make(GetRootView(), snackbarText, (int)BaseTransientBottomBar.LengthIndefinite);
+				snackbar = CustomSnackBar.Make(GetRootView(), snackbarText, BaseTransientBottomBar.LengthIndefinite);
 			else
 				snackbar.SetText(snackbarText);
 			string buttontext = GetString(Resource.String.snackbar_disable);
@@ -283,7 +283,7 @@ namespace CyviRo.Android
 				//get devices foundetc
 				String snackbarText = GetString(Resource.String.snackbar_missing_devices, ScanManager.GetGroupsFoundDevicesCount(g), g.Count);
 				if (snackbar == null)
-					snackbar = CustomSnackBar.Make(GetRootView(), snackbarText, (int)BaseTransientBottomBar.LengthIndefinite);
+					snackbar = CustomSnackBar.Make(GetRootView(), snackbarText, BaseTransientBottomBar.LengthIndefinite);
 				else
 					snackbar.SetText(snackbarText);
 				string buttontext = GetString(Resource.String.snackbar_disable);
@@ -466,7 +466,7 @@ namespace CyviRo.Android
 				{
 					if (!IsFinishing)
 					{
-						Snackbar.Make(this.Window.DecorView.RootView, Resource.String.PermissionSnack, (int)BaseTransientBottomBar.LengthIndefinite)
+						Snackbar.Make(this.Window.DecorView.RootView, Resource.String.PermissionSnack, BaseTransientBottomBar.LengthIndefinite)
 							.SetAction("OK", new Action<View>((v) =>
 							 RequestPermissions(new string[] { Manifest.Permission.AccessCoarseLocation }, Constants.LocationPermScanRequest))).Show();
 					}

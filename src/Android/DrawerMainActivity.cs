@@ -863,8 +863,7 @@ namespace CyviRo.Android
 			// Only the width is changed. The height stays as in the resource, and filtering is
 			// off.
 			Bitmap bitmapResized = Bitmap.CreateScaledBitmap(bitmapOrig, desiredWidth, bitmapOrig.Height, false);
-			BitmapDrawable newImage = new BitmapDrawable(bitmapResized);
-			return newImage;
+			return new BitmapDrawable(bitmapResized);
 		}			
 
 		protected override void OnActivityResult (int requestCode, Result resultCode, Intent data)
@@ -1063,8 +1062,7 @@ namespace CyviRo.Android
 			if (!locationFromPreference.Equals ("not set")) {
 				string weatherUrl = "http://api.openweathermap.org/data/2.5/weather?" + locationFromPreference 
 				                + "&units=metric&APPID=YOUR_OPENWEATHERMAP_APP_ID";
-				Uri myUri = new Uri (weatherUrl);
-				return myUri;
+				return new Uri (weatherUrl);
 			} else {
 				return null;
 			}

@@ -244,7 +244,7 @@ namespace CyviRo.Android
                 return;
             }
 
-            ((RadioButton)(targetView as RadioButton)).Checked = true;
+            (targetView as RadioButton).Checked = true;
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace CyviRo.Android
                 mRadioGroup.ClearCheck();
                 mEditRadioRb.Checked = true;
                 CenterButton.SetImageResource(Resource.Drawable.DiamondPlus);
-                ((TextView)mEditRadioET).RequestFocus();
+                mEditRadioET.RequestFocus();
 
                 //We launch the keyboard when the user hits add
                 InputMethodManager inputMethodManager = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
@@ -386,7 +386,7 @@ namespace CyviRo.Android
             if (e.ActionId == ImeAction.Done)
             {
                 InputMethodManager inputMethodManager = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
-                inputMethodManager.HideSoftInputFromWindow(((TextView)mEditRadioET).WindowToken, 0);
+                inputMethodManager.HideSoftInputFromWindow(mEditRadioET.WindowToken, 0);
                 e.Handled = true;
             }
         }

@@ -297,7 +297,7 @@ namespace CyviRo.Android
             mCurrentTrigger.TargetState = mSeekBarSetting.Progress;
             // Reads the schedule back from the adapter, because the day grid edits the adapter's
             // copy and not the trigger.
-            mCurrentTrigger.Schedule = (((GridView)mDayPickerGrid).Adapter as DayPickerAdapter).Schedule;
+            mCurrentTrigger.Schedule = (mDayPickerGrid.Adapter as DayPickerAdapter).Schedule;
 
             if (IsTriggerValid(mCurrentTrigger))
             {
@@ -611,9 +611,7 @@ namespace CyviRo.Android
         {
             // Scales the level to the container height. For example, a 200 px container at 33
             // gives (200/100)*33 = 66 px.
-            var settingDimen = (int)((settingContainerHeight / 100.0f) * settingPercentage);
-
-            return settingDimen;
+            return (int)((settingContainerHeight / 100.0f) * settingPercentage);
         }
 
         private string GetFormattedTime(DateTime date)
