@@ -133,7 +133,7 @@ namespace CyviRo.Android
             
             // The reconnect budget is reset on each resume, so every visit to the screen gets a
             // fresh set of reconnect attempts.
-            ResetCounter = 0;
+            reconnectAttempts = 0;
 
             if (IsBluetoothEnabled())
                 mConnectionChecker.CheckGroupConnections();
@@ -375,14 +375,14 @@ namespace CyviRo.Android
 
         #region Group communication methods
 
-        private int ResetCounter = 0;
+        private int reconnectAttempts = 0;
         private void OnGroupDisconnected(object sender, EventArgs e)
         {
             // Reconnect attempts are capped at three per device in the group. For example, a group
             // of 4 gets up to 12 attempts until the next resume.
-            if (ResetCounter < 3 * group.Count)
+            if (reconnectAttempts < 3 * group.Count)
             {
-                ResetCounter++;
+                reconnectAttempts++;
                 RunOnUiThread(() => { group.Connect(); });
             }
         }
