@@ -393,7 +393,7 @@ namespace CyviRo.Android
             // Local lists are changed only after the device confirms request 0x23 for a delete.
             // Finding the trigger in these lists relies on Trigger equality, since mCurrentTrigger
             // is a copy.
-            if (e.Request == Convert.ToByte("23", 16) && TriggerSettingAction == SettingAction.Delete)
+            if (e.Request == Convert.ToByte(Constants.CommandRemoveTrigger, 16) && TriggerSettingAction == SettingAction.Delete)
             {
                 group.Triggers.Remove(mCurrentTrigger);
                 foreach (Device device in group.Peripherals)
@@ -418,7 +418,7 @@ namespace CyviRo.Android
         {
             // If request 0x13 fails during an edit, the trigger is removed from the group and the
             // screen stays open.
-            if (e.Request == Convert.ToByte("13", 16) && TriggerSettingAction == SettingAction.Edit)
+            if (e.Request == Convert.ToByte(Constants.CommandAddTrigger, 16) && TriggerSettingAction == SettingAction.Edit)
             {
                 group.RemoveTrigger(mCurrentTrigger);
             }
