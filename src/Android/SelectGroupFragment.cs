@@ -392,7 +392,7 @@ namespace CyviRo.Android
         }
 
         /// <summary>
-        /// Rules: 1 to 13 chars, no char above 128, and unique ignoring case. Each failure shows
+        /// Rules: 1 to 13 chars, no char above 127, and unique ignoring case. Each failure shows
         /// its own toast and returns false.
         /// </summary>
         private bool IsGroupNameValid(string groupName)
