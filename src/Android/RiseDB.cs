@@ -10,7 +10,7 @@ namespace CyviRo.Android
     public static class RiseDB
     {
         static readonly string PATH = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
-        static readonly SQLiteConnection CONNECTION = new SQLiteConnection(Path.Combine(PATH, "RiseDB.db"), true);
+        static readonly SQLiteConnection CONNECTION = new SQLiteConnection(Path.Combine(PATH, Constants.DatabaseName), true);
 
         public static void SetUpTables()
         {
@@ -167,19 +167,19 @@ namespace CyviRo.Android
             var batteryRecords = CONNECTION.Table<BatteryRecord>().ToList();
             CONNECTION.DropTable<Group>();
             CONNECTION.CreateTable<Group>();
-            CONNECTION.InsertAll((System.Collections.IEnumerable)groups, true);
+            CONNECTION.InsertAll(groups, true);
             CONNECTION.DropTable<Device>();
             CONNECTION.CreateTable<Device>();
-            CONNECTION.InsertAll((System.Collections.IEnumerable)devices, true);
+            CONNECTION.InsertAll(devices, true);
             CONNECTION.DropTable<ScanRecord>();
             CONNECTION.CreateTable<ScanRecord>();
-            CONNECTION.InsertAll((System.Collections.IEnumerable)scanRecords, true);
+            CONNECTION.InsertAll(scanRecords, true);
             CONNECTION.DropTable<ConnectRecord>();
             CONNECTION.CreateTable<ConnectRecord>();
-            CONNECTION.InsertAll((System.Collections.IEnumerable)connectRecords, true);
+            CONNECTION.InsertAll(connectRecords, true);
             CONNECTION.DropTable<BatteryRecord>();
             CONNECTION.CreateTable<BatteryRecord>();
-            CONNECTION.InsertAll((System.Collections.IEnumerable)batteryRecords, true);
+            CONNECTION.InsertAll(batteryRecords, true);
             CONNECTION.DropTable<DatabaseSchema>();
             CONNECTION.CreateTable<DatabaseSchema>();
             CONNECTION.Insert(new DatabaseSchema());
