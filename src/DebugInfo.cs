@@ -33,14 +33,14 @@ namespace CyviRo
 		private static void Log (string message, bool retry)
 		{
 			try {
-				var time_stamp = DateTime.Now.ToString("[HH:mm:ss]") + " " + message;
+				var stampedMessage = DateTime.Now.ToString("[HH:mm:ss]") + " " + message;
 
 				if (UdpClient == null) {
 					UdpClient = new UdpClient();
 					UdpClient.Connect (new IPEndPoint (IPAddress.Parse("192.168.0.130"), 9999));
 				}
 
-				var send_buffer = Encoding.ASCII.GetBytes (time_stamp);
+				var send_buffer = Encoding.ASCII.GetBytes (stampedMessage);
 				UdpClient.Send (send_buffer, send_buffer.Length);
 
 			} catch (SocketException) {
