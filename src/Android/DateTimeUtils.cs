@@ -9,14 +9,14 @@ namespace CyviRo.Android
         /// </summary>
         public static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Local);
 
-        //'Convert given dateTime into timestamp in seconds
+        // Convert given dateTime into timestamp in seconds
         public static int DateTimeToTimestamp(DateTime dt)
         {
             // The cast to int truncates fractions of a second.
             return (int) (dt - Epoch).TotalSeconds;
         }
 
-        //'Convert given timestamp into DateTime object with seconds
+        // Convert given timestamp into DateTime object with seconds
         public static DateTime TimestampToDateTime(int timeStamp)
         {
             return Epoch.AddSeconds(timeStamp);
